@@ -1,0 +1,30 @@
+using System.ComponentModel;
+using miriRex;
+
+namespace miriRexNET {
+	/// <summary>
+	/// Plain value type with public fields; the Site constructor copies only its X and Y.
+	/// </summary>
+	[Description("Point-coordinates in the 2D plane, using real values")]
+	public struct XY {
+		public double X;
+		public double Y;
+		/// <summary>
+		/// This static field is separate from Image.Handle and is not linked to the native handle
+		/// state.
+		/// </summary>
+		public static DraggingHandles Handle;
+
+		[Description("Creates an uninitialized XY object")]
+		public XY(Site S) {
+			X = S.X;
+			Y = S.Y;
+		}
+
+		[Description("Creates an uninitialized XY object")]
+		public XY(double X, double Y) {
+			this.X = X;
+			this.Y = Y;
+		}
+	}
+}

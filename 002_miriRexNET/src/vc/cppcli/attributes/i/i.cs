@@ -1,0 +1,1 @@
+namespace vc.cppcli.attributes.i { using System; using System.Collections.Generic; using System.Linq; using System.Text; using System.Threading.Tasks; [AttributeUsage(AttributeTargets.Assembly,AllowMultiple=true)] internal class CppInlineNamespaceAttribute: Attribute { public CppInlineNamespaceAttribute(string _) { } } }
