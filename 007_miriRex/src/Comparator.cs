@@ -11,7 +11,7 @@ namespace miriRex
     [StructLayoutAttribute(LayoutKind.Sequential, Size = 16272)]
     [NativeCppClass]
     [UnsafeValueType]
-    internal struct Comparator
+    public struct Comparator
     {
         // Fields
         private Int64 storage;

@@ -72,9 +72,9 @@ namespace miriRexNET
         {
             // GetHdc locks the Graphics object until ReleaseHdc is called, so every UseGraphics
             // must be followed by ReleaseGraphics on the same Graphics. The handle is kept in the
-            // native DrawTo slot as an int.
+            // native DrawTo slot, pointer-sized.
             nint DrawTo_handle = DrawTo.GetHdc();
-            *((int *)Module1.DrawTo()) = (int)DrawTo_handle;
+            *((nint *)Module1.DrawTo()) = DrawTo_handle;
         }
         /// <summary>
         /// This reads the handle back from the DrawTo slot rather than from the Graphics object. If
@@ -84,8 +84,8 @@ namespace miriRexNET
         public static unsafe void ReleaseGraphics(global::System.Drawing.Graphics DrawTo)
         {
             nint DrawTo_handle;
-            // The handle is rebuilt from the int stored in the DrawTo slot.
-            DrawTo_handle = new global::System.IntPtr(*((int *)Module1.DrawTo()));
+            // The handle is read back from the DrawTo slot.
+            DrawTo_handle = *((nint *)Module1.DrawTo());
             DrawTo.ReleaseHdc(DrawTo_handle);
         }
         
@@ -94,7 +94,7 @@ namespace miriRexNET
         #region // Properties
         
         /// <summary>
-        /// This is a raw pointer to the native drawing-target slot. The setter copies the int that
+        /// This is a raw pointer to the native drawing-target slot. The setter copies the handle that
         /// the given pointer points at into that slot; it does not store the pointer itself.
         /// </summary>
         public static unsafe void **DrawTo
@@ -108,7 +108,7 @@ namespace miriRexNET
             set
             {
                 
-                *((int *)Module1.DrawTo()) = *((int *)value);
+                *((nint *)Module1.DrawTo()) = *((nint *)value);
             }
         }
         
@@ -551,25 +551,25 @@ namespace miriRexNET
             // edges resize vertically, left and right edges horizontally.
             switch (Handle)
             {
-                // Top and Bottom both resize vertically.
-                case DraggingHandles.Top:
-                case DraggingHandles.Bottom:
+                // The upper and bottom sides both resize vertically.
+                case DraggingHandles.NHandle:
+                case DraggingHandles.SHandle:
                     return Cursors.SizeNS;
-                // TopLeft and BottomRight lie on the same diagonal, so both use the NW-SE cursor.
-                case DraggingHandles.TopLeft:
+                // The top left and bottom right corners lie on the same diagonal, so both use the NW-SE cursor.
+                case DraggingHandles.NWHandle:
                     return Cursors.SizeNWSE;
-                case DraggingHandles.Left:
-                case DraggingHandles.Right:
+                case DraggingHandles.WHandle:
+                case DraggingHandles.EHandle:
                     return Cursors.SizeWE;
-                // BottomLeft and TopRight lie on the other diagonal and use the NE-SW cursor.
-                case DraggingHandles.BottomLeft:
+                // The bottom left and upper right corners lie on the other diagonal and use the NE-SW cursor.
+                case DraggingHandles.SWHandle:
                     return Cursors.SizeNESW;
-                case DraggingHandles.BottomRight:
+                case DraggingHandles.SEHandle:
                     return Cursors.SizeNWSE;
-                case DraggingHandles.TopRight:
+                case DraggingHandles.NEHandle:
                     return Cursors.SizeNESW;
-                // Middle moves the whole region, so it gets the move cursor.
-                case DraggingHandles.Middle:
+                // The whole-object handle moves the whole region, so it gets the move cursor.
+                case DraggingHandles.AllHandle:
                     return Cursors.SizeAll;
                 default:
                     // Any other value, including no handle hit, gets the default arrow.

@@ -74,8 +74,8 @@ namespace miriRexNET {
 				case PixelTypes.Gray: Format = PixelFormat.Format8bppIndexed; break;
 				case PixelTypes.Gray1: Format = PixelFormat.Format1bppIndexed; break;
 				case PixelTypes.Gray16: Format = PixelFormat.Format16bppGrayScale; break;
-				case PixelTypes.Int32: Format = PixelFormat.Format32bppArgb; break;
-				case PixelTypes.RGB: Format = PixelFormat.Format24bppRgb; break;
+				case PixelTypes.Int: Format = PixelFormat.Format32bppArgb; break;
+				case PixelTypes.Rgb: Format = PixelFormat.Format24bppRgb; break;
 				default: return null;
 			}
 			// GDI+ requires the stride, here Pitch, to be a multiple of four bytes.

@@ -338,7 +338,7 @@ namespace miriRexNET {
     unsafe public Polarities Polarity {
       get {
         miriRex.SnakeGauge *that=This;
-        return (Polarities)*((int *)((byte *)that+104));
+        return (Polarities)(*((int *)((byte *)that+104)));
       }
       set {
         miriRex.SnakeGauge *that=This;
@@ -350,7 +350,7 @@ namespace miriRexNET {
     unsafe public Polarities Polarity2 {
       get {
         miriRex.SnakeGauge *that=This;
-        return (Polarities)*((int *)((byte *)that+108));
+        return (Polarities)(*((int *)((byte *)that+108)));
       }
       set {
         miriRex.SnakeGauge *that=This;

@@ -28,3 +28,19 @@ namespace miriRexNET {
 		}
 	}
 }
+
+namespace miriRexNET {
+	[Description("Site coordinates, a pair of short integers")]
+	public struct Site {
+		public short X;
+		public short Y;
+	}
+
+	[Description("A character box: upper left corner and size, in pixels")]
+	public struct Limits {
+		public short X;
+		public short Y;
+		public short Width;
+		public short Height;
+	}
+}
