@@ -73,7 +73,5 @@ namespace miriRexNET {
 		public static void abx(miriRex.Image* p0, miriRex.Image* p1, miriRex.Image* p2, int p3, bool p4) => throw new NotImplementedException("abx");
 		// Histogram.Plot
 		public static void aby(miriRex.Histogram* p0, int p1, int p2, int p3, int p4, bool p5, int p6, int p7, int* p8, int p9) => throw new NotImplementedException("aby");
-		// Histogram.Finalizer, Image.Release
-		public static void aon(miriRex.bi* p0) => throw new NotImplementedException("aon");
 	}
 }

@@ -102,5 +102,17 @@ namespace miriRexNET {
 		// Profile.Write
 		public static void ProfileWrite(miriRex.Profile* p0, char* p1) => throw new NotImplementedException("ProfileWrite");
 		public static void ProfileWrite(miriRex.Profile* p0, sbyte* p1) => throw new NotImplementedException("ProfileWrite");
+
+		// The value at an index of a profile, whatever its type
+		internal static int ProfileEntry(miriRex.Profile* P, int I) {
+			byte* At = (byte*)P->Buffer + I * P->Pitch;
+			switch ((miriRex.PixelTypes)P->Type) {
+				case miriRex.PixelTypes.Gray: return *At;
+				case miriRex.PixelTypes.Gray16: return *(ushort*)At;
+				case miriRex.PixelTypes.Short: return *(short*)At;
+				case miriRex.PixelTypes.Rgb: return At[2] << 16 | At[1] << 8 | At[0];
+				default: return *(int*)At;
+			}
+		}
 	}
 }

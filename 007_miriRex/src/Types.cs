@@ -22,6 +22,7 @@ namespace miriRex {
 		[FieldOffset(32)] public int StoreWidth;
 		[FieldOffset(36)] public bi Store;
 		[FieldOffset(44)] public int StoreHeight;
+		[FieldOffset(48)] public byte* Base;
 	}
 
 	/// <summary>The engine's own managed state of an object, reached through a GCHandle</summary>
