@@ -30,10 +30,7 @@ namespace miriRexNET {
 		public static void afq(miriRex.Image* This, sbyte* PathName) => WriteImage(This, new string(PathName));
 
 		// Image.Set
-		public static void afr(miriRex.Image* This, miriRex.Image* Src, miriRex.PixelTypes Type) {
-			if (Type <= miriRex.PixelTypes.Undefined) Type = (miriRex.PixelTypes)Src->Type;
-			afr(This, Src->Width, Src->Height, Type, null, 0, 0);
-		}
+		public static void afr(miriRex.Image* This, miriRex.Image* Src, miriRex.PixelTypes Type) => ConvertImage(Src, This, Type);
 
 		public static void afr(miriRex.Image* This, int Width, int Height, miriRex.PixelTypes Type, byte* Buffer, int Pitch, int Pad) {
 			int Depth = PixelBits(Type);

@@ -2,14 +2,41 @@ using System;
 
 namespace miriRexNET {
 	static unsafe partial class Module1 {
-		// Path.Finalizer
-		public static void mp(void* p0) => throw new NotImplementedException("mp");
 		// Path..ctor
-		public static miriRex.Path* un(miriRex.Path* p0) => throw new NotImplementedException("un");
+		public static miriRex.Path* un(miriRex.Path* This) {
+			*This = default;
+			This->HitIndex = -1;
+			return This;
+		}
+
+		// Path.Finalizer: frees the sites
+		public static void mp(void* Handles) {
+			delete(*(void**)Handles);
+			*(void**)Handles = null;
+		}
+
 		// Path.Clear
-		public static void uo(miriRex.Path* p0) => throw new NotImplementedException("uo");
+		public static void uo(miriRex.Path* This) => This->Length = 0;
+
 		// Path.Append
-		public static void up(miriRex.Path* p0, int p1, int p2) => throw new NotImplementedException("up");
+		public static void up(miriRex.Path* This, int X, int Y) {
+			int Capacity = This->Handles == null ? 0 : *(int*)This->Handles;
+			if (This->Length >= Capacity) {
+				Capacity = Math.Max(16, 2 * Capacity);
+				var Block = (int*)@new((uint)(8 + 4 * Capacity));
+				*Block = Capacity;
+				if (This->Handles != null) System.Buffer.MemoryCopy(wb(This), Block + 2, 4 * Capacity, 4 * This->Length);
+				delete(This->Handles);
+				This->Handles = Block;
+			}
+			short* Site = (short*)wb(This) + 2 * This->Length++;
+			Site[0] = (short)X;
+			Site[1] = (short)Y;
+		}
+
+		// Path.Buffer: the sites, X and Y shorts, after a block header holding the capacity
+		public static void* wb(miriRex.Path* This) => This->Handles == null ? null : (int*)This->Handles + 2;
+
 		// Path.PolygonToRaster
 		public static void uq(miriRex.Path* p0, miriRex.Path* p1) => throw new NotImplementedException("uq");
 		// Path.Smooth
@@ -47,7 +74,5 @@ namespace miriRexNET {
 		// Path.Write
 		public static void wa(miriRex.Path* p0, char* p1) => throw new NotImplementedException("wa");
 		public static void wa(miriRex.Path* p0, sbyte* p1) => throw new NotImplementedException("wa");
-		// Path.Buffer
-		public static void* wb(miriRex.Path* p0) => throw new NotImplementedException("wb");
 	}
 }

@@ -2,17 +2,12 @@ using System;
 
 namespace miriRexNET {
 	static unsafe partial class Module1 {
-		// Profile.Append
-		public static void ProfileAppend(miriRex.Profile* p0, int p1) => throw new NotImplementedException("ProfileAppend");
-		public static void ProfileAppend(miriRex.Profile* p0, int p1, int p2, int p3) => throw new NotImplementedException("ProfileAppend");
 		// Profile.BiThreshold
 		public static void ProfileBiThreshold(miriRex.Profile* p0, int p1, int p2, int p3, int p4, int p5, miriRex.PixelTypes p6) => throw new NotImplementedException("ProfileBiThreshold");
 		// Profile.BoxHighPass
 		public static void ProfileBoxHighPass(int p0, miriRex.Profile* p1, miriRex.Profile* p2) => throw new NotImplementedException("ProfileBoxHighPass");
 		// Profile.BoxLowPass
 		public static void ProfileBoxLowPass(int p0, miriRex.Profile* p1, miriRex.Profile* p2) => throw new NotImplementedException("ProfileBoxLowPass");
-		// Profile.Clear
-		public static void ProfileClear(miriRex.Profile* p0) => throw new NotImplementedException("ProfileClear");
 		// Profile.ColumnAdd
 		public static void ProfileColumnAdd(miriRex.Profile* p0, int p1, int p2, miriRex.Image* p3, bool p4) => throw new NotImplementedException("ProfileColumnAdd");
 		// Profile.ColumnGet
@@ -25,8 +20,6 @@ namespace miriRexNET {
 		public static void ProfileColumnRange(miriRex.Profile* p0, int p1, int p2, miriRex.Image* p3) => throw new NotImplementedException("ProfileColumnRange");
 		// Profile.ColumnVariance
 		public static void ProfileColumnVariance(miriRex.Profile* p0, int p1, int p2, miriRex.Image* p3, bool p4) => throw new NotImplementedException("ProfileColumnVariance");
-		// Profile..ctor
-		public static miriRex.Profile* ProfileConstruct(miriRex.Profile* p0) => throw new NotImplementedException("ProfileConstruct");
 		// Profile.CurveGet
 		public static void ProfileCurveGet(miriRex.Profile* p0, miriRex.Path* p1, miriRex.Image* p2) => throw new NotImplementedException("ProfileCurveGet");
 		// Profile.Derive
@@ -45,8 +38,6 @@ namespace miriRexNET {
 		public static void ProfileGaussHighPass(int p0, miriRex.Profile* p1, miriRex.Profile* p2) => throw new NotImplementedException("ProfileGaussHighPass");
 		// Profile.GaussLowPass
 		public static void ProfileGaussLowPass(int p0, miriRex.Profile* p1, miriRex.Profile* p2) => throw new NotImplementedException("ProfileGaussLowPass");
-		// Profile.HasWindow
-		public static bool ProfileHasWindow(miriRex.Profile* p0) => throw new NotImplementedException("ProfileHasWindow");
 		// Profile.HitHandle
 		public static miriRex.DraggingHandles ProfileHitHandle(miriRex.Profile* p0, int p1, int p2) => throw new NotImplementedException("ProfileHitHandle");
 		// Profile.Integrate
@@ -82,37 +73,110 @@ namespace miriRexNET {
 		public static void ProfileRowRange(miriRex.Profile* p0, int p1, int p2, miriRex.Image* p3) => throw new NotImplementedException("ProfileRowRange");
 		// Profile.RowVariance
 		public static void ProfileRowVariance(miriRex.Profile* p0, int p1, int p2, miriRex.Image* p3, bool p4) => throw new NotImplementedException("ProfileRowVariance");
-		// Profile.Sample
-		public static void* ProfileSample(miriRex.Profile* p0, int p1) => throw new NotImplementedException("ProfileSample");
-		public static void* ProfileSample(miriRex.Profile* p0, int p1, uint p2) => throw new NotImplementedException("ProfileSample");
-		// Profile.Set
-		public static void ProfileSet(miriRex.Profile* p0, miriRex.Profile* p1, miriRex.PixelTypes p2) => throw new NotImplementedException("ProfileSet");
-		public static void ProfileSet(miriRex.Profile* p0, int p1, miriRex.PixelTypes p2, int* p3, int p4) => throw new NotImplementedException("ProfileSet");
 		// Profile.SetWindow
 		public static void ProfileSetWindow(miriRex.Profile* p0, miriRex.Image* p1) => throw new NotImplementedException("ProfileSetWindow");
-		// Profile.Dispose1StripCheck
-		public static void ProfileStripRelease(miriRex.ProfileStrip* p0) => throw new NotImplementedException("ProfileStripRelease");
 		// Profile.Threshold
 		public static void ProfileThreshold(miriRex.Profile* p0, int p1, int p2, int p3, miriRex.PixelTypes p4) => throw new NotImplementedException("ProfileThreshold");
 		// Profile.TrimmedMean
 		public static double ProfileTrimmedMean(miriRex.Profile* p0, double p1) => throw new NotImplementedException("ProfileTrimmedMean");
-		// Profile.Window
-		public static void ProfileWindow(miriRex.Profile* p0) => throw new NotImplementedException("ProfileWindow");
-		public static void ProfileWindow(miriRex.Profile* p0, int p1, int p2) => throw new NotImplementedException("ProfileWindow");
 		// Profile.Write
 		public static void ProfileWrite(miriRex.Profile* p0, char* p1) => throw new NotImplementedException("ProfileWrite");
 		public static void ProfileWrite(miriRex.Profile* p0, sbyte* p1) => throw new NotImplementedException("ProfileWrite");
 
-		// The value at an index of a profile, whatever its type
-		internal static int ProfileEntry(miriRex.Profile* P, int I) {
-			byte* At = (byte*)P->Buffer + I * P->Pitch;
-			switch ((miriRex.PixelTypes)P->Type) {
-				case miriRex.PixelTypes.Gray: return *At;
-				case miriRex.PixelTypes.Gray16: return *(ushort*)At;
-				case miriRex.PixelTypes.Short: return *(short*)At;
-				case miriRex.PixelTypes.Rgb: return At[2] << 16 | At[1] << 8 | At[0];
-				default: return *(int*)At;
+		// Profile..ctor
+		public static miriRex.Profile* ProfileConstruct(miriRex.Profile* This) {
+			*This = default;
+			return This;
+		}
+
+		// Profile.Dispose1StripCheck: frees the samples
+		public static void ProfileStripRelease(miriRex.ProfileStrip* Strip) {
+			var P = (miriRex.Profile*)((byte*)Strip - 104);
+			aon(&P->Components);
+			FreeState(&Strip->State);
+		}
+
+		// Profile.Set: samples are ints, one per color component (three for Rgb, four for Rgba, else one)
+		public static void ProfileSet(miriRex.Profile* This, int Length, miriRex.PixelTypes Type, int* Store, int Pitch) {
+			int Size = 4 * ProfileComponents(Type);
+			if (Pitch <= 0) Pitch = Size;
+			if (Store == null) {
+				if (This->Components.Memory == null || This->StoreLength != Length || This->Pitch != Pitch) {
+					aon(&This->Components);
+					This->Components.Memory = @new((uint)(Math.Max(Length, 0) * Pitch));
+					This->Capacity = Length;
+				}
+				Store = (int*)This->Components.Memory;
+			} else
+				aon(&This->Components);                                              // a caller's buffer is borrowed, never freed
+			This->Type = (int)Type;
+			This->Buffer = Store;
+			This->Pitch = Pitch;
+			This->StoreLength = This->Length = Length;
+			This->I = 0;
+		}
+
+		public static void ProfileSet(miriRex.Profile* This, miriRex.Profile* Src, miriRex.PixelTypes Type) {
+			if (Type <= miriRex.PixelTypes.Undefined) Type = (miriRex.PixelTypes)Src->Type;
+			if (Src == This) return;
+			ProfileSet(This, Src->Length, Type, null, 0);
+			int Count = Math.Min(ProfileComponents(Type), ProfileComponents((miriRex.PixelTypes)Src->Type));
+			for (int i = 0; i < Src->Length; i++)
+				for (int c = 0; c < ProfileComponents(Type); c++)
+					*(int*)ProfileSample(This, i, (uint)c) = *(int*)ProfileSample(Src, i, (uint)Math.Min(c, Count - 1));
+		}
+
+		// Profile.Clear
+		public static void ProfileClear(miriRex.Profile* This) => ProfileSet(This, 0, (miriRex.PixelTypes)This->Type, null, 0);
+
+		// Profile.Append: the store grows by doubling
+		public static void ProfileAppend(miriRex.Profile* This, int GrayValue) => *(int*)ProfileGrow(This) = GrayValue;
+
+		public static void ProfileAppend(miriRex.Profile* This, int RedValue, int GreenValue, int BlueValue) {
+			int* At = (int*)ProfileGrow(This);
+			At[0] = RedValue; At[1] = GreenValue; At[2] = BlueValue;
+		}
+
+		static void* ProfileGrow(miriRex.Profile* This) {
+			if (This->Pitch == 0) ProfileSet(This, 0, This->Type == 0 ? miriRex.PixelTypes.Int : (miriRex.PixelTypes)This->Type, null, 0);
+			int Capacity = This->Components.Memory == null ? 0 : This->Capacity;
+			if (This->StoreLength >= Capacity) {
+				Capacity = Math.Max(16, 2 * Capacity);
+				void* Memory = @new((uint)(Capacity * This->Pitch));
+				System.Buffer.MemoryCopy(ProfileSample(This, -This->I), Memory, Capacity * This->Pitch, This->StoreLength * This->Pitch);
+				aon(&This->Components);
+				This->Components.Memory = Memory;
+				This->Buffer = (byte*)Memory + This->I * This->Pitch;
+				This->Capacity = Capacity;
 			}
+			This->StoreLength++;
+			This->Length = This->StoreLength - This->I;
+			return ProfileSample(This, This->Length - 1);
+		}
+
+		// Profile.Window
+		public static void ProfileWindow(miriRex.Profile* This) => ProfileWindow(This, 0, This->StoreLength);
+
+		public static void ProfileWindow(miriRex.Profile* This, int I, int Length) {
+			int Start = Math.Max(0, Math.Min(I, This->StoreLength)), End = Math.Max(Start, Math.Min(I + Length, This->StoreLength));
+			This->Buffer = (byte*)This->Buffer + (Start - This->I) * This->Pitch;
+			This->I = Start;
+			This->Length = End - Start;
+		}
+
+		// Profile.HasWindow
+		public static bool ProfileHasWindow(miriRex.Profile* This) => This->I != 0 || This->Length != This->StoreLength;
+
+		// Profile.Sample: the sample at an index of the window, or one of its color components
+		public static void* ProfileSample(miriRex.Profile* This, int I) => (byte*)This->Buffer + I * This->Pitch;
+		public static void* ProfileSample(miriRex.Profile* This, int I, uint Component) => (int*)ProfileSample(This, I) + Component;
+
+		static int ProfileComponents(miriRex.PixelTypes Type) => Type == miriRex.PixelTypes.Rgb ? 3 : Type == miriRex.PixelTypes.Rgba ? 4 : 1;
+
+		// The value at an index of a profile, as a gray level or a 0xRRGGBB color
+		internal static int ProfileEntry(miriRex.Profile* P, int I) {
+			int* At = (int*)ProfileSample(P, I);
+			return ProfileComponents((miriRex.PixelTypes)P->Type) == 1 ? *At : At[0] << 16 | At[1] << 8 | At[2];
 		}
 	}
 }

@@ -1,11 +1,55 @@
 using System;
+using System.Collections.Generic;
 
 namespace miriRexNET {
 	static unsafe partial class Module1 {
+		// Region..ctor
+		public static miriRex.Region* zd(miriRex.Region* This) {
+			*This = default;
+			return This;
+		}
+
+		// Region.Release: frees the runs
+		public static void ajc(void* Window) => FreeState((void**)Window);
+
+		// Region.Clear
+		public static void ze(miriRex.Region* This) => SetRuns(This, new List<Run>());
+
+		// Region.Area
+		public static int aac(miriRex.Region* This) {
+			int Area = 0;
+			foreach (var R in RegionRuns(This)) Area += R.X1 - R.X0;
+			return Area;
+		}
+
+		// A run: the pixels X0 <= X < X1 of row Y; a region keeps its runs sorted by row, then column, and disjoint
+		internal struct Run {
+			public int Y, X0, X1;
+			public Run(int Y, int X0, int X1) { this.Y = Y; this.X0 = X0; this.X1 = X1; }
+		}
+
+		internal static List<Run> RegionRuns(miriRex.Region* This) => State<List<Run>>(&This->Window);
+
+		// Replaces the runs, sorting and merging them
+		internal static void SetRuns(miriRex.Region* This, List<Run> Runs) {
+			Runs.Sort((A, B) => A.Y != B.Y ? A.Y.CompareTo(B.Y) : A.X0.CompareTo(B.X0));
+			var Merged = new List<Run>();
+			foreach (var R in Runs) {
+				if (R.X1 <= R.X0) continue;
+				int Last = Merged.Count - 1;
+				if (Last >= 0 && Merged[Last].Y == R.Y && R.X0 <= Merged[Last].X1)
+					Merged[Last] = new Run(R.Y, Merged[Last].X0, Math.Max(Merged[Last].X1, R.X1));
+				else
+					Merged.Add(R);
+			}
+			var Store = RegionRuns(This);
+			Store.Clear();
+			Store.AddRange(Merged);
+			This->NumRuns = Merged.Count;
+		}
+
 		// Region.Follow
 		public static void aab(miriRex.Region* p0, miriRex.Path* p1) => throw new NotImplementedException("aab");
-		// Region.Area
-		public static int aac(miriRex.Region* p0) => throw new NotImplementedException("aac");
 		// Region.Read
 		public static void aai(miriRex.Region* p0, char* p1) => throw new NotImplementedException("aai");
 		public static void aai(miriRex.Region* p0, sbyte* p1) => throw new NotImplementedException("aai");
@@ -18,12 +62,6 @@ namespace miriRexNET {
 		public static void aam(miriRex.Region* p0, bool p1) => throw new NotImplementedException("aam");
 		// Region.ToImage
 		public static void aan(miriRex.Region* p0, int p1, miriRex.Image* p2) => throw new NotImplementedException("aan");
-		// Region.Release
-		public static void ajc(void* p0) => throw new NotImplementedException("ajc");
-		// Region..ctor
-		public static miriRex.Region* zd(miriRex.Region* p0) => throw new NotImplementedException("zd");
-		// Region.Clear
-		public static void ze(miriRex.Region* p0) => throw new NotImplementedException("ze");
 		// Region.Binarize
 		public static int zh(miriRex.Region* p0, miriRex.Image* p1, bool p2) => throw new NotImplementedException("zh");
 		public static int zh(miriRex.Region* p0, int p1, miriRex.Image* p2, bool p3, int p4) => throw new NotImplementedException("zh");

@@ -15,5 +15,17 @@ namespace miriRexNET {
 		public static void delete(void* P) {
 			if (P != null) Marshal.FreeHGlobal((IntPtr)P);
 		}
+
+		// The engine's managed state of a native object, through a GCHandle kept in a pointer-sized slot of it
+		internal static T State<T>(void** Slot) where T : class, new() {
+			if (*Slot == null) *Slot = (void*)GCHandle.ToIntPtr(GCHandle.Alloc(new T()));
+			return (T)GCHandle.FromIntPtr((IntPtr)(*Slot)).Target;
+		}
+
+		// Frees the state of a slot, as the native destructor does
+		internal static void FreeState(void** Slot) {
+			if (*Slot != null) GCHandle.FromIntPtr((IntPtr)(*Slot)).Free();
+			*Slot = null;
+		}
 	}
 }

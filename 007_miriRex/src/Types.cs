@@ -50,6 +50,7 @@ namespace miriRex {
 		[FieldOffset(32)] public int Y;
 		[FieldOffset(36)] public int Width;
 		[FieldOffset(40)] public int Height;
+		[FieldOffset(44)] public int Capacity;
 		[FieldOffset(80)] public int XCol;
 		[FieldOffset(84)] public int YRow;
 		[FieldOffset(88)] public int Breadth;

@@ -627,9 +627,9 @@ namespace miriRexNET
         {
             get
             {
-                // Buffer is a pointer field at offset 8; it becomes invalid after Set, Clear, Read
+                // Buffer is a pointer field at offset 120; it becomes invalid after Set, Clear, Read
                 // or Dispose, which may reallocate or free the data.
-                IntPtr Result = new IntPtr(*(void**)((byte*)This + 8));
+                IntPtr Result = new IntPtr(*(void**)((byte*)This + 120));
                 IntPtr Ret = Result;
                 GC.KeepAlive(this);
                 return Ret;
