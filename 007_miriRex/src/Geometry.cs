@@ -51,5 +51,11 @@ namespace miriRex {
 		public static void Write(miriRex.Geometry* p0, sbyte* p1) => throw new NotImplementedException("Geometry.Write");
 		// Geometry.Destroy
 		public static void Delete(miriRex.Geometry* p0) => throw new NotImplementedException("Geometry.Delete");
+
+		// The transform of a geometry (null: the simple calibration) from image to world coordinates
+		internal static void ToWorld(Geometry* G, double X, double Y, out double Wx, out double Wy) => throw new NotImplementedException("Geometry.ToWorld");
+
+		// The reverse transform, from world to image coordinates
+		internal static void ToImage(Geometry* G, double Wx, double Wy, out double X, out double Y) => throw new NotImplementedException("Geometry.ToImage");
 	}
 }

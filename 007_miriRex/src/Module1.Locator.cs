@@ -45,5 +45,9 @@ namespace miriRexNET {
 		// Locator.Write
 		public static void LocatorWrite(miriRex.Locator* p0, char* p1) => throw new NotImplementedException("LocatorWrite");
 		public static void LocatorWrite(miriRex.Locator* p0, sbyte* p1) => throw new NotImplementedException("LocatorWrite");
+
+		// The pose of the location at Index found by the last LocatorFind: its position, angle (radians) and scale
+		internal static void LocatorPose(miriRex.Locator* This, int Index, out double X, out double Y, out double Angle, out double Scale) =>
+			throw new NotImplementedException("LocatorPose");
 	}
 }

@@ -62,10 +62,9 @@ namespace miriRex {
 		[FieldOffset(120)] public void* Buffer;
 	}
 
-	[StructLayout(LayoutKind.Explicit, Size = 136)]
+	/// <summary>A histogram is a profile natively: its bins are the int samples of Base</summary>
 	public unsafe struct Histogram {
-		[FieldOffset(0)] public Profile Base;
-		[FieldOffset(128)] public void* State;
+		public Profile Base;
 	}
 
 	[StructLayout(LayoutKind.Explicit, Size = 36)]
