@@ -1,23 +1,46 @@
 using System;
+using System.Collections.Generic;
 
 namespace miriRexNET {
 	static unsafe partial class Module1 {
-		// Morpho..ctor
-		public static miriRex.Morpho* akk(miriRex.Morpho* p0) => throw new NotImplementedException("akk");
-		// Morpho.Set
-		public static void akl(miriRex.Morpho* p0, int p1, int p2, int p3) => throw new NotImplementedException("akl");
+		// Morpho..ctor: the 3 x 3 square
+		public static miriRex.Morpho* akk(miriRex.Morpho* This) {
+			*This = default;
+			akl(This, 3, 3, 0);
+			return This;
+		}
+
+		// Morpho.Set: a Width x Height box centered at (Width / 2, Height / 2), less Diagonal rows of pixels at each corner
+		public static void akl(miriRex.Morpho* This, int Width, int Height, int Diagonal) {
+			This->Width = Width;
+			This->Height = Height;
+			This->Diagonal = Diagonal;
+		}
+
 		// Morpho.Box
-		public static void akm(miriRex.Morpho* p0, int p1, int p2) => throw new NotImplementedException("akm");
+		public static void akm(miriRex.Morpho* This, int Width, int Height) => akl(This, Width, Height, 0);
 		// Morpho.Square
-		public static void akn(miriRex.Morpho* p0, int p1) => throw new NotImplementedException("akn");
-		// Morpho.Octagon
-		public static void ako(miriRex.Morpho* p0, int p1) => throw new NotImplementedException("ako");
+		public static void akn(miriRex.Morpho* This, int Size) => akl(This, Size, Size, 0);
+		// Morpho.Octagon: the corners of a regular octagon cut a fraction 1 / (2 + sqrt 2) of the side
+		public static void ako(miriRex.Morpho* This, int Size) => akl(This, Size, Size, (int)Math.Round(Size / (2 + Math.Sqrt(2))));
 		// Morpho.Diamond
-		public static void akp(miriRex.Morpho* p0, int p1) => throw new NotImplementedException("akp");
+		public static void akp(miriRex.Morpho* This, int Size) => akl(This, Size, Size, Size / 2);
 		// Morpho.Horizontal
-		public static void akq(miriRex.Morpho* p0, int p1) => throw new NotImplementedException("akq");
+		public static void akq(miriRex.Morpho* This, int Width) => akl(This, Width, 1, 0);
 		// Morpho.Vertical
-		public static void akr(miriRex.Morpho* p0, int p1) => throw new NotImplementedException("akr");
+		public static void akr(miriRex.Morpho* This, int Height) => akl(This, 1, Height, 0);
+
+		// The rows of the structuring element: vertical offset, then the first and last horizontal offsets from its center
+		internal static List<Tuple<int, int, int>> MorphoRows(miriRex.Morpho* This) {
+			var Rows = new List<Tuple<int, int, int>>();
+			int W = This->Width, H = This->Height;
+			for (int j = 0; j < H; j++) {
+				int Cut = Math.Max(0, This->Diagonal - Math.Min(j, H - 1 - j));
+				if (2 * Cut < W) Rows.Add(Tuple.Create(j - H / 2, Cut - W / 2, W - 1 - Cut - W / 2));
+			}
+			return Rows;
+		}
+
 		// Morpho.Dilate
 		public static void aks(miriRex.Morpho* p0, miriRex.Image* p1, miriRex.Image* p2) => throw new NotImplementedException("aks");
 		// Morpho.Erode

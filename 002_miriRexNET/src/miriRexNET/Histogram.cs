@@ -18,6 +18,14 @@ namespace miriRexNET {
 			}
 			This = null;
 		}
+		[DescriptionAttribute("Creates a void Histogram object")]
+		public Histogram () {
+			// A histogram is natively a profile: the native object is the one the base constructor
+			// created, which the base owns and releases, so this wrapper does not.
+			Allocated = false;
+			This = (miriRex.Histogram* )base.This;
+			GC.KeepAlive (this);
+		}
 		[DescriptionAttribute("Initializing constructor (reserved)")]
 		public Histogram (miriRex.Histogram* This) {
 			bool constructed = false;
