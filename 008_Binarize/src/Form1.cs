@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using miriRexNET;
 
 namespace Binarize
 {
@@ -78,6 +79,13 @@ namespace Binarize
         private System.Windows.Forms.Button loadImagesButton;
         private System.Windows.Forms.ListBox filesListBox1;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
+
+        // The image, whose Window is the region of interest, the part of it above the threshold,
+        // and the histogram of the window
+        private miriRexNET.Image Src = new miriRexNET.Image();
+        private miriRexNET.Region Binarized = new miriRexNET.Region();
+        private Histogram Histo = new Histogram();
+        private int Threshold;
 
         #region Windows Form Designer generated code
         /// <summary>
@@ -351,6 +359,83 @@ namespace Binarize
                 // here.
                 filesListBox1.SelectedIndex = 0;
             }
+        }
+
+        private void filesListBox1_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            Src.Read((string)filesListBox1.SelectedItem, PixelTypes.Gray);
+            srcPanel.Size = new Size(Src.Width, Src.Height);
+            // The region of interest starts as the middle of the image.
+            Src.Window(Src.Width / 4, Src.Height / 4, Src.Width / 2, Src.Height / 2);
+            Process();
+        }
+
+        private void Process()
+        {
+            // Nothing to binarize until an image is loaded.
+            if (Src.Width == 0)
+                return;
+            Histo.Compute(Src, true);
+            if (autoRadioButton.Checked)
+                Threshold = Histo.BestThreshold();
+            else if (meanRadioButton.Checked)
+                Threshold = (int)Math.Round(Histo.Mean());
+            else if (medianRadioButton.Checked)
+                Threshold = Histo.Median();
+            else if (modeRadioButton.Checked)
+                Threshold = Histo.Mode();
+            else
+                Threshold = thresholdTrackBar.Value;
+            thresholdLabel.Text = Threshold.ToString();
+            thresholdTrackBar.Value = Threshold;
+            Binarized.Binarize(Threshold, Src, true, 0);
+            srcPanel.Invalidate();
+            histoPanel.Invalidate();
+        }
+
+        private void srcPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        {
+            Graph.UseGraphics(e.Graphics);
+            Src.Draw(false);
+            // The region lies in the window, so it is drawn from the window origin.
+            Graph.Offset(Src.X, Src.Y);
+            Graph.FillColor = PredefinedColors.Red;
+            Binarized.Draw();
+            Graph.Offset();
+            Graph.FillColor = PredefinedColors.NoColor;
+            Graph.LineColor = PredefinedColors.Yellow;
+            Src.DrawWindow(true);
+            Graph.ReleaseGraphics(e.Graphics);
+        }
+
+        private void srcPanel_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                // The handle hit when the button went down is dragged.
+                Src.Drag(e.X, e.Y);
+                Process();
+                return;
+            }
+            switch (Src.HitHandle(e.X, e.Y))
+            {
+                case DraggingHandles.NWHandle: case DraggingHandles.SEHandle: srcPanel.Cursor = Cursors.SizeNWSE; break;
+                case DraggingHandles.NEHandle: case DraggingHandles.SWHandle: srcPanel.Cursor = Cursors.SizeNESW; break;
+                case DraggingHandles.NHandle: case DraggingHandles.SHandle: srcPanel.Cursor = Cursors.SizeNS; break;
+                case DraggingHandles.WHandle: case DraggingHandles.EHandle: srcPanel.Cursor = Cursors.SizeWE; break;
+                case DraggingHandles.AllHandle: srcPanel.Cursor = Cursors.SizeAll; break;
+                default: srcPanel.Cursor = Cursors.Default; break;
+            }
+        }
+
+        private unsafe void histoPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        {
+            Graph.UseGraphics(e.Graphics);
+            Graph.LineColor = PredefinedColors.Blue;
+            Graph.DotColor = PredefinedColors.Red;
+            fixed (int* Mark = &Threshold)
+                Histo.Plot(0, 0, histoPanel.ClientSize.Width - 1, histoPanel.ClientSize.Height - 1, false, 0, 0, (IntPtr)Mark, 1);
+            Graph.ReleaseGraphics(e.Graphics);
         }
     }
 }
