@@ -101,6 +101,7 @@ namespace miriRex {
 		[FieldOffset(8)] public int Length;
 		[FieldOffset(12)] public bool Closed;
 		[FieldOffset(16)] public void* State;
+		[FieldOffset(24)] public int AnomaliesLength;
 	}
 
 	[StructLayout(LayoutKind.Explicit, Size = 184)]
@@ -125,7 +126,6 @@ namespace miriRex {
 		[FieldOffset(128)] public double MaxDeviation;
 		[FieldOffset(136)] public sbyte RMS;
 		[FieldOffset(140)] public int NumSections;
-		[FieldOffset(144)] public void* State;
 	}
 
 	[StructLayout(LayoutKind.Explicit, Size = 24)]
