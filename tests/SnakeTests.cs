@@ -1,4 +1,7 @@
+extern alias solveVio;
 using System;
+using System.Reflection;
+using System.Windows.Forms;
 using miriRexNET;
 using Xunit;
 
@@ -36,6 +39,31 @@ public class SnakeTests
 			for (int X = 0; X < Width; X++)
 				I.PixelGray(X, Y, (byte)(Inside(X + 0.5, Y + 0.5) ? 200 : 50));
 		return I;
+	}
+
+	static object Member(object Form, string Name) => Form.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+
+	[Fact]
+	public void ProgramFindsTheDentAndTheBumpOfTheSavedSnake()
+	{
+		string Images = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "011_solveVio", "Images");
+		using (var F = new solveVio::solveVio.Form1())
+		{
+			var List = (ListBox)Member(F, "fileList");
+			List.Items.Add(System.IO.Path.Combine(Images, "dented.bmp"));
+			List.SelectedIndex = 0;
+			F.GetType().GetMethod("LoadSnake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, new object[] { System.IO.Path.Combine(Images, "dented.sng") });
+			((RadioButton)Member(F, "radioButtonEdge")).Checked = true;
+			var Rows = ((DataGridView)Member(F, "dataGridViewInspection")).Rows;
+			Assert.Equal(5, Rows.Count);                                        // the four sections and All
+			for (int i = 0; i < 4; i++)
+			{
+				Assert.Equal(i == 0, double.Parse((string)Rows[i].Cells[2].Value) > 0);   // the dent in the top segment
+				Assert.Equal(i == 2, double.Parse((string)Rows[i].Cells[3].Value) > 0);   // the bump in the bottom one
+			}
+			Assert.Equal("No missing", ((Label)Member(F, "labelMissing")).Text);
+			Assert.StartsWith("Intrusions", ((Label)Member(F, "labelIntrusions")).Text);
+		}
 	}
 
 	[Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 
 namespace miriRexNET {
 	static unsafe partial class Module1 {
@@ -29,7 +28,7 @@ namespace miriRexNET {
 			public List<SnakeVertex> Original = new List<SnakeVertex>();            // the location that Register restores
 			public miriRex.SectionType HitType;
 			public double DragX, DragY;                                              // the image point last hit or dragged
-			public bool Gauge, Ribbon;
+			public bool Gauge;
 			public List<SnakeProfile> Profiles = new List<SnakeProfile>();          // the last inspection of a gauge
 		}
 
@@ -332,20 +331,24 @@ namespace miriRexNET {
 			return Trace;
 		}
 
-		// The point at an arc length of the axis, its unit normal (the tangent turned a quarter) and its section
+		// The point at an arc length of the axis, its section, and its unit normal (the tangent of the section turned a quarter)
 		static void SnakeAt(List<AxisPoint> Trace, double At, bool Closed, out double X, out double Y, out double Nx, out double Ny, out int Section) {
-			Section = Trace[SnakeLocate(Trace, At, Closed, out X, out Y)].Section;
-			SnakeLocate(Trace, At - 1, Closed, out double X0, out double Y0);
-			SnakeLocate(Trace, At + 1, Closed, out double X1, out double Y1);
+			double Length = Trace[Trace.Count - 1].S;
+			At = Closed ? (At % Length + Length) % Length : At;
+			int First = SnakeLocate(Trace, At, out X, out Y), Last = First;
+			Section = Trace[First].Section;
+			while (First > 1 && Trace[First - 1].Section == Section) First--;
+			while (Last < Trace.Count - 1 && Trace[Last + 1].Section == Section) Last++;
+			SnakeLocate(Trace, Math.Max(Trace[First - 1].S, At - 1), out double X0, out double Y0);
+			SnakeLocate(Trace, Math.Min(Trace[Last].S, At + 1), out double X1, out double Y1);
 			double L = Math.Max(1e-9, Math.Sqrt((X1 - X0) * (X1 - X0) + (Y1 - Y0) * (Y1 - Y0)));
 			Nx = -(Y1 - Y0) / L;
 			Ny = (X1 - X0) / L;
 		}
 
 		// The trace point that ends the piece holding an arc length
-		static int SnakeLocate(List<AxisPoint> Trace, double At, bool Closed, out double X, out double Y) {
-			double Length = Trace[Trace.Count - 1].S;
-			At = Closed ? (At % Length + Length) % Length : Math.Max(0, Math.Min(Length, At));
+		static int SnakeLocate(List<AxisPoint> Trace, double At, out double X, out double Y) {
+			At = Math.Max(0, Math.Min(Trace[Trace.Count - 1].S, At));
 			int Lo = 0, Hi = Trace.Count - 1;
 			while (Hi - Lo > 1) {
 				int Mid = (Lo + Hi) / 2;

@@ -140,8 +140,10 @@ namespace miriRexNET {
 						Points.Add(Device(X + Side * B * Nx, Y + Side * B * Ny));
 					}
 					Polyline(Points.ToArray(), false, 0);
-					SnakeAt(Trace, Length / 2, Snake->Closed, out double Xm, out double Ym, out double Nxm, out double Nym, out int Sm);
-					if (p3) Handle(Xm + Side * B * Nxm, Ym + Side * B * Nym, false, HandleSize);
+					if (p3) {
+						SnakeAt(Trace, Length / 2, Snake->Closed, out double X, out double Y, out double Nx, out double Ny, out int Section);
+						Handle(X + Side * B * Nx, Y + Side * B * Ny, false, HandleSize);
+					}
 				}
 			}
 			if (p2) SnakeDrawHandles(S.Vertices);
@@ -201,7 +203,6 @@ namespace miriRexNET {
 			var S = SnakeOf(Snake);
 			var Trace = SnakeTrace(S.Vertices, Snake->Closed);
 			S.Profiles = new List<SnakeProfile>();
-			S.Ribbon = Ribbon;
 			if (Trace.Count < 2) return;
 			int B = (int)Math.Round(This->Breadth), Thickness = Math.Max(1, This->Thickness);
 			var F = new double[2 * B + 1];

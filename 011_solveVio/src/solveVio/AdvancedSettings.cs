@@ -758,6 +758,57 @@ namespace solveVio
 			this.parentPanel.Refresh();
 		}
 
+		/// <summary>
+		/// A polarity takes effect at the next processing, which the repaint of the image runs.
+		/// </summary>
+		private void checkBoxRaising_CheckedChanged(object sender, EventArgs e)
+		{
+			Module1.ForceProcess = true;
+			this.parentPanel.Refresh();
+		}
+
+		private void checkBoxFalling_CheckedChanged(object sender, EventArgs e)
+		{
+			Module1.ForceProcess = true;
+			this.parentPanel.Refresh();
+		}
+
+		private void checkBoxRaising2_CheckedChanged(object sender, EventArgs e)
+		{
+			Module1.ForceProcess = true;
+			this.parentPanel.Refresh();
+		}
+
+		private void checkBoxFalling2_CheckedChanged(object sender, EventArgs e)
+		{
+			Module1.ForceProcess = true;
+			this.parentPanel.Refresh();
+		}
+
+		/// <summary>
+		/// Sets the first and second edge parameters of a gauge from the dialog; with no polarity
+		/// ticked, edges of both polarities are taken.
+		/// </summary>
+		internal void Apply(miriRexNET.SnakeGauge Gauge)
+		{
+			Gauge.Polarity = (miriRexNET.Polarities)((this.checkBoxRaising.Checked ? 1 : 0) | (this.checkBoxFalling.Checked ? 2 : 0));
+			Gauge.MinimumStep = (int)this.numericUpDownMinStep.Value;
+			Gauge.MinimumSlope = (int)this.numericUpDownMinSlope.Value;
+			Gauge.MaximumSpan = (int)this.numericUpDownMaxSpan.Value;
+			Gauge.Selection = Selection(this.radioButtonBestStep, this.radioButtonBestSlope, this.radioButtonBestSpan);
+			Gauge.Polarity2 = (miriRexNET.Polarities)((this.checkBoxRaising2.Checked ? 1 : 0) | (this.checkBoxFalling2.Checked ? 2 : 0));
+			Gauge.MinimumStep2 = (int)this.numericUpDownMinStep2.Value;
+			Gauge.MinimumSlope2 = (int)this.numericUpDownMinSlope2.Value;
+			Gauge.MaximumSpan2 = (int)this.numericUpDownMaxSpan2.Value;
+			Gauge.Selection2 = Selection(this.radioButtonBestStep2, this.radioButtonBestSlope2, this.radioButtonBestSpan2);
+		}
+
+		private static int Selection(RadioButton BestStep, RadioButton BestSlope, RadioButton BestSpan)
+		{
+			return (int)(BestStep.Checked ? miriRexNET.EdgeSelection.BestStep : BestSlope.Checked ? miriRexNET.EdgeSelection.BestSlope
+				: BestSpan.Checked ? miriRexNET.EdgeSelection.BestSpan : miriRexNET.EdgeSelection.OverCenter);
+		}
+
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
 		{

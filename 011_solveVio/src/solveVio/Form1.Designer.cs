@@ -122,7 +122,7 @@ namespace solveVio
             // 
             // saveFileDialog1
             // 
-            this.saveFileDialog1.DefaultExt = "fnt";
+            this.saveFileDialog1.DefaultExt = "sng";
             this.saveFileDialog1.Filter = "Snake Gauge Files (*.sng)|*.sng";
             // 
             // openFileDialog2
@@ -607,7 +607,7 @@ namespace solveVio
             this.image.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.image.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.image.Controls.Add(this.imagePanel);
-            this.image.Location = new System.Drawing.Point(0, 0);
+            this.image.Location = new System.Drawing.Point(0, 24);
             this.image.Name = "image";
             this.image.Size = new System.Drawing.Size(857, 855);
             this.image.TabIndex = 0;

@@ -4,7 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Data.OleDb;
-using mImageLib;
+using miriRexNET;
+using miriRex3D;
 using System.Runtime.ExceptionServices;
 
 namespace solveVio {
@@ -109,6 +110,18 @@ namespace solveVio {
       // Required for Windows Form Designer support
       //
       InitializeComponent();
+      Dialog = new AdvancedSettings();
+      Dialog.parentPanel = imagePanel;
+      unsafe {
+        Axis = new Snake((miriRex.Snake*)Gauge.This);
+      }
+      // The sample images and the saved snake are in the program's folder, two levels up from its output folder.
+      openFileDialog1.InitialDirectory = openFileDialog2.InitialDirectory = saveFileDialog1.InitialDirectory = System.IO.Path.GetFullPath(@"..\..\Images");
+    }
+
+    [STAThread]
+    static void Main() {
+      Application.Run(new Form1());
     }
 
     private void addImages_Click(object sender, System.EventArgs e) {
@@ -398,6 +411,266 @@ namespace solveVio {
 
     private void numericUpDownLength_ValueChanged(object sender, EventArgs e) {
       Process();
+    }
+
+    /// <summary>
+    /// The gauge, its snake part (the axis the mouse edits) and the image it inspects.
+    /// </summary>
+    private SnakeGauge Gauge = new SnakeGauge();
+    private Snake Axis;
+    private miriRexNET.Image Src;
+
+    /// <summary>
+    /// The image at the zoom with the overlays, drawn by Update and painted by imagePanel_Paint.
+    /// </summary>
+    private Bitmap Display;
+
+    /// <summary>
+    /// Sets the gauge from the controls, runs the inspection of the current mode and shows its figures,
+    /// then redraws.
+    /// </summary>
+    private void Process() {
+      Dialog.Apply(Gauge);
+      Gauge.Breadth = trackBarBreadth.Value;
+      Gauge.Density = (int)numericUpDownDensity.Value;
+      Gauge.Thickness = (int)numericUpDownThickness.Value;
+      Gauge.NominalWidth = trackBarNominalWidth.Value;
+      Gauge.MaxDeviation = trackBarMaxDeviation.Value;
+      Gauge.RMS = checkBoxRMS.Checked;
+      Axis.AnomaliesLength = (int)numericUpDownLength.Value;
+      if (Src != null && Module1.ProcessingMode != ProcessingModes.EditOnly) {
+        if (Module1.ProcessingMode == ProcessingModes.InspectRibbon)
+          Gauge.InspectRibbon(Src, checkBoxFit.Checked);
+        else
+          Gauge.InspectEdge(Src, checkBoxFit.Checked && Module1.ProcessingMode == ProcessingModes.InspectEdge);
+        int Step, Slope, Span, Raising, Falling;
+        Axis.Assess((double)numericUpDownFraction.Value, out Step, out Slope, out Span, out Raising, out Falling);
+        labelStepThreshold.Text = "Step Threshold: " + Step;
+        labelSlopeThreshold.Text = "Slope Threshold: " + Slope;
+        labelSpanThreshold.Text = "Span Threshold: " + Span;
+        labelRaising.Text = "Raising: " + Raising;
+        labelFalling.Text = "Falling: " + Falling;
+        double Intrusions = Gauge.Intrusions(BlobSelection.All), Protrusions = Gauge.Protrusions(BlobSelection.All);
+        int Missing = Gauge.NumProfiles(BlobSelection.All) - Raising - Falling;
+        labelIntrusions.Text = Intrusions == 0 ? "No intrusion" : string.Format("Intrusions {0:F1}%", Intrusions);
+        labelProtrusions.Text = Protrusions == 0 ? "No protrusion" : string.Format("Protrusions {0:F1}%", Protrusions);
+        labelMissing.Text = Missing == 0 ? "No missing" : "Missing " + Missing;
+        dataGridViewInspection.Rows.Clear();
+        for (int i = 0; i <= Gauge.NumSections; i++) {
+          BlobSelection Section = i < Gauge.NumSections ? (BlobSelection)i : BlobSelection.All;
+          string Kind = Section == BlobSelection.All ? "All" : Gauge.Type(i) == SectionType.Circular ? "Arc" : Gauge.Type(i) == SectionType.Spline ? "Spline" : "Segment";
+          dataGridViewInspection.Rows.Add(Kind,
+            Gauge.Deviation(Section).ToString("F2"), Gauge.Intrusions(Section).ToString("F1"), Gauge.Protrusions(Section).ToString("F1"),
+            Gauge.MaxIntrusion(Section).ToString("F2"), Gauge.MaxProtrusion(Section).ToString("F2"));
+        }
+      }
+      Update(true);
+      imagePanel.Invalidate();
+    }
+
+    /// <summary>
+    /// Draws the image at the zoom into Display and, with Overlays, the gauge over it: its axis, ribbon
+    /// and handles, then the edges found by the current mode (anomalies dotted) and the fitted sections.
+    /// </summary>
+    private void Update(bool Overlays) {
+      if (Src == null || Src.Width == 0) return;
+      int Width = (int)Math.Ceiling(Src.Width * Zoom), Height = (int)Math.Ceiling(Src.Height * Zoom);
+      if (Display == null || Display.Width != Width || Display.Height != Height) {
+        if (Display != null) Display.Dispose();
+        Display = new Bitmap(Width, Height);
+        imagePanel.Size = Display.Size;
+      }
+      using (Graphics G = Graphics.FromImage(Display)) {
+        Graph.UseGraphics(G);
+        Graph.Zoom = Zoom;
+        Src.Draw(false);
+        if (Overlays) {
+          Graph.LineColor = PredefinedColors.Green;
+          Gauge.Draw(true, checkBoxShowHandles.Checked, false);
+          Graph.LineColor = PredefinedColors.Yellow;
+          Graph.DotColor = PredefinedColors.Red;
+          if (Module1.ProcessingMode == ProcessingModes.InspectRibbon)
+            Gauge.DrawRibbon(checkBoxShowProfiles.Checked, checkBoxShowCrosses.Checked);
+          else if (Module1.ProcessingMode != ProcessingModes.EditOnly)
+            Gauge.DrawEdge(checkBoxShowProfiles.Checked, checkBoxShowCrosses.Checked);
+          Graph.LineColor = PredefinedColors.Cyan;
+          if (Module1.ProcessingMode == ProcessingModes.InspectEdge && checkBoxFit.Checked)
+            Gauge.DrawFit();
+        }
+        Graph.ReleaseGraphics(G);
+      }
+    }
+
+    /// <summary>
+    /// A change in the Edge Settings dialog sets ForceProcess and repaints, so the processing is done here.
+    /// </summary>
+    private void imagePanel_Paint(object sender, PaintEventArgs e) {
+      if (Module1.ForceProcess) {
+        Module1.ForceProcess = false;
+        Process();
+      }
+      if (Display != null) e.Graphics.DrawImage(Display, 0, 0);
+    }
+
+    /// <summary>
+    /// The left button takes a vertex to drag, or adds one (into the axis where it is hit); the right
+    /// button opens the vertex menu, with the types that the vertex may take.
+    /// </summary>
+    private void imagePanel_MouseDown(object sender, MouseEventArgs e) {
+      if (Src == null) return;
+      Graph.Zoom = Zoom;
+      DraggingHandles Hit = Axis.HitHandle(e.X, e.Y);
+      if (e.Button == MouseButtons.Right) {
+        if (Hit != DraggingHandles.NoHandle) {
+          makeCornerToolStripMenuItem.Enabled = Gauge.Retype(SectionType.HCorner, true);
+          makeArcToolStripMenuItem.Enabled = Gauge.Retype(SectionType.Circular, true);
+          makeSplineToolStripMenuItem.Enabled = Gauge.Retype(SectionType.Spline, true);
+          contextMenuStrip1.Show(imagePanel, e.Location);
+        }
+      }
+      else if (Hit == DraggingHandles.NoHandle) {
+        Axis.Insert(e.X, e.Y);
+        Process();
+      }
+    }
+
+    private void imagePanel_MouseMove(object sender, MouseEventArgs e) {
+      if (e.Button == MouseButtons.Left && Axis.Handle != DraggingHandles.NoHandle) {
+        Graph.Zoom = Zoom;
+        Axis.Drag(e.X, e.Y);
+        Process();
+      }
+    }
+
+    private void fileList_SelectedIndexChanged(object sender, System.EventArgs e) {
+      if (Src == null) Src = new miriRexNET.Image();
+      Src.Read((string)fileList.SelectedItem, PixelTypes.Gray);
+      Process();
+    }
+
+    private void trackBarBreadth_Scroll(object sender, System.EventArgs e) {
+      labelBreadth.Text = trackBarBreadth.Value.ToString();
+      if (!Locked) Process();
+    }
+
+    private void trackBarNominalWidth_Scroll(object sender, System.EventArgs e) {
+      labelNominalWidth.Text = trackBarNominalWidth.Value.ToString();
+      if (!Locked) Process();
+    }
+
+    private void numericUpDownDensity_ValueChanged(object sender, System.EventArgs e) {
+      if (!Locked) Process();
+    }
+
+    private void numericUpDownThickness_ValueChanged(object sender, System.EventArgs e) {
+      if (!Locked) Process();
+    }
+
+    private void checkBoxClosed_CheckedChanged(object sender, System.EventArgs e) {
+      if (!Locked) {
+        Gauge.Close(checkBoxClosed.Checked);
+        Process();
+      }
+    }
+
+    private void deleteToolStripMenuItem_Click(object sender, System.EventArgs e) {
+      Gauge.Delete();
+      Process();
+    }
+
+    private void makeCornerToolStripMenuItem_Click(object sender, System.EventArgs e) {
+      Gauge.Retype(SectionType.HCorner, false);
+      Process();
+    }
+
+    private void makeArcToolStripMenuItem_Click(object sender, System.EventArgs e) {
+      Gauge.Retype(SectionType.Circular, false);
+      Process();
+    }
+
+    private void makeSmoothToolStripMenuItem_Click(object sender, System.EventArgs e) {
+      Gauge.Retype(SectionType.Spline, false);
+      Process();
+    }
+
+    private void saveSnakeFile_Click(object sender, System.EventArgs e) {
+      if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+        Gauge.Write(saveFileDialog1.FileName);
+    }
+
+    private void loadSnakeFile_Click(object sender, System.EventArgs e) {
+      if (openFileDialog1.ShowDialog() == DialogResult.OK)
+        LoadSnake(openFileDialog1.FileName);
+    }
+
+    /// <summary>
+    /// Reads a snake and sets the controls from it while Locked; the anomalies length comes last, as its
+    /// handler processes.
+    /// </summary>
+    private void LoadSnake(string PathName) {
+      Gauge.Read(PathName);
+      Locked = true;
+      trackBarBreadth.Value = (int)Gauge.Breadth;
+      labelBreadth.Text = trackBarBreadth.Value.ToString();
+      numericUpDownDensity.Value = Gauge.Density;
+      numericUpDownThickness.Value = Gauge.Thickness;
+      trackBarNominalWidth.Value = (int)Gauge.NominalWidth;
+      labelNominalWidth.Text = trackBarNominalWidth.Value.ToString();
+      trackBarMaxDeviation.Value = (int)Gauge.MaxDeviation;
+      labelMaxDeviation.Text = trackBarMaxDeviation.Value.ToString();
+      checkBoxRMS.Checked = Gauge.RMS;
+      checkBoxClosed.Checked = Gauge.Closed;
+      Locked = false;
+      numericUpDownLength.Value = Axis.AnomaliesLength;
+      Process();
+    }
+
+    private void Rezoom(double Factor) {
+      Zoom = Factor;
+      Update(true);
+      imagePanel.Refresh();
+    }
+
+    private void zoom_4_Click(object sender, System.EventArgs e) {
+      Rezoom(4);
+    }
+
+    private void zoom_3_Click(object sender, System.EventArgs e) {
+      Rezoom(3);
+    }
+
+    private void zoom_2_Click(object sender, System.EventArgs e) {
+      Rezoom(2);
+    }
+
+    private void zoom1_Click(object sender, System.EventArgs e) {
+      Rezoom(1);
+    }
+
+    private void zoom2_Click(object sender, System.EventArgs e) {
+      Rezoom(1d / 2);
+    }
+
+    private void zoom3_Click(object sender, System.EventArgs e) {
+      Rezoom(1d / 3);
+    }
+
+    private void zoom4_Click(object sender, System.EventArgs e) {
+      Rezoom(1d / 4);
+    }
+
+    private void fitToolStripMenuItem_Click(object sender, System.EventArgs e) {
+      if (Src != null)
+        Rezoom(Math.Min((double)image.ClientSize.Width / Src.Width, (double)image.ClientSize.Height / Src.Height));
+    }
+
+    /// <summary>
+    /// Frees the gauge and the image; Update draws nothing once Src is null.
+    /// </summary>
+    private void Form1_Closing(object sender, CancelEventArgs e) {
+      if (Src != null) Src.Dispose();
+      Src = null;
+      Gauge.Dispose();
     }
   }
 }
