@@ -156,6 +156,14 @@ public class SnakeTests
 			Assert.Equal(1000 / 70.0, G.Intrusions(BlobSelection.All), 6);
 			Assert.Equal(0, G.Protrusions(BlobSelection.All));
 			Assert.InRange(G.MaxIntrusion(0), -6.2, -5.8);
+			using (var Strip = new miriRexNET.Image())
+			{
+				G.Sample(I, Strip, true);                                        // one column per pixel along, one row per pixel across
+				Assert.Equal(70, Strip.Width);
+				Assert.Equal(21, Strip.Height);
+				Assert.Equal(200, Strip.PixelGray(20, 10));
+				Assert.Equal(50, Strip.PixelGray(20, 0));
+			}
 			G.NominalWidth = 9;
 			A.AnomaliesLength = 11;                                             // the narrow part is shorter
 			G.InspectRibbon(I, false);
