@@ -185,6 +185,10 @@ namespace miriRex {
 		[FieldOffset(68)] public int MinimumSpan;
 		[FieldOffset(72)] public int Polarity;
 		[FieldOffset(76)] public bool SplitPeaks;
+		[FieldOffset(224)] public double X0;                                       // the reference line, in image coordinates
+		[FieldOffset(232)] public double Y0;
+		[FieldOffset(240)] public double X1;
+		[FieldOffset(248)] public double Y1;
 		[FieldOffset(256)] public double Width;
 		[FieldOffset(264)] public double Density;
 		[FieldOffset(272)] public double Clearance;
@@ -192,6 +196,10 @@ namespace miriRex {
 		[FieldOffset(284)] public int Fitting;
 		[FieldOffset(288)] public int NumSamples;
 		[FieldOffset(292)] public int SampleIndex;
+		[FieldOffset(296)] public double FittedX0;                                 // the fitted line, in world coordinates
+		[FieldOffset(304)] public double FittedY0;
+		[FieldOffset(312)] public double FittedX1;
+		[FieldOffset(320)] public double FittedY1;
 		[FieldOffset(328)] public double FittedAngle;
 		[FieldOffset(336)] public int NumDetectedPoints;
 		[FieldOffset(344)] public double Deviation;
