@@ -286,6 +286,87 @@ namespace LineGauging
 			this.ResumeLayout(false);
 		}
 		#endregion
+		/// <summary>
+		/// The scale image, the gauge placed over its marks by its file, and the calibration (the simple one,
+		/// measured on the marks) through which the gauge reports micrometers.
+		/// </summary>
+		private miriRexNET.Image Src = new miriRexNET.Image();
+		private miriRexNET.EdgeLine Gauge = new miriRexNET.EdgeLine();
+		private miriRexNET.Geometry Calibrator = new miriRexNET.Geometry();
+		private const double MarkSpacing = 500;
+		private const int Zoom = 2;
+		[STAThread]
+		static void Main()
+		{
+			Application.Run(new Form1());
+		}
+		private void Form1_Activated(object sender, System.EventArgs e)
+		{
+			if(FirstTime)
+			{
+				FirstTime=false;
+				Src.Read("..\\..\\Images\\Scale.bmp", miriRexNET.PixelTypes.Gray);
+				Gauge.Read("..\\..\\Images\\Scale.gauge");
+				srcPanel.Size = new Size(Src.Width*Zoom, Src.Height*Zoom);
+				miriRexNET.Status.UnitAngle = miriRexNET.Status.ToDegrees;
+				Calibrate();
+				Process();
+				MessageBox.Show(this, "How to gauge the straight edges of a graduated scale, the marks of which are 0.5 mm apart: choose an edge by its index and polarity", "Line Gauging");
+				this.TopMost = true;
+				this.TopMost = false;
+			}
+		}
+		/// <summary>
+		/// Measures the distance between the first and the last raising edges, in pixels and across the
+		/// marks, and sets the simple calibration from the known spacing of the marks.
+		/// </summary>
+		private unsafe void Calibrate()
+		{
+			miriRexNET.Geometry.SimpleCalibration();
+			Gauge.Polarity = miriRexNET.Polarities.Raising;
+			double X0 = 0, Y0 = 0, Angle = 0, Distance = 0;
+			int Marks = 0;
+			for(; Gauge.Detect(Src, Calibrator, (miriRexNET.EdgeSelection)Marks); Marks++)
+			{
+				double X = (Gauge.This->FittedX0+Gauge.This->FittedX1)/2, Y = (Gauge.This->FittedY0+Gauge.This->FittedY1)/2;
+				if(Marks==0)
+				{
+					X0 = X; Y0 = Y;
+					Angle = Math.Atan2(Gauge.This->FittedY1-Gauge.This->FittedY0, Gauge.This->FittedX1-Gauge.This->FittedX0);
+				}
+				else Distance = Math.Abs((X-X0)*Math.Sin(Angle)-(Y-Y0)*Math.Cos(Angle));
+			}
+			miriRexNET.Geometry.SimpleCalibration(Distance, (Marks-1)*MarkSpacing);
+			calibrationLabel.Text = string.Format("{0:F2} µm per pixel", (Marks-1)*MarkSpacing/Distance);
+		}
+		private unsafe void Process()
+		{
+			indexLabel.Text = indexTrackBar.Value.ToString();
+			Gauge.Polarity = darkToLight.Checked ? miriRexNET.Polarities.Raising : miriRexNET.Polarities.Falling;
+			if(Gauge.Detect(Src, Calibrator, (miriRexNET.EdgeSelection)indexTrackBar.Value))
+			{
+				xLabel.Text = string.Format("Center X: {0:F1} µm", (Gauge.This->FittedX0+Gauge.This->FittedX1)/2);
+				yLabel.Text = string.Format("Center Y: {0:F1} µm", (Gauge.This->FittedY0+Gauge.This->FittedY1)/2);
+				angleLabel.Text = string.Format("Angle: {0:F2}°", Gauge.FittedAngle);
+			}
+			else
+			{
+				xLabel.Text = "Center X: no edge";
+				yLabel.Text = "Center Y: no edge";
+				angleLabel.Text = "Angle: no edge";
+			}
+			srcPanel.Invalidate();
+		}
+		private void srcPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		{
+			miriRexNET.Graph.UseGraphics(e.Graphics);
+			miriRexNET.Graph.Zoom = Zoom;
+			Src.Draw(false);
+			miriRexNET.Graph.LineColor = miriRexNET.PredefinedColors.Green;
+			miriRexNET.Graph.DotColor = miriRexNET.PredefinedColors.Red;
+			Gauge.Draw(Calibrator, false, showPointsCheckBox.Checked);
+			miriRexNET.Graph.ReleaseGraphics(e.Graphics);
+		}
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
 		{

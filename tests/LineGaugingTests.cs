@@ -1,0 +1,48 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+public class LineGaugingTests
+{
+	static T Field<T>(object Form, string Name) => (T)Form.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+
+	// The program's output folder, where ..\..\Images is the program's sample folder (with MONO_IOMAP=all)
+	static string ProgramFolder => System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "006_LineGauging", "bin", "Debug"));
+
+	static double Micrometers(Label L) => double.Parse(L.Text.Split(' ')[2], System.Globalization.CultureInfo.CurrentCulture);
+
+	[Fact]
+	public void FormGaugesTheChosenEdgeOfTheScaleAndSaysWhenThereIsNone()
+	{
+		string Saved = Environment.CurrentDirectory;
+		Environment.CurrentDirectory = ProgramFolder;
+		try
+		{
+			using (var F = new LineGauging.Form1())
+			using (var Closer = new Timer { Interval = 300 })
+			{
+				Closer.Tick += (s, e) => { foreach (Form O in new ArrayList(Application.OpenForms)) if (O != F) O.Close(); };
+				Closer.Start();
+				F.GetType().GetMethod("Form1_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, new object[] { F, EventArgs.Empty });
+				Closer.Stop();
+				// marks 20 pixels (0.5 mm) apart, 5 pixels wide, the left edge of mark k at 30 + 20 k in the scale turned by 2°
+				Assert.StartsWith(25.ToString("F2") + " µm", Field<Label>(F, "calibrationLabel").Text);
+				Field<TrackBar>(F, "indexTrackBar").Value = 3;
+				Field<RadioButton>(F, "edgesMode").Checked = true;
+				Assert.InRange(Micrometers(Field<Label>(F, "xLabel")), 25 * 90.68 - 8, 25 * 90.68 + 8);
+				Assert.InRange(Micrometers(Field<Label>(F, "yLabel")), 25 * 39 - 8, 25 * 39 + 8);
+				Assert.StartsWith("Angle: " + 92.0.ToString("F0"), Field<Label>(F, "angleLabel").Text);
+				Field<TrackBar>(F, "indexTrackBar").Value = 16;
+				Field<RadioButton>(F, "darkToLight").Checked = true;
+				Assert.Equal("Center X: no edge", Field<Label>(F, "xLabel").Text);
+			}
+		}
+		finally
+		{
+			Environment.CurrentDirectory = Saved;
+		}
+	}
+}
