@@ -9,10 +9,11 @@ public class LineGaugingTests
 {
 	static T Field<T>(object Form, string Name) => (T)Form.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
 
-	// The program's output folder, where ..\..\Images is the program's sample folder (with MONO_IOMAP=all)
+	// The program's output folder, where ../../Images is the program's sample folder
 	static string ProgramFolder => System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "006_LineGauging", "bin", "Debug"));
 
-	static double Micrometers(Label L) => double.Parse(L.Text.Split(' ')[2], System.Globalization.CultureInfo.CurrentCulture);
+	// The number of a label, after its colon
+	static double Number(Label L) => double.Parse(L.Text.Split(':')[1].Trim().Split(' ', '°')[0]);
 
 	[Fact]
 	public void FormGaugesTheChosenEdgeOfTheScaleAndSaysWhenThereIsNone()
@@ -32,9 +33,9 @@ public class LineGaugingTests
 				Assert.StartsWith(25.ToString("F2") + " µm", Field<Label>(F, "calibrationLabel").Text);
 				Field<TrackBar>(F, "indexTrackBar").Value = 3;
 				Field<RadioButton>(F, "edgesMode").Checked = true;
-				Assert.InRange(Micrometers(Field<Label>(F, "xLabel")), 25 * 90.68 - 8, 25 * 90.68 + 8);
-				Assert.InRange(Micrometers(Field<Label>(F, "yLabel")), 25 * 39 - 8, 25 * 39 + 8);
-				Assert.StartsWith("Angle: " + 92.0.ToString("F0"), Field<Label>(F, "angleLabel").Text);
+				Assert.InRange(Number(Field<Label>(F, "xLabel")), 25 * 90.68 - 8, 25 * 90.68 + 8);
+				Assert.InRange(Number(Field<Label>(F, "yLabel")), 25 * 39 - 8, 25 * 39 + 8);
+				Assert.InRange(Number(Field<Label>(F, "angleLabel")), 92 - 0.2, 92 + 0.2);
 				Field<TrackBar>(F, "indexTrackBar").Value = 16;
 				Field<RadioButton>(F, "darkToLight").Checked = true;
 				Assert.Equal("Center X: no edge", Field<Label>(F, "xLabel").Text);
@@ -43,6 +44,8 @@ public class LineGaugingTests
 		finally
 		{
 			Environment.CurrentDirectory = Saved;
+			miriRexNET.Status.UnitAngle = miriRexNET.Status.ToRadians;
+			miriRexNET.Geometry.SimpleCalibration();
 		}
 	}
 }

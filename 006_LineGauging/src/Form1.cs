@@ -305,8 +305,9 @@ namespace LineGauging
 			if(FirstTime)
 			{
 				FirstTime=false;
-				Src.Read("..\\..\\Images\\Scale.bmp", miriRexNET.PixelTypes.Gray);
-				Gauge.Read("..\\..\\Images\\Scale.gauge");
+				string Images = System.IO.Path.Combine("..", "..", "Images");
+				Src.Read(System.IO.Path.Combine(Images, "Scale.bmp"), miriRexNET.PixelTypes.Gray);
+				Gauge.Read(System.IO.Path.Combine(Images, "Scale.gauge"));
 				srcPanel.Size = new Size(Src.Width*Zoom, Src.Height*Zoom);
 				miriRexNET.Status.UnitAngle = miriRexNET.Status.ToDegrees;
 				Calibrate();

@@ -398,15 +398,8 @@ namespace miriRex {
 				Module1.Raise(ErrorCodes.UnsupportedFormat, "Geometry::Read", "Not a geometry file " + PathName);
 				return;
 			}
-			int At = 2;
+			int At = 3;
 			Func<double> Next = () => double.Parse(Words[At++], CultureInfo.InvariantCulture);
-			var State = StateOf(This);
-			This->Model = (int)Next();
-			At++;
-			int Count = (int)Next();
-			State.Anchors.Clear();
-			for (int i = 0; i < Count; i++) State.Anchors.Add(new[] { Next(), Next(), Next(), Next() });
-			This->NumAnchors = Count;
 			Func<Mapping> NextMapping = () => {
 				At++;
 				if (Next() == 0) return null;
@@ -416,8 +409,23 @@ namespace miriRex {
 				M.G = Next(); M.H = Next(); M.Xc = Next(); M.Yc = Next(); M.S = Next(); M.Uc = Next(); M.Vc = Next(); M.T = Next();
 				return M;
 			};
-			State.Forward = NextMapping();
-			State.Reverse = NextMapping();
+			var State = StateOf(This);
+			try {
+				int Model = (int)Next();
+				At++;
+				var Anchors = new List<double[]>();
+				for (int i = (int)Next(); i > 0; i--) Anchors.Add(new[] { Next(), Next(), Next(), Next() });
+				var Forward = NextMapping();
+				var Reverse = NextMapping();
+				This->Model = Model;
+				This->NumAnchors = Anchors.Count;
+				State.Anchors = Anchors;
+				State.Forward = Forward;
+				State.Reverse = Reverse;
+			}
+			catch (Exception E) when (E is FormatException || E is IndexOutOfRangeException) {
+				Module1.Raise(ErrorCodes.CannotRead, "Geometry::Read", "Cannot read the file " + PathName);
+			}
 		}
 
 		// Geometry.Register: each Dst pixel from the source point that the reverse mapping gives

@@ -226,7 +226,7 @@ namespace miriRexNET {
 				}
 				Values.Add(Sum / B);
 			}
-			Center = (M - 1) / 2 - First;
+			Center = (M - 1) / 2;
 			int N = Values.Count, R = This->Smoothing;
 			var Smooth = new double[N];
 			for (int i = 0; i < N; i++) {                                             // a moving average over 2 Smoothing + 1 samples
@@ -319,9 +319,8 @@ namespace miriRexNET {
 					Changed |= Keep != P[2];
 					P[2] = Keep;
 				}
-				if (!Changed || Points.TrueForAll(P => P[2] == 0)) break;
+				if (!Changed) break;
 			}
-			if (Points.TrueForAll(P => P[2] == 0)) foreach (var P in Points) P[2] = 1;
 			double All = 0, Inliers = 0, Min = double.MaxValue, Max = double.MinValue;
 			int Used = 0;
 			foreach (var P in Points) {
