@@ -34,8 +34,9 @@ namespace miriRex {
 		public void* State;
 	}
 
+	/// <summary>Vertex store of a poly: X, Y doubles in the unmanaged block it owns, freed by ow</summary>
 	public unsafe struct aw {
-		public void* State;
+		public void* Memory;
 	}
 
 	[StructLayout(LayoutKind.Explicit, Size = 128)]
@@ -92,6 +93,7 @@ namespace miriRex {
 		[FieldOffset(8)] public int Length;
 		[FieldOffset(12)] public bool Closed;
 		[FieldOffset(16)] public aw Vertices;
+		[FieldOffset(24)] public int Capacity;
 	}
 
 	[StructLayout(LayoutKind.Explicit, Size = 52)]
@@ -272,6 +274,9 @@ namespace miriRex {
 		public double MaxScale;
 		public double MaxOverlap;
 		public void* State;
+		public Image Template;
+		public Image Mask;
+		public Image SearchMaskImage;
 	}
 
 	/// <summary>An area of interest: origin, size and bend as six doubles, then its flag byte</summary>
