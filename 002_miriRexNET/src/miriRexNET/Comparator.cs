@@ -220,6 +220,13 @@ public unsafe class Comparator : IDisposable
 		GC.KeepAlive(this);
 	}
 
+	[Description("Append an inspection ROI, or a don't care ROI where differences are ignored")]
+	public void AddDetectorROI(int X, int Y, int Width, int Height, [MarshalAs(UnmanagedType.U1)] bool DontCare)
+	{
+		Module1.miriRex_Comparator__AddDetectorROI(This, X, Y, Width, Height, DontCare);
+		GC.KeepAlive(this);
+	}
+
 	[Description("Realigns the image over the reference image")]
 	public void Align(Image Src, Image Dst)
 	{
