@@ -116,7 +116,7 @@ namespace welleZo
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-            this.panelImage = new System.Windows.Forms.Panel();
+            this.panelImage = new global::Panel();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.addImagesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.modeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -422,6 +422,7 @@ namespace welleZo
             // 
             this.openFileDialogImages.Filter = "Image Files (*.bmp, *.jpg, , *.png, *.tif, *.pgm, *.ppm)|*.bmp;*.jpg;*.png;*.tif;*" +
     ".pgm;*.ppm";
+            this.openFileDialogImages.InitialDirectory = "..\\..\\Images";
             this.openFileDialogImages.Multiselect = true;
             // 
             // checkBoxShowDetect

@@ -4,12 +4,19 @@ using System.Windows.Forms;
 using System.Drawing.Imaging; 
 using System.Drawing.Text; 
 using System.Xml.Serialization; 
+using miriRexNET;
 namespace welleZo
 {
     public partial class Form1 : Form
     {
         private AdvancedSettings Settings;
         private bool Overrun;
+        private Comparator Comparator = new Comparator();
+        private Image Input = new Image();                     // the image selected in the list
+        private Image Aligned = new Image();                   // the input realigned onto the reference
+        private Image Defects = new Image();                   // by how much each pixel is out of tolerance
+        private double Zoom = 1;
+        private System.Drawing.Point MenuPoint;                // where the Don't Care menu was opened
 
         public Form1()
         {
@@ -19,8 +26,8 @@ namespace welleZo
             try
             {
                 this.InitializeComponent();
-                ((MyPanel)this.panelImage).SetStyle(ControlStyles.AllPaintingInWmPaint, true);
-                ((MyPanel)this.panelImage).SetStyle(ControlStyles.DoubleBuffer, true);
+                ((global::Panel)this.panelImage).SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+                ((global::Panel)this.panelImage).SetStyle(ControlStyles.DoubleBuffer, true);
                 this.splitContainer1.AutoScroll = true;
                 this.splitContainer1.Panel1.AutoScroll = true;
                 this.splitContainer1.Panel2.AutoScroll = true;
@@ -33,7 +40,9 @@ namespace welleZo
                 this.panelImage.Dock = DockStyle.None;
                 this.panelReference.Dock = DockStyle.None;
                 this.Settings = new welleZo.AdvancedSettings();
+                this.Settings.checkBoxArray.CheckedChanged += new System.EventHandler(this.checkBoxArray_CheckedChanged);
                 Module1.gr = false;
+                Status.AngleUnit = Status.FromDegrees;
                 this.GUILocked = false;
                 flag = true;
             }
@@ -279,6 +288,401 @@ namespace welleZo
         private void checkBoxShowAligners_CheckedChanged(object sender, EventArgs e)
         {
             this.panelImage.Refresh();
+        }
+
+        // Realigns the current image onto the reference, then finds where it is out of tolerance
+        private void Perform(bool Align, bool Detect, bool Normalize)
+        {
+            if (this.Comparator.Mode == ComparatorMode.CompareIdle || this.Input.Width == 0)
+            {
+                return;
+            }
+            this.Comparator.Normalize = Normalize;
+            if (Align)
+            {
+                this.Comparator.Align(this.Input, this.Aligned);
+                this.Overrun = this.Comparator.Overrun;
+                this.Comparator.UpdateRanges(0);
+                ShowRanges();
+            }
+            if (Detect && this.Aligned.Width > 0)
+            {
+                this.Comparator.Differences(this.Aligned, this.Defects);
+            }
+            this.panelReference.Refresh();
+        }
+
+        // Gives all the aligners the shift, angle and scale allowances and the matching mode
+        private void AutoAdjustSearch()
+        {
+            if (this.Comparator.NumAligners == 0)
+            {
+                return;
+            }
+            this.Comparator.AlignerIndex = -1;                 // all of them
+            this.Comparator.AlignerSearchRange((int)this.numericUpDownMinDX.Value, (int)this.numericUpDownMinDY.Value,
+                (int)this.numericUpDownMaxDX.Value, (int)this.numericUpDownMaxDy.Value,
+                (double)this.numericUpDownAngleMin.Value, (double)this.numericUpDownAngleMax.Value,
+                (double)this.numericUpDownScaleMin.Value / 100, (double)this.numericUpDownScaleMax.Value / 100);
+            for (int i = 0; i < this.Comparator.NumAligners; i++)
+            {
+                this.Comparator.AlignerIndex = i;
+                this.Comparator.Aligner.Edges = this.checkBoxEdges.Checked;
+            }
+            this.panelImage.Refresh();
+        }
+
+        private void ShowRanges()
+        {
+            this.labelXRange.Text = string.Format("X Shift {0:0.0} .. {1:0.0}", this.Comparator.MinShiftX, this.Comparator.MaxShiftX);
+            this.labelYRange.Text = string.Format("Y Shift {0:0.0} .. {1:0.0}", this.Comparator.MinShiftY, this.Comparator.MaxShiftY);
+            this.labelAngleRange.Text = string.Format("Angle ° {0:0.00} .. {1:0.00}", this.Comparator.MinRotation, this.Comparator.MaxRotation);
+            this.labelScaleRange.Text = string.Format("Scale % {0:0.0} .. {1:0.0}", 100 * this.Comparator.MinScaling, 100 * this.Comparator.MaxScaling);
+        }
+
+        // The panels take the size of the zoomed image, so that their containers scroll
+        private void SizePanels()
+        {
+            this.panelImage.Size = new System.Drawing.Size((int)(this.Input.Width * this.Zoom), (int)(this.Input.Height * this.Zoom));
+            this.panelReference.Size = this.panelImage.Size;
+        }
+
+        private void SetZoom(double Zoom)
+        {
+            this.Zoom = Zoom;
+            SizePanels();
+            this.panelImage.Refresh();
+            this.panelReference.Refresh();
+        }
+
+        // The four modes are exclusive
+        private void SetMode(ToolStripMenuItem Item)
+        {
+            foreach (ToolStripMenuItem Mode in new[] { this.editAlignersToolStripMenuItem, this.editDetectsToolStripMenuItem, this.alignOnlyToolStripMenuItem, this.inspectToolStripMenuItem })
+            {
+                Mode.Checked = Mode == Item;
+            }
+        }
+
+        private void EnableTolerancing(bool Started)
+        {
+            this.buttonStartTolerancing.Enabled = !Started;
+            this.buttonAccept.Enabled = Started;
+            this.buttonAcceptAll.Enabled = Started;
+            this.buttonStopTolerancing.Enabled = Started;
+        }
+
+        // The input image with the windows being shown or edited
+        private void panelImage_Paint(object sender, PaintEventArgs e)
+        {
+            if (this.Input.Width == 0)
+            {
+                return;
+            }
+            Graph.UseGraphics(e.Graphics);
+            Graph.Zoom = this.Zoom;
+            this.Input.Draw(false);
+            if (this.Comparator.Mode != ComparatorMode.CompareIdle)
+            {
+                if (this.checkBoxShowAligners.Checked || this.editAlignersToolStripMenuItem.Checked)
+                {
+                    Graph.LineColor = PredefinedColors.Cyan;
+                    this.Comparator.DrawROI(ROITypes.Search, this.editAlignersToolStripMenuItem.Checked);
+                    Graph.LineColor = PredefinedColors.Green;
+                    this.Comparator.DrawROI(ROITypes.Train, this.editAlignersToolStripMenuItem.Checked);
+                }
+                if (this.checkBoxShowDetect.Checked || this.editDetectsToolStripMenuItem.Checked)
+                {
+                    Graph.LineColor = PredefinedColors.Yellow;
+                    this.Comparator.DrawROI(ROITypes.Detect, this.editDetectsToolStripMenuItem.Checked);
+                }
+            }
+            Graph.ReleaseGraphics(e.Graphics);
+        }
+
+        // The realigned image (the reference before any alignment) or a tolerance mask, with the differences and the clip
+        private void panelReference_Paint(object sender, PaintEventArgs e)
+        {
+            if (this.Comparator.Mode == ComparatorMode.CompareIdle)
+            {
+                return;
+            }
+            Graph.UseGraphics(e.Graphics);
+            Graph.Zoom = this.Zoom;
+            Image Shown = this.checkBoxLowMask.Checked ? this.Comparator.LowBound : this.checkBoxHighMask.Checked ? this.Comparator.HighBound
+                : this.Aligned.Width == 0 ? this.Comparator.Reference : null;
+            (Shown ?? this.Aligned).Draw(false);
+            if (Shown != null)
+            {
+                Shown.Dispose();
+            }
+            if (this.checkBoxDifferences.Checked && this.Comparator.Mode == ComparatorMode.Inspected)
+            {
+                Graph.DotColor = PredefinedColors.Red;
+                this.Comparator.DrawDifferences(this.Aligned);
+            }
+            if (this.checkBoxClip.Checked && this.Overrun)
+            {
+                Graph.FillColor = PredefinedColors.Blue;
+                this.Comparator.Clip.Draw();
+            }
+            Graph.ReleaseGraphics(e.Graphics);
+        }
+
+        // A right click while editing the detectors opens the Don't Care menu
+        private void panelImage_MouseClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right && this.editDetectsToolStripMenuItem.Checked)
+            {
+                this.MenuPoint = e.Location;
+                this.contextMenuStrip1.Show(this.panelImage, e.Location);
+            }
+        }
+
+        // Moving with the left button down grabs a window being edited, then drags it
+        private void panel1_MouseMove(object sender, MouseEventArgs e)
+        {
+            int Types = this.editAlignersToolStripMenuItem.Checked ? (int)(ROITypes.Train | ROITypes.Search)
+                : this.editDetectsToolStripMenuItem.Checked ? (int)ROITypes.Detect : 0;
+            if (Types == 0 || e.Button != MouseButtons.Left)
+            {
+                Module1.gr = false;
+                return;
+            }
+            Graph.Zoom = this.Zoom;
+            if (!Module1.gr)
+            {
+                Module1.gr = this.Comparator.HitROI(e.X, e.Y, Types) != DraggingHandles.NoHandle;
+            }
+            else
+            {
+                this.Comparator.DragROI(e.X, e.Y);
+                this.panelImage.Refresh();
+            }
+        }
+
+        private void editAlignersToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SetMode(this.editAlignersToolStripMenuItem);
+            if (this.Comparator.Mode != ComparatorMode.CompareIdle)
+            {
+                this.Comparator.Mode = ComparatorMode.EditingAligners;
+            }
+            this.panelImage.Refresh();
+        }
+
+        private void editDetectsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SetMode(this.editDetectsToolStripMenuItem);
+            if (this.Comparator.Mode != ComparatorMode.CompareIdle)
+            {
+                this.Comparator.Mode = ComparatorMode.EditingDetectors;
+            }
+            this.panelImage.Refresh();
+        }
+
+        private void alignOnlyToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SetMode(this.alignOnlyToolStripMenuItem);
+            Perform(true, false, this.checkBoxNormalize.Checked);
+            this.panelImage.Refresh();
+        }
+
+        private void inspectToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SetMode(this.inspectToolStripMenuItem);
+            this.checkBoxDifferences.Checked = true;
+            Perform(true, true, this.checkBoxNormalize.Checked);
+            this.panelImage.Refresh();
+        }
+
+        // The whole reference becomes the one inspected area, without don't care windows
+        private void wholeImageToolStripMenuItem_Click_1(object sender, EventArgs e)
+        {
+            if (this.Comparator.Mode == ComparatorMode.CompareIdle)
+            {
+                return;
+            }
+            using (Image Reference = this.Comparator.Reference)
+            {
+                this.Comparator.DetectorIndex = -1;            // all of them
+                this.Comparator.RemoveDetectorROI();
+                this.Comparator.AddDetectorROI(0, 0, Reference.Width, Reference.Height, false);
+            }
+            this.panelImage.Refresh();
+        }
+
+        // The current image becomes the reference, with the aligners that the advanced settings ask for
+        private void resetReferenceToolStripMenuItem_Click_1(object sender, EventArgs e)
+        {
+            if (this.Input.Width == 0 || this.Settings.ShowDialog(this) != DialogResult.OK)
+            {
+                return;
+            }
+            RegistrationModels Model = this.numericUpDownScaleMax.Value > 100 ? RegistrationModels.Similarity
+                : this.numericUpDownAngleMax.Value > 0 ? RegistrationModels.Rotation : RegistrationModels.Translation;
+            if (this.Settings.checkBoxArray.Checked)
+            {
+                this.Comparator.SetReference(this.Input, (int)this.Settings.numericUpDownNumber.Value, (int)this.Settings.numericUpDownRows.Value, Model);
+            }
+            else
+            {
+                this.Comparator.SetReference(this.Input, (int)this.Settings.numericUpDownNumber.Value, Model);
+            }
+            AutoAdjustSearch();
+            this.Comparator.StraightTolerancing((int)this.numericUpDownNoise.Value, (int)this.numericUpDownRadius.Value);
+            this.Aligned.Dispose();
+            this.Aligned = new Image();
+            ShowRanges();
+            SetMode(this.editAlignersToolStripMenuItem);
+            this.panelImage.Refresh();
+            this.panelReference.Refresh();
+        }
+
+        private void loadModelToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (this.openFileDialogModel.ShowDialog() == DialogResult.OK)
+            {
+                this.Comparator.Read(this.openFileDialogModel.FileName);
+                this.Aligned.Dispose();
+                this.Aligned = new Image();
+                ShowRanges();
+                SetMode(null);
+                this.panelImage.Refresh();
+                this.panelReference.Refresh();
+            }
+        }
+
+        private void saveModelToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (this.Comparator.Mode != ComparatorMode.CompareIdle && this.saveFileDialogModel.ShowDialog() == DialogResult.OK)
+            {
+                this.Comparator.Write(this.saveFileDialogModel.FileName);
+            }
+        }
+
+        private void toolStripMenuItemZoom1_Click(object sender, EventArgs e)
+        {
+            SetZoom(1);
+        }
+
+        private void toolStripMenuItemZoom2_Click(object sender, EventArgs e)
+        {
+            SetZoom(1.0 / 2);
+        }
+
+        private void toolStripMenuItemZoom3_Click(object sender, EventArgs e)
+        {
+            SetZoom(1.0 / 3);
+        }
+
+        private void toolStripMenuItemZoom4_Click(object sender, EventArgs e)
+        {
+            SetZoom(1.0 / 4);
+        }
+
+        // Fit: the largest zoom that shows the whole image in its half of the window
+        private void windowToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (this.Input.Width > 0)
+            {
+                SetZoom(Math.Min((double)this.splitContainer1.Panel1.ClientSize.Width / this.Input.Width, (double)this.splitContainer1.Panel1.ClientSize.Height / this.Input.Height));
+            }
+        }
+
+        // Loads the selected image, and inspects it at once in the Align Only and Detect modes
+        private void listBoxImages_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (this.listBoxImages.SelectedIndex < 0)
+            {
+                return;
+            }
+            this.Input.Read((string)this.listBoxImages.SelectedItem, PixelTypes.Gray);
+            SizePanels();
+            if (this.alignOnlyToolStripMenuItem.Checked || this.inspectToolStripMenuItem.Checked)
+            {
+                Perform(true, this.inspectToolStripMenuItem.Checked, this.checkBoxNormalize.Checked);
+            }
+            this.panelImage.Refresh();
+            this.panelReference.Refresh();
+        }
+
+        private void checkBoxEdges_CheckedChanged_1(object sender, EventArgs e)
+        {
+            AutoAdjustSearch();
+            checkBoxEdges_CheckedChanged(sender, e);
+        }
+
+        // Straight tolerancing follows the noise and the radius at once
+        private void numericUpDownNoise_ValueChanged(object sender, EventArgs e)
+        {
+            if (this.Comparator.Mode == ComparatorMode.CompareIdle)
+            {
+                return;
+            }
+            this.Comparator.StraightTolerancing((int)this.numericUpDownNoise.Value, (int)this.numericUpDownRadius.Value);
+            Perform(false, this.inspectToolStripMenuItem.Checked, this.checkBoxNormalize.Checked);
+        }
+
+        private void numericUpDownRadius_ValueChanged(object sender, EventArgs e)
+        {
+            numericUpDownNoise_ValueChanged(sender, e);
+        }
+
+        // Statistical tolerancing: Start, then Accept good images, then End computes the bounds
+        private void buttonStartTolerancing_Click(object sender, EventArgs e)
+        {
+            if (this.Comparator.Mode == ComparatorMode.CompareIdle)
+            {
+                return;
+            }
+            this.Comparator.StartTolerancing(this.checkBoxNormal.Checked);
+            this.Comparator.ResetRanges();
+            EnableTolerancing(true);
+        }
+
+        private void buttonAccept_Click(object sender, EventArgs e)
+        {
+            Perform(true, false, this.checkBoxNormalize.Checked);
+            this.Comparator.NextTolerancing(this.Aligned);
+        }
+
+        private void buttonAcceptAll_Click(object sender, EventArgs e)
+        {
+            for (int i = 0; i < this.listBoxImages.Items.Count; i++)
+            {
+                this.listBoxImages.SelectedIndex = i;
+                buttonAccept_Click(sender, e);
+            }
+        }
+
+        private void buttonStopTolerancing_Click(object sender, EventArgs e)
+        {
+            this.Comparator.EndTolerancing((double)this.numericUpDownSigma.Value / 100);
+            EnableTolerancing(false);
+            Perform(false, this.inspectToolStripMenuItem.Checked, this.checkBoxNormalize.Checked);
+        }
+
+        // A don't care window, an eighth of the reference wide and high, where the menu was opened
+        private void addDontCareToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (Image Reference = this.Comparator.Reference)
+            {
+                int Width = Math.Max(8, Reference.Width / 8), Height = Math.Max(8, Reference.Height / 8);
+                this.Comparator.AddDetectorROI((int)(this.MenuPoint.X / this.Zoom) - Width / 2, (int)(this.MenuPoint.Y / this.Zoom) - Height / 2, Width, Height, true);
+            }
+            this.panelImage.Refresh();
+        }
+
+        // The don't care window where the menu was opened; the first detector is the inspected area and stays
+        private void removeDontCareToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Graph.Zoom = this.Zoom;
+            if (this.Comparator.HitROI(this.MenuPoint.X, this.MenuPoint.Y, (int)ROITypes.Detect) != DraggingHandles.NoHandle && this.Comparator.DetectorIndex > 0)
+            {
+                this.Comparator.RemoveDetectorROI();
+                this.panelImage.Refresh();
+            }
         }
     }
 }
