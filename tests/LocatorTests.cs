@@ -61,4 +61,85 @@ public class LocatorTests
 			Assert.InRange(P[3], 1.03, 1.07);
 		}
 	}
+
+	[Fact]
+	public void ModelWrittenAndReadBackFindsAlikeAndRegistersTheInstanceBack()
+	{
+		string File = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".loc");
+		using (var Reference = Scene(0, 0, 0, 1))
+		using (var Moved = Scene(5, 3, 0.05, 1))
+		using (var Registered = new miriRexNET.Image())
+		using (var L = new Locator())
+		using (var M = new Locator())
+		{
+			Reference.Window(35, 25, 50, 50);
+			L.Train(Reference, true);
+			L.MinAngle = -0.1;
+			L.MaxAngle = 0.1;
+			L.Write(File);
+			M.Read(File);
+			using (var Mask = M.MaskImage())
+				Assert.Equal(0, Mask.PixelGray(0, 0));                          // outside the disk
+			Assert.Equal(-0.1, M.MinAngle);
+			L.Find(Moved);
+			M.Find(Moved);
+			Assert.Equal(Pose(L, 0, 50), Pose(M, 0, 50));
+			M.Register(0, Moved, Registered, true);
+			Reference.Window();
+			double Sum = 0;
+			for (int Y = 30; Y < 70; Y++)
+				for (int X = 40; X < 80; X++) Sum += Math.Abs(Registered.PixelGray(X, Y) - Reference.PixelGray(X, Y));
+			Assert.InRange(Sum / 1600, 0, 2);
+		}
+	}
+
+	static double[] Vertices(Poly P)
+	{
+		var V = new double[2 * P.Length];
+		System.Runtime.InteropServices.Marshal.Copy(P.Buffer, V, 0, V.Length);
+		return V;
+	}
+
+	static void Append(Poly P, params double[] XY)
+	{
+		for (int i = 0; i < XY.Length; i += 2) P.Append(XY[i], XY[i + 1]);
+	}
+
+	[Fact]
+	public void PolyMeasuresHullSmoothingEditingAndFile()
+	{
+		using (var P = new Poly())
+		using (var Q = new Poly())
+		{
+			Append(P, 0, 0, 2, 0.1, 4, 0, 4, 4, 2, 2, 0, 4);
+			P.Closed = true;
+			Assert.Equal(11.8, P.Area, 6);
+			Assert.Equal(8 + 2 * Math.Sqrt(4.01) + 4 * Math.Sqrt(2), P.Perimeter, 6);
+			foreach (bool Simple in new[] { true, false })
+			{
+				P.ConvexHull(Q, Simple);
+				Assert.Equal(4, Q.Length);
+				Assert.Equal(16, Q.Area, 6);
+			}
+			P.Smooth(Q, 0.5);
+			Assert.Equal(new double[] { 0, 0, 4, 0, 4, 4, 2, 2, 0, 4 }, Vertices(Q));
+			Assert.True(P.Overlapping(Q));
+			Graph.Zoom = 1;
+			Graph.Offset();
+			Assert.Equal(3, P.ClosestHandle(5, 5));
+			Assert.Equal(DraggingHandles.AllHandle, P.Handle);
+			P.Drag(6, 5);
+			Assert.Equal(new double[] { 6, 5 }, new[] { Vertices(P)[6], Vertices(P)[7] });
+			P.Delete();
+			Assert.Equal(5, P.Length);
+			string File = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ply");
+			P.Write(File);
+			Q.Read(File);
+			Assert.Equal(Vertices(P), Vertices(Q));
+			Assert.True(Q.Closed);
+			Q.Clear();
+			Append(Q, 10, 10, 12, 10, 11, 12);
+			Assert.False(P.Overlapping(Q));
+		}
+	}
 }
