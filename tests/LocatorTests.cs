@@ -63,6 +63,28 @@ public class LocatorTests
 	}
 
 	[Fact]
+	public void TwoInstancesAreFoundOnceEachUpToMaxLocations()
+	{
+		using (var Scene1 = Scene(0, 0, 0, 1))
+		using (var Twice = new miriRexNET.Image())
+		using (var L = new Locator())
+		{
+			Twice.Set(200, 100, PixelTypes.Gray, IntPtr.Zero, 0, 0);
+			for (int Y = 0; Y < 100; Y++)
+				for (int X = 0; X < 200; X++) Twice.PixelGray(X, Y, Scene1.PixelGray(X % 100, Y));
+			Scene1.Window(30, 25, 60, 50);
+			L.Train(Scene1, false);
+			L.MaxLocations = 3;
+			L.Find(Twice);
+			Assert.Equal(2, L.NumLocations);
+			Assert.Equal(100, Math.Abs(Pose(L, 0, 60)[0] - Pose(L, 1, 60)[0]), 1);
+			L.MaxLocations = 1;
+			L.Find(Twice);
+			Assert.Equal(1, L.NumLocations);
+		}
+	}
+
+	[Fact]
 	public void ModelWrittenAndReadBackFindsAlikeAndRegistersTheInstanceBack()
 	{
 		string File = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".loc");

@@ -157,13 +157,13 @@ namespace miriRexNET {
 				LocatorFind(L, &Window);
 				if (L->NumLocations == 0) continue;
 				var M = State<LocatorModel>(&L->State);
-				int First = S.Aligners.Count == 1 ? 0 : Math.Max(0, Math.Min(This->InstanceIndex, L->NumLocations - 1));
-				for (int i = First; i < (S.Aligners.Count == 1 ? L->NumLocations : First + 1); i++) {
+				int Count = S.Aligners.Count == 1 ? L->NumLocations : 1;           // every instance of a single aligner, else the best
+				for (int i = 0; i < Count; i++) {
 					var P = M.Locations[i];
 					Poses.Add(new[] { M.TrainX, M.TrainY, P.X + Window.X - Src->X, P.Y + Window.Y - Src->Y, P.Angle, P.Scale });
 				}
 				From.Add(new PointD(M.TrainX, M.TrainY));
-				To.Add(new PointD(Poses[Poses.Count - 1][2], Poses[Poses.Count - 1][3]));
+				To.Add(new PointD(Poses[Poses.Count - Count][2], Poses[Poses.Count - Count][3]));
 			}
 			if (From.Count < S.Aligners.Count)
 				Raise(miriRex.ErrorCodes.CannotPerform, "Comparator::Align", "An aligner was not found");
