@@ -204,48 +204,13 @@ namespace miriRexNET {
 			return Sorted.Length - 2 * Cut <= 0 ? ProfileMedian(This) : Sorted.Skip(Cut).Take(Sorted.Length - 2 * Cut).Average();
 		}
 
-		// Profile.BoxLowPass: the mean over FilterLength samples around each one, by running sums, the ends replicated
-		public static void ProfileBoxLowPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) => SetProfileValues(Dst, Box(ProfileValues(Src), FilterLength));
-
-		// Profile.GaussLowPass: three box passes
-		public static void ProfileGaussLowPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) => SetProfileValues(Dst, Gauss(ProfileValues(Src), FilterLength));
-
-		// Profile.BoxHighPass
-		public static void ProfileBoxHighPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) {
-			var Values = ProfileValues(Src);
-			SetProfileValues(Dst, Box(Values, FilterLength).Select((v, i) => Values[i] - v).ToArray());
-		}
-
-		// Profile.GaussHighPass
-		public static void ProfileGaussHighPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) {
-			var Values = ProfileValues(Src);
-			SetProfileValues(Dst, Gauss(Values, FilterLength).Select((v, i) => Values[i] - v).ToArray());
-		}
-
-		internal static double[] Box(double[] Values, int Size) {
-			int N = Values.Length, Half = Math.Max(0, Size / 2);
-			var Prefix = new double[N + 2 * Half + 1];
-			for (int i = 0; i < N + 2 * Half; i++) Prefix[i + 1] = Prefix[i] + Values[Math.Max(0, Math.Min(N - 1, i - Half))];
-			var Result = new double[N];
-			for (int i = 0; i < N; i++) Result[i] = (Prefix[i + 2 * Half + 1] - Prefix[i]) / (2 * Half + 1);
-			return Result;
-		}
-
-		internal static double[] Gauss(double[] Values, int Size) => Box(Box(Box(Values, Size / 3 | 1), Size / 3 | 1), Size / 3 | 1);
-
-		// Profile.Integrate
-		public static void ProfileIntegrate(miriRex.Profile* Src, miriRex.Profile* Dst) {
-			var Values = ProfileValues(Src);
-			for (int i = 1; i < Values.Length; i++) Values[i] += Values[i - 1];
-			SetProfileValues(Dst, Values);
-		}
-
-		// Profile.Derive: the next sample less the previous one, the ends replicated
-		public static void ProfileDerive(miriRex.Profile* Src, miriRex.Profile* Dst) {
-			var Values = ProfileValues(Src);
-			int N = Values.Length;
-			SetProfileValues(Dst, Values.Select((v, i) => Values[Math.Min(N - 1, i + 1)] - Values[Math.Max(0, i - 1)]).ToArray());
-		}
+		// Profile.BoxLowPass, GaussLowPass, BoxHighPass, GaussHighPass, Integrate, Derive: the same filters as the histogram's
+		public static void ProfileBoxLowPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) => abj(FilterLength, Src, Dst);
+		public static void ProfileGaussLowPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) => abi(FilterLength, Src, Dst);
+		public static void ProfileBoxHighPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) => abl(FilterLength, Src, Dst);
+		public static void ProfileGaussHighPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) => abk(FilterLength, Src, Dst);
+		public static void ProfileIntegrate(miriRex.Profile* Src, miriRex.Profile* Dst) => abm(Src, Dst);
+		public static void ProfileDerive(miriRex.Profile* Src, miriRex.Profile* Dst) => abn(Src, Dst);
 
 		// Profile.EdgeDetect: the indices of the changes of at least MinimumStep, over stretches whose differences pass Noise, of the given polarity
 		public static void ProfileEdgeDetect(miriRex.Profile* This, int MinimumStep, int Noise, miriRex.Polarities Polarity, miriRex.Profile* Dst) {
