@@ -7,6 +7,7 @@ using System.IO;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using miriRexNET;
 
 
 /// <summary>
@@ -50,6 +51,12 @@ namespace ImageAnalysis
         private System.Windows.Forms.Label medianGrayLabel;
         private System.ComponentModel.IContainer components;
 
+        // The image, its blobs, the clicked blob (-1: none) and its gray-level histogram
+        miriRexNET.Image image = new miriRexNET.Image();
+        Blobs blobs = new Blobs();
+        int blobIndex = -1;
+        Histogram histogram = new Histogram();
+
         private void Form1_Activated(object sender, System.EventArgs e)
         {
             // Activated fires every time the window regains focus, so the static flag limits this
@@ -75,6 +82,96 @@ namespace ImageAnalysis
                 this.TopMost = true;
                 this.TopMost = false;
             }
+        }
+
+        private void filesListBox1_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            // Clearing the list before Load Images fills it again selects nothing.
+            if (filesListBox1.SelectedIndex < 0)
+                return;
+            image.Read((string)filesListBox1.SelectedItem, PixelTypes.Gray);
+            srcPanel.Size = new Size(image.Width, image.Height);
+            Process();
+        }
+
+        private void Process()
+        {
+            thresholdLabel.Text = thresholdTrackBar.Value.ToString();
+            // Dark spots on a light background, 8-connected, of five pixels or more
+            blobs.Segment(thresholdTrackBar.Value, image, false, true, 5, image.Width * image.Height);
+            ShowFeatures(-1);
+            srcPanel.Invalidate();
+        }
+
+        private void srcPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        {
+            Graph.UseGraphics(e.Graphics);
+            image.Draw(false);
+            Graph.LineColor = PredefinedColors.Green;
+            blobs.DrawOutline(BlobSelection.All, false);
+            if (blobIndex >= 0)
+            {
+                Graph.LineColor = PredefinedColors.Red;
+                blobs.DrawOutline((BlobSelection)blobIndex, false);
+            }
+            Graph.ReleaseGraphics(e.Graphics);
+        }
+
+        private void srcPanel_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            ShowFeatures(blobs.HitBlob(e.X, e.Y, BlobSelection.All));
+            srcPanel.Invalidate();
+        }
+
+        // Fills the Blob Features labels with the measures of a blob and computes its histogram, or clears them (-1)
+        private void ShowFeatures(int index)
+        {
+            blobIndex = index;
+            string area = "", centerX = "", centerY = "", centroidX = "", centroidY = "", mass = "", median = "", mad = "";
+            if (index >= 0)
+            {
+                blobs.Evaluate(Features.BlobCenter, image, (BlobSelection)index);
+                blobs.Evaluate(Features.BlobCentroid, image, (BlobSelection)index);
+                int medianGray = blobs.Median(index, image);
+                // The gray MAD is the median of the blob's distances to its median gray level.
+                using (miriRexNET.Image deviation = new miriRexNET.Image())
+                {
+                    deviation.Set(image.Width, image.Height, PixelTypes.Gray, IntPtr.Zero, 0, 0);
+                    for (int y = 0; y < image.Height; y++)
+                        for (int x = 0; x < image.Width; x++)
+                            deviation.PixelGray(x, y, (byte)Math.Abs(image.PixelGray(x, y) - medianGray));
+                    mad = blobs.Median(index, deviation).ToString();
+                }
+                area = blobs.Area(index).ToString();
+                centerX = blobs.FloatFeature(index, Features.BlobCenterX).ToString("F1");
+                centerY = blobs.FloatFeature(index, Features.BlobCenterY).ToString("F1");
+                centroidX = blobs.FloatFeature(index, Features.BlobCentroidX).ToString("F1");
+                centroidY = blobs.FloatFeature(index, Features.BlobCentroidY).ToString("F1");
+                mass = blobs.Mass(index, image).ToString();
+                median = medianGray.ToString();
+                blobs.PixelHistogram(index, image, histogram, true);
+            }
+            areaLabel.Text = "Area: " + area;
+            centerXLabel.Text = "Center X: " + centerX;
+            centerYLabel.Text = "Center Y: " + centerY;
+            centroidXLabel.Text = "Centroid X: " + centroidX;
+            centroidYLabel.Text = "Centroid Y: " + centroidY;
+            massLabel.Text = "Mass: " + mass;
+            medianGrayLabel.Text = "Median Gray: " + median;
+            grayMADLabel.Text = "Gray MAD: " + mad;
+            histoPanel.Invalidate();
+        }
+
+        private void histoPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        {
+            if (blobIndex < 0)
+                return;
+            int highest = 0;
+            for (int i = 0; i < 256; i++)
+                highest = Math.Max(highest, histogram.Bin(i));
+            Graph.UseGraphics(e.Graphics);
+            histogram.Plot(0, 0, histoPanel.ClientSize.Width, histoPanel.ClientSize.Height, true, 0, highest, IntPtr.Zero, 0);
+            Graph.ReleaseGraphics(e.Graphics);
         }
 
         private void thresholdTrackBar_Scroll(object sender, System.EventArgs e)
