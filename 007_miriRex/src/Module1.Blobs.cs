@@ -77,7 +77,7 @@ namespace miriRexNET {
 		static int Slot(miriRex.Features Feature) {
 			int F = (int)Feature;
 			if (F >= FeatureCount && F < UserFeatureBase) Raise(miriRex.ErrorCodes.OutOfRange, "Blobs::Feature", "Reserved feature " + Feature);
-			return F < FeatureCount ? Math.Max(F, 0) : F < UserFeatureBase ? 0 : FeatureCount + F - UserFeatureBase;
+			return F < FeatureCount ? F : F < UserFeatureBase ? 0 : FeatureCount + F - UserFeatureBase;
 		}
 
 		static bool IsInt(BlobSet S, int Slot) {
@@ -110,8 +110,14 @@ namespace miriRexNET {
 			else if (F == 2) SetValue(S, B, 2, WorldArea(R, Calibrator));
 			else if (F >= 3 && F <= 7) {
 				ShapeMeasures(R, S.Connexity8, out int Perimeter, out int FullPerimeter, out int Filled);
-				int A = Area(R);
-				Store(S, B, 3, Perimeter, FullPerimeter, 4 * Math.PI * A / ((double)Perimeter * Perimeter), Filled, (double)A / Filled);
+				var Outline = TraceOutline(R);                                       // circularity of the outline through the pixel centers
+				double Length = 0, Twice = 0;
+				for (int i = 0; i < Outline.Count; i++) {
+					Point P = Outline[i], Q = Outline[(i + 1) % Outline.Count];
+					Length += Distance(P, Q);
+					Twice += (double)P.X * Q.Y - (double)Q.X * P.Y;
+				}
+				Store(S, B, 3, Perimeter, FullPerimeter, Length == 0 ? 0 : 2 * Math.PI * Math.Abs(Twice) / (Length * Length), Filled, (double)Area(R) / Filled);
 			} else if (F >= 8 && F <= 11) {
 				if (!B.Computed[6]) ComputeFeature(S, B, 6, Src, Calibrator);
 				var Hull = ConvexHull(Sites(R));
@@ -196,11 +202,10 @@ namespace miriRexNET {
 		static double WorldArea(List<Run> Runs, miriRex.Geometry* Calibrator) {
 			double Area = 0;
 			foreach (var R in Runs) {
-				var Quad = new[] { new PointF(R.X0, R.Y), new PointF(R.X1, R.Y), new PointF(R.X1, R.Y + 1), new PointF(R.X0, R.Y + 1) };
-				var W = new double[8];
-				for (int i = 0; i < 4; i++) miriRex.Geometry.ToWorld(Calibrator, Quad[i].X, Quad[i].Y, out W[2 * i], out W[2 * i + 1]);
+				double[] X = { R.X0, R.X1, R.X1, R.X0 }, Y = { R.Y, R.Y, R.Y + 1, R.Y + 1 }, Wx = new double[4], Wy = new double[4];
+				for (int i = 0; i < 4; i++) miriRex.Geometry.ToWorld(Calibrator, X[i], Y[i], out Wx[i], out Wy[i]);
 				double Twice = 0;
-				for (int i = 0; i < 4; i++) Twice += W[2 * i] * W[(2 * i + 3) % 8] - W[(2 * i + 2) % 8] * W[2 * i + 1];
+				for (int i = 0; i < 4; i++) Twice += Wx[i] * Wy[(i + 1) % 4] - Wx[(i + 1) % 4] * Wy[i];
 				Area += Math.Abs(Twice) / 2;
 			}
 			return Area;
@@ -315,7 +320,7 @@ namespace miriRexNET {
 		// The pixels whose sites lie in a convex polygon, row by row
 		static List<Run> HullRuns(List<Point> Hull) {
 			var Runs = new List<Run>();
-			for (int Y = Hull.Min(P => P.Y); Y <= Hull.Max(P => P.Y); Y++) {
+			for (int Y = Hull.Min(P => P.Y), Bottom = Hull.Max(P => P.Y); Y <= Bottom; Y++) {
 				double Lo = double.MaxValue, Hi = double.MinValue;
 				for (int i = 0; i < Hull.Count; i++) {
 					Point A = Hull[i], B = Hull[(i + 1) % Hull.Count];
@@ -746,7 +751,10 @@ namespace miriRexNET {
 		// Blobs.UnicodeName
 		public static sbyte* anf(miriRex.Blobs* This, miriRex.Features Feature) => AsciiCopy(ref FeatureNameText, FeatureName(Slot(Feature)));
 
-		static string FeatureName(int Slot) => Slot < FeatureCount ? ((miriRex.Features)Slot).ToString().Substring(4) : "User" + (Slot - FeatureCount);
+		// The names of the features in the order of their declaration, where each comes before the groups that share its value
+		static readonly string[] FeatureNames = typeof(miriRex.Features).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Take(FeatureCount).Select(F => F.Name.Substring(4)).ToArray();
+
+		static string FeatureName(int Slot) => Slot < FeatureCount ? FeatureNames[Slot] : "User" + (Slot - FeatureCount);
 
 		// Blobs.IsComputed
 		public static bool ang(miriRex.Blobs* This, int Index, miriRex.Features Feature) => BlobState(This).Items[Index].Computed[Slot(Feature)];
@@ -842,9 +850,6 @@ namespace miriRexNET {
 			return Indices.Count == 0 ? -1 : Indices.OrderByDescending(i => Value(This, i, Feature, Src)).First();
 		}
 
-		// A feature group of a blob for drawing: computed when needed
-		static double Drawn(miriRex.Blobs* This, int Index, miriRex.Features Feature, miriRex.Image* Src = null) => Value(This, Index, Feature, Src);
-
 		// Blobs.DrawBlob: its pixels in the line color, with its index and/or class at its center
 		public static void anv(miriRex.Blobs* This, int Index, bool Label, bool Class) {
 			foreach (int i in Designated(This, Index)) {
@@ -857,7 +862,7 @@ namespace miriRexNET {
 						}
 				}, LineColor);
 				if (Label || Class)
-					DrawText(Drawn(This, i, miriRex.Features.BlobCenterX), Drawn(This, i, miriRex.Features.BlobCenterY),
+					DrawText(Value(This, i, miriRex.Features.BlobCenterX, null), Value(This, i, miriRex.Features.BlobCenterY, null),
 						Label && Class ? i + ":" + BlobState(This).Items[i].Values[0] : Label ? i.ToString() : BlobState(This).Items[i].Values[0].ToString());
 			}
 		}
@@ -883,12 +888,12 @@ namespace miriRexNET {
 		// Blobs.DrawCenter
 		public static void any(miriRex.Blobs* This, int Index) {
 			foreach (int i in Designated(This, Index))
-				Cross(Drawn(This, i, miriRex.Features.BlobCenterX), Drawn(This, i, miriRex.Features.BlobCenterY), 2 * HandleSize);
+				Cross(Value(This, i, miriRex.Features.BlobCenterX, null), Value(This, i, miriRex.Features.BlobCenterY, null), 2 * HandleSize);
 		}
 
 		// An ellipse, or a box, given by the five features from First: center, width, height and angle (in the unit of UnitAngle)
 		static void DrawShape(miriRex.Blobs* This, int Index, miriRex.Features First, miriRex.Image* Src, bool Round, bool Centers) {
-			var V = Enumerable.Range(0, 5).Select(k => Drawn(This, Index, First + k, Src)).ToArray();
+			var V = Enumerable.Range(0, 5).Select(k => Value(This, Index, First + k, Src)).ToArray();
 			double Angle = V[4] / UnitAngle / AngleUnit;
 			if (Round) Ellipse(V[0], V[1], V[2], V[3], Angle);
 			else Rectangle(V[0], V[1], V[2], V[3], Angle);
@@ -900,16 +905,21 @@ namespace miriRexNET {
 			foreach (int i in Designated(This, Index)) DrawShape(This, i, miriRex.Features.BlobCenterX, null, true, Centers);
 		}
 
-		// Blobs.DrawHull: through the pixel centers
+		// Blobs.DrawHull
 		public static void aoa(miriRex.Blobs* This, int Index) {
-			foreach (int i in Designated(This, Index))
-				Polyline(ConvexHull(Sites(BlobState(This).Items[i].Runs)).Select(P => Device(P.X + 0.5, P.Y + 0.5)).ToArray(), true, 0);
+			foreach (int i in Designated(This, Index)) DrawSites(ConvexHull(Sites(BlobState(This).Items[i].Runs)));
+		}
+
+		// A closed polygon through the centers of the pixels, or the pixel itself when it is alone
+		static void DrawSites(List<Point> Sites) {
+			if (Sites.Count == 1) Box(Sites[0].X, Sites[0].Y, 1, 1);
+			else Polyline(Sites.Select(P => Device(P.X + 0.5, P.Y + 0.5)).ToArray(), true, 0);
 		}
 
 		// Blobs.DrawCentroid
 		public static void aob(miriRex.Blobs* This, miriRex.Image* Src, int Index) {
 			foreach (int i in Designated(This, Index))
-				Cross(Drawn(This, i, miriRex.Features.BlobCentroidX, Src), Drawn(This, i, miriRex.Features.BlobCentroidY, Src), 2 * HandleSize);
+				Cross(Value(This, i, miriRex.Features.BlobCentroidX, Src), Value(This, i, miriRex.Features.BlobCentroidY, Src), 2 * HandleSize);
 		}
 
 		// Blobs.DrawEllipsoid
@@ -931,13 +941,11 @@ namespace miriRexNET {
 			foreach (int i in Designated(This, Index)) DrawShape(This, i, miriRex.Features.BlobDiametralCenterX, null, false, Centers);
 		}
 
-		// Blobs.DrawOutline: through the centers of the outline pixels, with the blob index at its center
+		// Blobs.DrawOutline: with the blob index at its center
 		public static void aof(miriRex.Blobs* This, int Index, bool Label) {
 			foreach (int i in Designated(This, Index)) {
-				var Outline = TraceOutline(BlobState(This).Items[i].Runs);
-				if (Outline.Count == 1) Box(Outline[0].X, Outline[0].Y, 1, 1);
-				else Polyline(Outline.Select(P => Device(P.X + 0.5, P.Y + 0.5)).ToArray(), true, 0);
-				if (Label) DrawText(Drawn(This, i, miriRex.Features.BlobCenterX), Drawn(This, i, miriRex.Features.BlobCenterY), i.ToString());
+				DrawSites(TraceOutline(BlobState(This).Items[i].Runs));
+				if (Label) DrawText(Value(This, i, miriRex.Features.BlobCenterX, null), Value(This, i, miriRex.Features.BlobCenterY, null), i.ToString());
 			}
 		}
 
