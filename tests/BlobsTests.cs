@@ -66,6 +66,31 @@ public class BlobsTests
 	}
 
 	[Fact]
+	public void RegionMasksTheSegmentationAndSelectsBlobs()
+	{
+		using (var I = Picture(Spots))
+		using (var Frame = new miriRexNET.Image())
+		using (var R = new miriRexNET.Region())
+		using (var B = new Blobs())
+		{
+			Frame.Set(8, 7, PixelTypes.Gray, IntPtr.Zero, 0, 0);
+			R.ImageAppend(Frame, 0);                                                    // all of the first spot, the top of the third
+			Assert.Equal(200, B.Segment(R, I, false, true, 1, 100));
+			Assert.Equal(new[] { 9, 4 }, Enumerable.Range(0, B.NumBlobs).Select(B.Area));
+			B.Segment(200, 20, R, I, false, true, 1, 100);
+			Assert.Equal(2, B.NumBlobs);
+			B.Segment(128, I, false, true, 1, 100);
+			Assert.Equal("Inside Outside Onside", string.Join(" ", new[] { 0, 1, 2 }.Select(i => B.RegionBlob(i, R))));
+			B.BlobInRegionSelect(R, SelectionMode.Select, RangeMode.Onside);
+			Assert.Equal(2, B.NumSelectedBlobs);
+			B.BorderSelect(R, true, SelectionMode.Select);
+			Assert.Equal(3, B.NumSelectedBlobs);
+			B.AppendBlob(R, true);
+			Assert.Equal(56, B.Area(4));
+		}
+	}
+
+	[Fact]
 	public void FeaturesOfAFramedRectangle()
 	{
 		using (var I = Picture(Frame))
@@ -88,6 +113,11 @@ public class BlobsTests
 			Assert.Equal(3, Marshal.ReadInt16(Outline.Buffer));
 			B.ConvexHull(0, I, Outline);
 			Assert.Equal(4, Outline.Length);
+			using (var H = new Histogram())
+			{
+				B.PixelHistogram(0, I, H, true);
+				Assert.Equal(54, H.Bin(20));
+			}
 			B.ToImage(0, 255, I);
 			Assert.Equal(255, I.PixelGray(3, 1));
 			Assert.Equal(200, I.PixelGray(8, 3));

@@ -35,6 +35,7 @@ public class ImageAnalysisTests
 			string[] Labels = { "areaLabel", "centerXLabel", "centerYLabel", "centroidXLabel", "centroidYLabel", "massLabel", "medianGrayLabel", "grayMADLabel" };
 			for (int i = 0; i < Labels.Length; i++)
 				Assert.Equal(Expected[i], ((Label)Member(F, Labels[i])).Text);
+			Assert.Equal(4, ((Histogram)Member(F, "histogram")).Bin(45));
 			Click(F, 30, 25);
 			Assert.Equal("Area: ", ((Label)Member(F, "areaLabel")).Text);
 			Assert.Equal(-1, (int)Member(F, "blobIndex"));

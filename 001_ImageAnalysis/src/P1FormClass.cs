@@ -166,11 +166,9 @@ namespace ImageAnalysis
         {
             if (blobIndex < 0)
                 return;
-            int highest = 0;
-            for (int i = 0; i < 256; i++)
-                highest = Math.Max(highest, histogram.Bin(i));
             Graph.UseGraphics(e.Graphics);
-            histogram.Plot(0, 0, histoPanel.ClientSize.Width, histoPanel.ClientSize.Height, true, 0, highest, IntPtr.Zero, 0);
+            Graph.LineColor = PredefinedColors.Blue;
+            histogram.Plot(0, 0, histoPanel.ClientSize.Width, histoPanel.ClientSize.Height, false, 0, 0, IntPtr.Zero, 0);
             Graph.ReleaseGraphics(e.Graphics);
         }
 

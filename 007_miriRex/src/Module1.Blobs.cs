@@ -611,23 +611,17 @@ namespace miriRexNET {
 				Raise(miriRex.ErrorCodes.UnsupportedType, "Blobs::PixelHistogram", "Unsupported pixel type");
 				return;
 			}
-			var HistogramType = Color ? miriRex.PixelTypes.Rgb : miriRex.PixelTypes.Int;
-			var H = &Dst->Base;
-			if (Clear || H->Length != Bins || H->Type != (int)HistogramType) {
-				ProfileSet(H, Bins, HistogramType, null, 0);
-				for (int i = 0; i < Bins; i++)
-					for (uint c = 0; c < (Color ? 3u : 1u); c++) *(int*)ProfileSample(H, i, c) = 0;
-			}
+			HistogramSet(Dst, Bins, Color ? miriRex.PixelTypes.Rgb : miriRex.PixelTypes.Int, Clear);
 			foreach (var R in BlobRuns(This, Index))
 				if (R.Y >= 0 && R.Y < Src->Height)
 					for (int X = Math.Max(R.X0, 0); X < Math.Min(R.X1, Src->Width); X++)
 						if (Color) {
 							GetColor(Src, X, R.Y, out int B, out int G, out int Red, out int A);
-							(*(int*)ProfileSample(H, Red, 0))++;
-							(*(int*)ProfileSample(H, G, 1))++;
-							(*(int*)ProfileSample(H, B, 2))++;
+							(*Level(Dst, Red, 0))++;
+							(*Level(Dst, G, 1))++;
+							(*Level(Dst, B, 2))++;
 						} else
-							(*(int*)ProfileSample(H, (int)GetGray(Src, X, R.Y)))++;
+							(*Level(Dst, (int)GetGray(Src, X, R.Y), 0))++;
 		}
 
 		// Blobs.Outline: the outline pixels of each blob, one blob after the other
