@@ -753,8 +753,8 @@ namespace miriRexNET {
 		// Blobs.IsComputed
 		public static bool ang(miriRex.Blobs* This, int Index, miriRex.Features Feature) => BlobState(This).Items[Index].Computed[Slot(Feature)];
 
-		// Blobs.IntFeature, Blobs.FloatFeature: the place of the value; a shape feature is computed first, a feature that the
-		// engine does not compute (the matching ones, the user's) counts as computed once given
+		// The place of a feature value; a shape feature is computed first, one that the engine does not compute (the matching
+		// ones, the user's) counts as computed once given
 		static int* FeatureValue(miriRex.Blobs* This, int Index, miriRex.Features Feature) {
 			var S = BlobState(This);
 			var B = S.Items[Index];
@@ -764,8 +764,10 @@ namespace miriRexNET {
 			return B.Values + F;
 		}
 
+		// Blobs.IntFeature
 		public static int* anh(miriRex.Blobs* This, int Index, miriRex.Features Feature) => FeatureValue(This, Index, Feature);
 
+		// Blobs.FloatFeature
 		public static float* ani(miriRex.Blobs* This, int Index, miriRex.Features Feature) => (float*)FeatureValue(This, Index, Feature);
 
 		// Blobs.StraightIndex
