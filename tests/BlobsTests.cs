@@ -87,6 +87,12 @@ public class BlobsTests
 			Assert.Equal(3, B.NumSelectedBlobs);
 			B.AppendBlob(R, true);
 			Assert.Equal(56, B.Area(4));
+			using (var S = new miriRexNET.Region())
+			{
+				S.BlobAppend(B, (BlobSelection)0);
+				S.BlobAppend(B, (BlobSelection)1);
+				Assert.Equal(B.Area(0) + B.Area(1), S.Area());
+			}
 		}
 	}
 

@@ -88,6 +88,13 @@ public class ComparatorTests
 			Assert.Equal(1, NonZero(Differences));
 			Assert.Equal(Spotted.PixelGray(100, 80) - Max - 10, Differences.PixelGray(100, 80));
 			Assert.Equal(ComparatorMode.Inspected, C.Mode);
+			using (var Defects = new Blobs())
+			{
+				C.Differences(Spotted, Defects, 1, 10);
+				Assert.Equal(1, Defects.NumBlobs);
+				C.Differences(Spotted, Defects, 2, 10);
+				Assert.Equal(0, Defects.NumBlobs);
+			}
 		}
 	}
 

@@ -119,7 +119,12 @@ public class MorphoTests
 		{
 			Morpho.Distance(S, D, false, true, true, true);
 			using (var G = Gray(28, 20, (X, Y) => 255 - D.PixelGray(X, Y)))
+			using (var B = new Blobs())
+			{
 				Assert.Equal(2, Morpho.Watershed(true, G, L, 1, false));
+				Assert.Equal(2, Morpho.Watershed(true, G, B, 1));
+				Assert.Equal(2, B.NumBlobs);
+			}
 			Assert.Equal(1, L.PixelGray16(8, 10));
 			Assert.Equal(2, L.PixelGray16(19, 10));
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 
 namespace miriRexNET {
 	static unsafe partial class Module1 {
@@ -50,7 +51,26 @@ namespace miriRexNET {
 			This->Mode = (int)ComparatorModes.Inspected;
 		}
 
-		public static void Differences(miriRex.Comparator* p0, miriRex.Image* p1, miriRex.Blobs* p2, int p3, int p4) => throw new NotImplementedException("Differences");
+		// The connected groups of out of tolerance pixels, of MinimumArea to MaximumArea pixels, become the blobs of Defects
+		public static void Differences(miriRex.Comparator* This, miriRex.Image* Src, miriRex.Blobs* Defects, int MinimumArea, int MaximumArea) {
+			if (!SameSizeAsReference(This, Src, "Comparator::Differences")) return;
+			var Inspected = InspectedPixels(This);
+			var Runs = new List<Run>();
+			for (int Y = 0; Y < Src->Height; Y++)
+				for (int X = 0; X < Src->Width; X++)
+					if (Inspected[Y * Src->Width + X] && Deviation(This, Src, X, Y) != 0) Runs.Add(new Run(Y, X, X + 1));
+			var Region = new miriRex.Region();
+			SetRuns(&Region, Runs);
+			Runs = new List<Run>(RegionRuns(&Region));
+			FreeState(&Region.Window);
+			ank(Defects);
+			foreach (var Group in Connect(Runs, Runs.Select(R => 0).ToList(), true)) {
+				var Defect = Group.Select(i => Runs[i]).ToList();
+				int Area = Defect.Sum(R => R.X1 - R.X0);
+				if (Area >= MinimumArea && Area <= MaximumArea) AppendRuns(Defects, Defect, Defects->DefaultClass);
+			}
+			This->Mode = (int)ComparatorModes.Inspected;
+		}
 
 		// Comparator.DragROI: the ROI that HitROI found follows the cursor; a training window takes its search window along
 		public static void DragROI(miriRex.Comparator* This, int CursorX, int CursorY) {

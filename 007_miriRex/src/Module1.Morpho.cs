@@ -115,8 +115,17 @@ namespace miriRexNET {
 				return V >= L && Around(i, W, H, Nb).Any(n => F[n] < L) ? L : 0;
 			}).ToArray(), 0);
 		}
-		// Morpho.Watershed
-		public static int alh(bool p0, miriRex.Image* p1, miriRex.Blobs* p2, int p3) => throw new NotImplementedException("alh");
+		// Morpho.Watershed: the basins become the blobs of Dst; the number of basins
+		public static int alh(bool Connexity8, miriRex.Image* Grd, miriRex.Blobs* Dst, int Noise) {
+			var Label = Flood(Grd, Connexity8, Noise, out int Count);
+			var Basins = new List<Run>[Count + 1];
+			for (int Y = 0; Y < Grd->Height; Y++)
+				for (int X = 0; X < Grd->Width; X++)
+					if (Label[Y * Grd->Width + X] > 0) (Basins[Label[Y * Grd->Width + X]] = Basins[Label[Y * Grd->Width + X]] ?? new List<Run>()).Add(new Run(Y, X, X + 1));
+			ank(Dst);
+			for (int k = 1; k <= Count; k++) AppendRuns(Dst, Basins[k], Dst->DefaultClass);
+			return Count;
+		}
 		// Binarize: the basins white, the watershed lines black; else the labels 1.. of the basins in a Gray16 image, 0 on the lines; the number of basins
 		public static int alh(bool Connexity8, miriRex.Image* Grd, miriRex.Image* Dst, int Noise, bool Binarize) {
 			var Label = Flood(Grd, Connexity8, Noise, out int Count);

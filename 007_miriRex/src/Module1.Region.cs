@@ -170,7 +170,11 @@ namespace miriRexNET {
 		public static void zk(miriRex.Region* This, miriRex.Region* Src) => AppendRuns(This, RegionRuns(Src));
 
 		// Region.BlobAppend
-		public static void zl(miriRex.Region* p0, miriRex.Blobs* p1, int p2) => throw new NotImplementedException("zl");
+		public static void zl(miriRex.Region* This, miriRex.Blobs* Src, int BlobIndex) {
+			var Runs = new List<Run>(RegionRuns(This));
+			Runs.AddRange(BlobRuns(Src, BlobIndex));
+			SetRuns(This, Runs);
+		}
 
 		// Region.PathAppend: the pixels inside the polygon of the sites (even-odd rule at the pixel centers) and on its sides
 		public static void zm(miriRex.Region* This, miriRex.Path* Src, int Label) => AppendRuns(This, PolygonRuns(Src));
