@@ -107,6 +107,12 @@ public class BlobsTests
 			Assert.Equal(1, B.NumBlobs);
 			Assert.Equal(new[] { 54, 55, 55, 28, 32, 36 }, new[] { B.Area(0), B.FilledArea(0), B.ConvexArea(0), B.Perimeter(0, true), B.FullPerimeter(0, true), B.FullPerimeter(0, false) });
 			Assert.False(B.Border(0, I));
+			using (var C = new Geometry())
+			{
+				Geometry.SimpleCalibration(2, 1);                                       // half a unit a pixel
+				Assert.Equal(54 / 4.0, B.WorldArea(C, 0), 9);
+				Geometry.SimpleCalibration();
+			}
 			Assert.Equal(new[] { 3, 1, 11, 5, 1080, 20 }, new[] { Features.BlobBoxX, Features.BlobBoxY, Features.BlobBoxWidth, Features.BlobBoxHeight, Features.BlobMass, Features.BlobMedian }
 				.Select(F => { B.Evaluate(F, I, BlobSelection.All); return B.IntFeature(0, F); }));
 			Assert.Equal(new[] { 8.5f, 3.5f, 11, 5, 0 }, new[] { Features.BlobCenterX, Features.BlobCenterY, Features.BlobFeretWidth, Features.BlobFeretHeight, Features.BlobFeretAngle }

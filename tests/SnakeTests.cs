@@ -173,6 +173,29 @@ public class SnakeTests
 	}
 
 	[Fact]
+	public void SnakeFollowsTheLocatedTemplateAndComesBack()
+	{
+		using (var Reference = LocatorTests.Scene(0, 0, 0, 1))
+		using (var Moved = LocatorTests.Scene(6.3, -4.6, 0.1, 1.05))
+		using (var L = new Locator())
+		using (var G = new SnakeGauge())
+		{
+			Reference.Window(30, 25, 60, 50);
+			L.Train(Reference, false);
+			L.MaxAngle = 0.2;
+			L.MaxScale = 1.1;
+			L.Find(Moved);
+			var A = Axis(G);
+			Build(A, new[] { 60, 50, 80, 50 });
+			A.Register(L, 0);
+			Assert.Equal(DraggingHandles.HCorner, A.HitHandle(66, 45));          // the template center (60, 50) moved by (6.3, -4.6)
+			Assert.Equal(DraggingHandles.HCorner, A.HitHandle(87, 48));          // 20 pixels further, turned by 0.1 and scaled by 1.05
+			A.Register();
+			Assert.Equal(DraggingHandles.HCorner, A.HitHandle(80, 50));
+		}
+	}
+
+	[Fact]
 	public void SnakeWrittenAndReadBackIsTheSame()
 	{
 		string File = System.IO.Path.GetTempFileName(), Again = File + ".sng";

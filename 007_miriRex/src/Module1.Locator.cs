@@ -314,9 +314,11 @@ namespace miriRexNET {
 		public static void LocatorWrite(miriRex.Locator* This, char* PathName) => WriteLocator(This, new string(PathName));
 		public static void LocatorWrite(miriRex.Locator* This, sbyte* PathName) => WriteLocator(This, new string(PathName));
 
-		// The pose of the location at Index found by the last LocatorFind: its position, angle (radians) and scale
-		internal static void LocatorPose(miriRex.Locator* This, int Index, out double X, out double Y, out double Angle, out double Scale) {
-			var L = State<LocatorModel>(&This->State).Locations[Index];
+		// The pose of the location at Index found by the last LocatorFind: the template center where it was trained, then its position, angle (radians) and scale
+		internal static void LocatorPose(miriRex.Locator* This, int Index, out double TrainX, out double TrainY, out double X, out double Y, out double Angle, out double Scale) {
+			var M = State<LocatorModel>(&This->State);
+			var L = M.Locations[Index];
+			TrainX = M.TrainX; TrainY = M.TrainY;
 			X = L.X; Y = L.Y; Angle = L.Angle; Scale = L.Scale;
 		}
 

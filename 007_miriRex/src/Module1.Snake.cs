@@ -117,12 +117,12 @@ namespace miriRexNET {
 			SnakeChanged(p0);
 		}
 
-		// The original location is relative to the template, which the location found is rotated, scaled and moved to
+		// The original location moves with the template, from where it was trained to the location found, rotated and scaled about its center
 		public static void Register(miriRex.Snake* p0, miriRex.Locator* p1, int p2) {
 			var S = SnakeOf(p0);
-			LocatorPose(p1, p2, out double Xo, out double Yo, out double Angle, out double Scale);
+			LocatorPose(p1, p2, out double Xt, out double Yt, out double Xo, out double Yo, out double Angle, out double Scale);
 			double C = Scale * Math.Cos(Angle), Sn = Scale * Math.Sin(Angle);
-			S.Vertices = S.Original.ConvertAll(P => new SnakeVertex(Xo + C * P.X - Sn * P.Y, Yo + Sn * P.X + C * P.Y, P.Type));
+			S.Vertices = S.Original.ConvertAll(P => new SnakeVertex(Xo + C * (P.X - Xt) - Sn * (P.Y - Yt), Yo + Sn * (P.X - Xt) + C * (P.Y - Yt), P.Type));
 			SnakeChanged(p0);
 		}
 
