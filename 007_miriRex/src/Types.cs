@@ -203,6 +203,10 @@ namespace miriRex {
 
 	[StructLayout(LayoutKind.Explicit, Size = 952)]
 	public unsafe struct CharReader {
+		[FieldOffset(440)] public sbyte* AsciiFilter;
+		[FieldOffset(448)] public char* UnicodeFilter;
+		[FieldOffset(456)] public sbyte* AsciiString;
+		[FieldOffset(464)] public char* UnicodeString;
 		[FieldOffset(472)] public int Quadrant;
 		[FieldOffset(476)] public bool LocalThreshold;
 		[FieldOffset(480)] public int Threshold;
@@ -222,6 +226,7 @@ namespace miriRex {
 		[FieldOffset(544)] public byte VariableWidth;
 		[FieldOffset(552)] public double GapFraction;
 		[FieldOffset(560)] public double DotFraction;
+		[FieldOffset(568)] public int NumChars;
 		[FieldOffset(572)] public int FontWidth;
 		[FieldOffset(576)] public int FontHeight;
 		[FieldOffset(580)] public int NumFontChars;
@@ -232,6 +237,7 @@ namespace miriRex {
 		[FieldOffset(608)] public bool UseSafeScores;
 		[FieldOffset(609)] public bool DiscardBadScores;
 		[FieldOffset(610)] public bool OCVScoring;
+		[FieldOffset(612)] public char GlobalFilter;
 		[FieldOffset(616)] public int JitterX;
 		[FieldOffset(620)] public int JitterY;
 		[FieldOffset(632)] public bool InsertSpaces;

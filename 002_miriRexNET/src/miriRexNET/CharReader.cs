@@ -282,16 +282,16 @@ namespace miriRexNET
 		}
 
 
-		/// <summary>
-		/// Read-only here: the value at offset 544 can only be changed by native code.
-		/// </summary>
 		[DescriptionAttribute("When true, the width of the characters is taken into account instead of being kept fixed")] public unsafe bool VariableWidth
 		{
 			get
 			{
 				return *(byte*) ((IntPtr) This + 544) != 0;
 			}
-
+			set
+			{
+				*(bool *)((IntPtr)This+544) = value;
+			}
 		}
 		[DescriptionAttribute("Relative size of the spacing between characters character; 0.1 by default, i.e. 10% of the normal character width")] public unsafe double GapFraction
 		{
@@ -578,10 +578,9 @@ namespace miriRexNET
 		{
 			get
 			{
-				// The native field holds a 32-bit pointer to a null-terminated string. Reading it
-				// as an int only works when native pointers are 4 bytes wide; in a 64-bit process
-				// the address is truncated.
-				string ret; ret = new string((sbyte*)(*(int*) ((IntPtr) This + 624)));
+				// The native field at offset 440 holds a full-width pointer to a null-terminated
+				// string.
+				string ret; ret = new string(*(sbyte**) ((IntPtr) This + 440));
 				GC.KeepAlive(this); return ret;
 			}
 		}
@@ -589,7 +588,7 @@ namespace miriRexNET
 		{
 			get
 			{
-				string ret; ret = new string((char*)(*(int*) ((IntPtr) This + 628)));
+				string ret; ret = new string(*(char**) ((IntPtr) This + 448));
 				GC.KeepAlive(this); return ret;
 			}
 		}
@@ -643,7 +642,7 @@ namespace miriRexNET
 			{
 				// Valid only after a read; if the stored pointer is null, the string constructor
 				// used here returns an empty string.
-				string ret; ret = new string((sbyte*)(*(int*) ((IntPtr) This + 656)));
+				string ret; ret = new string(*(sbyte**) ((IntPtr) This + 456));
 				GC.KeepAlive(this); return ret;
 			}
 		}
@@ -651,7 +650,7 @@ namespace miriRexNET
 		{
 			get
 			{
-				string ret; ret = new string((char*)(*(int*) ((IntPtr) This + 660)));
+				string ret; ret = new string(*(char**) ((IntPtr) This + 464));
 				GC.KeepAlive(this); return ret;
 			}
 		}
