@@ -8,6 +8,7 @@ using Microsoft.Win32;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
+using miriRex3D;
 
 namespace dortaTia
 {

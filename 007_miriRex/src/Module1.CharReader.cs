@@ -197,14 +197,16 @@ namespace miriRexNET {
 			var S = OcrOf(p0);
 			foreach (var Cell in FontCells(S, p1, p2, p3, p4, p5, p6, p9)) {
 				var F = S.Font[Cell.Item1];
-				var At = Device(Cell.Item2, Cell.Item3);
-				var Area = new RectangleF(At.X, At.Y, (float)(p3 * Zoom), (float)(p4 * Zoom));
-				using (var Bmp = p7 ? GrayBitmap(F.Raw, F.RawWidth, F.RawHeight, false) : GrayBitmap(F.Pattern, F.PatternWidth, F.PatternHeight, true))
+				using (var Bmp = p7 ? GrayBitmap(F.Raw, F.RawWidth, F.RawHeight, false) : GrayBitmap(F.Pattern, F.PatternWidth, F.PatternHeight, true)) {
+					double Scale = Math.Min(p3 / (double)Bmp.Width, p4 / (double)Bmp.Height);                 // fitted in the cell, centered
+					var At = Device(Cell.Item2 + (p3 - Bmp.Width * Scale) / 2, Cell.Item3 + (p4 - Bmp.Height * Scale) / 2);
+					var Area = new RectangleF(At.X, At.Y, (float)(Bmp.Width * Scale * Zoom), (float)(Bmp.Height * Scale * Zoom));
 					Paint(G => {
 						G.InterpolationMode = InterpolationMode.NearestNeighbor;
 						G.PixelOffsetMode = PixelOffsetMode.Half;
 						G.DrawImage(Bmp, Area, new RectangleF(0, 0, Bmp.Width, Bmp.Height), GraphicsUnit.Pixel);
 					});
+				}
 				var Previous = LineColor;
 				if (AutoColor) LineColor = F.Optimal ? miriRex.PredefinedColors.Green : miriRex.PredefinedColors.DarkGray;
 				Box(Cell.Item2, Cell.Item3, p3, p4);
