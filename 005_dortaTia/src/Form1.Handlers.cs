@@ -71,7 +71,7 @@ namespace dortaTia
 
 		/// <summary>
 		/// Input true puts the reader's settings into the controls (without processing), false
-		/// the reverse.
+		/// the reverse. The angle control is in degrees, the reader's angles in the current unit.
 		/// </summary>
 		void Update (bool Input)
 		{
@@ -88,7 +88,7 @@ namespace dortaTia
 				localThreshold.Checked		= Reader.LocalThreshold;
 				dotted.Value				= Clamp (dotted, Reader.Dotted);
 				inkingCorrection.Value		= Clamp (inkingCorrection, Reader.InkingCorrection);
-				angle.Value					= Clamp (angle, Reader.MaxAngle);
+				angle.Value					= Clamp (angle, Reader.MaxAngle * Status.AngleUnit * Status.ToDegrees);
 				noLayout.Checked			= Reader.LayoutMode == LayoutModes.NoLayout;
 				rigidLayout.Checked			= Reader.LayoutMode == LayoutModes.RigidLayout;
 				flexibleLayout.Checked		= Reader.LayoutMode == LayoutModes.FlexibleLayout;
@@ -113,8 +113,8 @@ namespace dortaTia
 				Reader.LocalThreshold	= localThreshold.Checked;
 				Reader.Dotted			= (int) dotted.Value;
 				Reader.InkingCorrection	= (int) inkingCorrection.Value;
-				Reader.MinAngle			= - (double) angle.Value;
-				Reader.MaxAngle			= (double) angle.Value;
+				Reader.MinAngle			= - (double) angle.Value * Status.FromDegrees / Status.AngleUnit;
+				Reader.MaxAngle			= (double) angle.Value * Status.FromDegrees / Status.AngleUnit;
 				Reader.LayoutMode		= rigidLayout.Checked ? LayoutModes.RigidLayout : flexibleLayout.Checked ? LayoutModes.FlexibleLayout : LayoutModes.NoLayout;
 				Reader.MinimumScore		= (double) minimumScore.Value;
 				Reader.UseSafeScores	= useSafeScores.Checked;
@@ -128,12 +128,10 @@ namespace dortaTia
 
 		/// <summary>
 		/// The settings, the font file and the font folder from the registry key; a value missing
-		/// there keeps the reader's own. Angles are in degrees.
+		/// there keeps the reader's own.
 		/// </summary>
 		void LoadSettings ()
 		{
-			Status.AngleUnit	= Status.FromDegrees;
-			Status.UnitAngle	= Status.ToDegrees;
 			FontFile	= (string) Key.GetValue ("FontFile", "");
 			FontPath	= (string) Key.GetValue ("FontPath", "");
 			menuItemTryFonts.Enabled = FontPath.Length > 0;
