@@ -131,8 +131,13 @@ namespace miriRexNET {
 			}
 		}
 
-		// CharReader.CharsDecode
-		public static void acz(miriRex.CharReader* p0, miriRex.Image* p1) => Decode(p0, OcrOf(p0));
+		// CharReader.CharsDecode: Src read in the boxes of the last segmentation
+		public static void acz(miriRex.CharReader* p0, miriRex.Image* p1) {
+			var S = OcrOf(p0);
+			Turn(p0, S, p1);
+			S.Ink = Binarize(p0, S);
+			Decode(p0, S);
+		}
 
 		// CharReader.CharsRead
 		public static void ada(miriRex.CharReader* p0, miriRex.Image* p1) {
