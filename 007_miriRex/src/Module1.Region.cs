@@ -295,26 +295,12 @@ namespace miriRexNET {
 			mp(&Hull.Handles);
 		}
 
-		// Region.ConvexHull: the hull of the pixels, by Andrew's monotone chain, as a closed path of vertices
+		// Region.ConvexHull: the hull of the pixels, as a closed path of vertices
 		public static void zy(miriRex.Region* This, miriRex.Path* Hull) {
-			var Points = RegionRuns(This).SelectMany(R => new[] { new Point(R.X0, R.Y), new Point(R.X1 - 1, R.Y) }).Distinct().OrderBy(P => P.X).ThenBy(P => P.Y).ToList();
-			var Chain = new List<Point>();
-			for (int Pass = 0; Pass < 2 && Points.Count > 1; Pass++) {                  // the lower, then the upper chain
-				int Start = Chain.Count;
-				foreach (var P in Points) {
-					while (Chain.Count >= Start + 2 && Turn(Chain[Chain.Count - 2], Chain[Chain.Count - 1], P) <= 0) Chain.RemoveAt(Chain.Count - 1);
-					Chain.Add(P);
-				}
-				Chain.RemoveAt(Chain.Count - 1);
-				Points.Reverse();
-			}
-			if (Chain.Count == 0) Chain = Points;
 			uo(Hull);
-			foreach (var P in Chain) up(Hull, P.X, P.Y);
+			foreach (var P in ConvexHull(RegionRuns(This).SelectMany(R => new[] { new Point(R.X0, R.Y), new Point(R.X1 - 1, R.Y) }).ToList())) up(Hull, P.X, P.Y);
 			Hull->Closed = true;
 		}
-
-		static long Turn(Point O, Point A, Point B) => (long)(A.X - O.X) * (B.Y - O.Y) - (long)(A.Y - O.Y) * (B.X - O.X);
 
 		// Region.Fill: a gray level, or a 0xRRGGBB color in a color image
 		public static void zz(miriRex.Region* This, int Value, miriRex.Image* Dst) {
