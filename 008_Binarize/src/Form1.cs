@@ -417,15 +417,7 @@ namespace Binarize
                 Process();
                 return;
             }
-            switch (Src.HitHandle(e.X, e.Y))
-            {
-                case DraggingHandles.NWHandle: case DraggingHandles.SEHandle: srcPanel.Cursor = Cursors.SizeNWSE; break;
-                case DraggingHandles.NEHandle: case DraggingHandles.SWHandle: srcPanel.Cursor = Cursors.SizeNESW; break;
-                case DraggingHandles.NHandle: case DraggingHandles.SHandle: srcPanel.Cursor = Cursors.SizeNS; break;
-                case DraggingHandles.WHandle: case DraggingHandles.EHandle: srcPanel.Cursor = Cursors.SizeWE; break;
-                case DraggingHandles.AllHandle: srcPanel.Cursor = Cursors.SizeAll; break;
-                default: srcPanel.Cursor = Cursors.Default; break;
-            }
+            srcPanel.Cursor = Graph.Cursor(Src.HitHandle(e.X, e.Y));
         }
 
         private unsafe void histoPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
