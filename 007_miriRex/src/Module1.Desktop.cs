@@ -280,11 +280,15 @@ namespace miriRexNET {
 		// Status.UnicodeVersion
 		public static char* GetUnicodeVersion() => UnicodeCopy(ref UnicodeVersionText, Version);
 
-		// Status.IgnoreError, ThrowError, ShowError, PrintError, AssertError: the selector of each behavior
+		// Status.IgnoreError: the selector of a behavior
 		public static void* IgnoreError() => Selector(miriRex.PredefinedBehaviors.IgnoreIt);
+		// Status.ThrowError
 		public static void* ThrowError() => Selector(miriRex.PredefinedBehaviors.ThrowIt);
+		// Status.ShowError
 		public static void* ShowError() => Selector(miriRex.PredefinedBehaviors.ShowIt);
+		// Status.PrintError
 		public static void* PrintError() => Selector(miriRex.PredefinedBehaviors.PrintIt);
+		// Status.AssertError
 		public static void* AssertError() => Selector(miriRex.PredefinedBehaviors.AssertIt);
 
 		// Status.ErrorCallback
@@ -313,10 +317,13 @@ namespace miriRexNET {
 
 		static void* Selector(miriRex.PredefinedBehaviors B) => (void*)(1 + (int)B);
 
-		// Status.FromDegrees, FromRadians, ToDegrees, ToRadians
+		// Status.FromDegrees
 		public static double FromDegrees() => Math.PI / 180;
+		// Status.FromRadians
 		public static double FromRadians() => 1;
+		// Status.ToDegrees
 		public static double ToDegrees() => 180 / Math.PI;
+		// Status.ToRadians
 		public static double ToRadians() => 1;
 
 		// Status.StartWatch: Accumulate keeps the time of the earlier runs
@@ -350,8 +357,9 @@ namespace miriRexNET {
 			return Wait || Console.KeyAvailable ? Console.ReadKey(true).KeyChar : 0;
 		}
 
-		// Status.AttachThread, ReleaseThread: the engine's state is shared by all threads, so a thread has nothing of its own to create or free
+		// Status.AttachThread: the engine's state is shared by all threads, so a thread has nothing of its own to create or free
 		public static void AttachThread() { }
+		// Status.ReleaseThread
 		public static void ReleaseThread() { }
 
 		// Status.EnterSection

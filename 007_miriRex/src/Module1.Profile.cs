@@ -204,12 +204,17 @@ namespace miriRexNET {
 			return Sorted.Length - 2 * Cut <= 0 ? ProfileMedian(This) : Sorted.Skip(Cut).Take(Sorted.Length - 2 * Cut).Average();
 		}
 
-		// Profile.BoxLowPass, GaussLowPass, BoxHighPass, GaussHighPass, Integrate, Derive: the same filters as the histogram's
+		// Profile.BoxLowPass: the same filter as the histogram's, as are the next ones
 		public static void ProfileBoxLowPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) => abj(FilterLength, Src, Dst);
+		// Profile.GaussLowPass
 		public static void ProfileGaussLowPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) => abi(FilterLength, Src, Dst);
+		// Profile.BoxHighPass
 		public static void ProfileBoxHighPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) => abl(FilterLength, Src, Dst);
+		// Profile.GaussHighPass
 		public static void ProfileGaussHighPass(int FilterLength, miriRex.Profile* Src, miriRex.Profile* Dst) => abk(FilterLength, Src, Dst);
+		// Profile.Integrate
 		public static void ProfileIntegrate(miriRex.Profile* Src, miriRex.Profile* Dst) => abm(Src, Dst);
+		// Profile.Derive
 		public static void ProfileDerive(miriRex.Profile* Src, miriRex.Profile* Dst) => abn(Src, Dst);
 
 		// Profile.EdgeDetect: the indices of the changes of at least MinimumStep, over stretches whose differences pass Noise, of the given polarity
