@@ -6,14 +6,7 @@ using Xunit;
 
 public class HistogramTests
 {
-	static miriRexNET.Image Gray(int Width, int Height, Func<int, int, int> Value)
-	{
-		var I = new miriRexNET.Image();
-		I.Set(Width, Height, PixelTypes.Gray, IntPtr.Zero, 0, 0);
-		for (int Y = 0; Y < Height; Y++)
-			for (int X = 0; X < Width; X++) I.PixelGray(X, Y, (byte)Value(X, Y));
-		return I;
-	}
+	static miriRexNET.Image Gray(int Width, int Height, Func<int, int, int> Value) => EdgeLineTests.Picture(Width, Height, Value);
 
 	// The blue, green and red bytes of a color pixel
 	static unsafe int Bgr(miriRexNET.Image I, int X, int Y)

@@ -5,14 +5,7 @@ using Xunit;
 
 public class MorphoTests
 {
-	static miriRexNET.Image Gray(int Width, int Height, Func<int, int, int> Value)
-	{
-		var I = new miriRexNET.Image();
-		I.Set(Width, Height, PixelTypes.Gray, IntPtr.Zero, 0, 0);
-		for (int Y = 0; Y < Height; Y++)
-			for (int X = 0; X < Width; X++) I.PixelGray(X, Y, (byte)Value(X, Y));
-		return I;
-	}
+	static miriRexNET.Image Gray(int Width, int Height, Func<int, int, int> Value) => EdgeLineTests.Picture(Width, Height, Value);
 
 	static int Count(miriRexNET.Image I, int Value) =>
 		Enumerable.Range(0, I.Width * I.Height).Count(i => I.PixelGray(i % I.Width, i / I.Width) == Value);
