@@ -603,26 +603,8 @@ namespace miriRexNET {
 		public static int amn(miriRex.Blobs* This, int Index, miriRex.Image* Src) => Grays(BlobState(This).Items[Index].Runs, Src).Sum();
 
 		// Blobs.PixelHistogram: one bin per gray level (three components for a color image), accumulated unless Clear
-		public static void amq(miriRex.Blobs* This, int Index, miriRex.Image* Src, miriRex.Histogram* Dst, bool Clear) {
-			var Type = (miriRex.PixelTypes)Src->Type;
-			bool Color = IsColor(Src->Type);
-			int Bins = Type == miriRex.PixelTypes.Gray16 ? 65536 : PixelBits(Type) <= 8 || Color ? 256 : 0;
-			if (Bins == 0) {
-				Raise(miriRex.ErrorCodes.UnsupportedType, "Blobs::PixelHistogram", "Unsupported pixel type");
-				return;
-			}
-			HistogramSet(Dst, Bins, Color ? miriRex.PixelTypes.Rgb : miriRex.PixelTypes.Int, Clear);
-			foreach (var R in BlobRuns(This, Index))
-				if (R.Y >= 0 && R.Y < Src->Height)
-					for (int X = Math.Max(R.X0, 0); X < Math.Min(R.X1, Src->Width); X++)
-						if (Color) {
-							GetColor(Src, X, R.Y, out int B, out int G, out int Red, out int A);
-							(*Level(Dst, Red, 0))++;
-							(*Level(Dst, G, 1))++;
-							(*Level(Dst, B, 2))++;
-						} else
-							(*Level(Dst, (int)GetGray(Src, X, R.Y), 0))++;
-		}
+		public static void amq(miriRex.Blobs* This, int Index, miriRex.Image* Src, miriRex.Histogram* Dst, bool Clear) =>
+			CountRuns(Dst, Src, BlobRuns(This, Index), Clear, "Blobs::PixelHistogram");
 
 		// Blobs.Outline: the outline pixels of each blob, one blob after the other
 		public static void amr(miriRex.Blobs* This, int Index, miriRex.Image* Src, miriRex.Path* Dst) {

@@ -47,14 +47,18 @@ namespace miriRexNET {
 
 		public static void aaq(miriRex.Histogram* This, miriRex.Image* Src, bool Clear) => aaq(This, Src, null, Clear);
 
-		public static void aaq(miriRex.Histogram* This, miriRex.Image* Src, miriRex.Region* Mask, bool Clear) {
+		public static void aaq(miriRex.Histogram* This, miriRex.Image* Src, miriRex.Region* Mask, bool Clear) =>
+			CountRuns(This, Src, Mask == null ? RectangleRuns(0, 0, Src->Width, Src->Height) : RegionRuns(Mask), Clear, "Histogram::Compute");
+
+		// Counts the pixels of the runs inside the image, in 256 bins (65536 for Gray16; red, green and blue ones for a color image)
+		static void CountRuns(miriRex.Histogram* This, miriRex.Image* Src, IEnumerable<Run> Runs, bool Clear, string Function) {
 			var Type = (miriRex.PixelTypes)Src->Type;
 			if (Type != miriRex.PixelTypes.Gray && Type != miriRex.PixelTypes.Gray1 && Type != miriRex.PixelTypes.Bool && Type != miriRex.PixelTypes.Gray16 && !IsColor(Src->Type)) {
-				Raise(miriRex.ErrorCodes.UnsupportedType, "Histogram::Compute", "Unsupported pixel type");
+				Raise(miriRex.ErrorCodes.UnsupportedType, Function, "Unsupported pixel type");
 				return;
 			}
 			HistogramSet(This, Type == miriRex.PixelTypes.Gray16 ? 65536 : 256, IsColor(Src->Type) ? miriRex.PixelTypes.Rgb : miriRex.PixelTypes.Int, Clear);
-			foreach (var R in Mask == null ? RectangleRuns(0, 0, Src->Width, Src->Height) : RegionRuns(Mask))
+			foreach (var R in Runs)
 				for (int X = Math.Max(R.X0, 0); R.Y >= 0 && R.Y < Src->Height && X < Math.Min(R.X1, Src->Width); X++)
 					if (IsColor(Src->Type)) {
 						GetColor(Src, X, R.Y, out int B, out int G, out int Rd, out int A);
