@@ -831,14 +831,7 @@ namespace miriRexNET {
 		// Blobs.DrawBlob: its pixels in the line color, with its index and/or class at its center
 		public static void anv(miriRex.Blobs* This, int Index, bool Label, bool Class) {
 			foreach (int i in Designated(This, Index)) {
-				var Runs = BlobState(This).Items[i].Runs;
-				Paint(G => {
-					using (var B = new SolidBrush(ToColor(LineColor)))
-						foreach (var R in Runs) {
-							var P = Device(R.X0, R.Y);
-							G.FillRectangle(B, P.X, P.Y, (float)((R.X1 - R.X0) * Zoom), (float)Zoom);
-						}
-				}, LineColor);
+				DrawRuns(BlobState(This).Items[i].Runs, LineColor);
 				if (Label || Class)
 					DrawText(Value(This, i, miriRex.Features.BlobCenterX, null), Value(This, i, miriRex.Features.BlobCenterY, null),
 						Label && Class ? i + ":" + BlobState(This).Items[i].Values[0] : Label ? i.ToString() : BlobState(This).Items[i].Values[0].ToString());

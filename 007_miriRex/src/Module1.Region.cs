@@ -111,23 +111,24 @@ namespace miriRexNET {
 		}
 
 		// Region.Draw: the runs filled in FillColor
-		public static void aal(miriRex.Region* This) => DrawRuns(RegionRuns(This));
+		public static void aal(miriRex.Region* This) => DrawRuns(RegionRuns(This), FillColor);
 
 		// Region.DrawOutlines: the pixels of the region next to one outside; 8-connected outlines need a 4-neighbour outside
 		public static void aam(miriRex.Region* This, bool Connexity8) {
 			var Cross = new miriRex.Morpho();
 			akl(&Cross, 3, 3, Connexity8 ? 1 : 0);
-			DrawRuns(CombineRuns(RegionRuns(This), Morph(RegionRuns(This), MorphoRows(&Cross), false), (A, B) => A && !B));
+			DrawRuns(CombineRuns(RegionRuns(This), Morph(RegionRuns(This), MorphoRows(&Cross), false), (A, B) => A && !B), FillColor);
 		}
 
-		static void DrawRuns(List<Run> Runs) =>
+		// The pixels of the runs, in the given color
+		internal static void DrawRuns(List<Run> Runs, miriRex.PredefinedColors Color) =>
 			Paint(G => {
-				using (var B = new SolidBrush(ToColor(FillColor)))
+				using (var B = new SolidBrush(ToColor(Color)))
 					foreach (var R in Runs) {
 						var P = Device(R.X0, R.Y);
 						G.FillRectangle(B, P.X, P.Y, (float)((R.X1 - R.X0) * Zoom), (float)Zoom);
 					}
-			}, FillColor);
+			}, Color);
 
 		// Region.ToImage: a void image first gets the extent of the region, in gray levels
 		public static void aan(miriRex.Region* This, int Const, miriRex.Image* Dst) {
