@@ -429,37 +429,22 @@ namespace miriRex {
 		}
 
 		// Geometry.Register: each Dst pixel from the source point that the reverse mapping gives
-		public static bool Register(miriRex.Geometry* This, miriRex.Image* Src, miriRex.Image* Dst, bool Interpolate) {
-			var Copy = SourceCopy(Src);
-			Prepare(Dst, Dst->Width > 0 ? Dst->Width : Src->Width, Dst->Height > 0 ? Dst->Height : Src->Height, Src->Type);
-			bool NotClipped = true;
-			for (int Y = 0; Y < Dst->Height; Y++)
-				for (int X = 0; X < Dst->Width; X++)
-					NotClipped &= Through(This, false, &Copy, Dst, X, Y, Interpolate);
-			Module1.aon(&Copy.Store);
-			return NotClipped;
-		}
+		public static bool Register(miriRex.Geometry* This, miriRex.Image* Src, miriRex.Image* Dst, bool Interpolate) => Map(This, false, Src, Dst, null, Interpolate);
 
 		// Only the Dst pixels of the Clip region
-		public static bool Register(miriRex.Geometry* This, miriRex.Image* Src, miriRex.Image* Dst, miriRex.Region* Clip, bool Interpolate) {
-			var Copy = SourceCopy(Src);
-			Prepare(Dst, Dst->Width > 0 ? Dst->Width : Src->Width, Dst->Height > 0 ? Dst->Height : Src->Height, Src->Type);
-			bool NotClipped = true;
-			foreach (var R in Module1.RegionRuns(Clip))
-				for (int X = Math.Max(0, R.X0); X < Math.Min(Dst->Width, R.X1); X++)
-					if (R.Y >= 0 && R.Y < Dst->Height) NotClipped &= Through(This, false, &Copy, Dst, X, R.Y, Interpolate);
-			Module1.aon(&Copy.Store);
-			return NotClipped;
-		}
+		public static bool Register(miriRex.Geometry* This, miriRex.Image* Src, miriRex.Image* Dst, miriRex.Region* Clip, bool Interpolate) => Map(This, false, Src, Dst, Clip, Interpolate);
 
 		// Geometry.ReverseRegister: each Dst pixel, in the source space, from the point that the direct mapping gives
-		public static bool ReverseRegister(miriRex.Geometry* This, miriRex.Image* Src, miriRex.Image* Dst, bool Interpolate) {
+		public static bool ReverseRegister(miriRex.Geometry* This, miriRex.Image* Src, miriRex.Image* Dst, bool Interpolate) => Map(This, true, Src, Dst, null, Interpolate);
+
+		// The Dst pixels (of the Clip region when given) through the direct or the reverse mapping; false when one falls outside Src
+		static bool Map(miriRex.Geometry* This, bool Direct, miriRex.Image* Src, miriRex.Image* Dst, miriRex.Region* Clip, bool Interpolate) {
 			var Copy = SourceCopy(Src);
 			Prepare(Dst, Dst->Width > 0 ? Dst->Width : Src->Width, Dst->Height > 0 ? Dst->Height : Src->Height, Src->Type);
 			bool NotClipped = true;
-			for (int Y = 0; Y < Dst->Height; Y++)
-				for (int X = 0; X < Dst->Width; X++)
-					NotClipped &= Through(This, true, &Copy, Dst, X, Y, Interpolate);
+			foreach (var R in Clip == null ? Module1.RectangleRuns(0, 0, Dst->Width, Dst->Height) : Module1.RegionRuns(Clip))
+				for (int X = Math.Max(0, R.X0); X < Math.Min(Dst->Width, R.X1); X++)
+					if (R.Y >= 0 && R.Y < Dst->Height) NotClipped &= Through(This, Direct, &Copy, Dst, X, R.Y, Interpolate);
 			Module1.aon(&Copy.Store);
 			return NotClipped;
 		}

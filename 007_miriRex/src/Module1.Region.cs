@@ -222,7 +222,7 @@ namespace miriRexNET {
 
 		static void AppendRuns(miriRex.Region* This, IEnumerable<Run> Runs) => SetRuns(This, RegionRuns(This).Concat(Runs).ToList());
 
-		static List<Run> RectangleRuns(int X, int Y, int Width, int Height) =>
+		internal static List<Run> RectangleRuns(int X, int Y, int Width, int Height) =>
 			Enumerable.Range(Y, Math.Max(0, Height)).Select(Row => new Run(Row, X, X + Width)).ToList();
 
 		// Region.Invert: the rectangle less Src
