@@ -171,11 +171,7 @@ namespace miriRexNET {
 		public static void zk(miriRex.Region* This, miriRex.Region* Src) => AppendRuns(This, RegionRuns(Src));
 
 		// Region.BlobAppend
-		public static void zl(miriRex.Region* This, miriRex.Blobs* Src, int BlobIndex) {
-			var Runs = new List<Run>(RegionRuns(This));
-			Runs.AddRange(BlobRuns(Src, BlobIndex));
-			SetRuns(This, Runs);
-		}
+		public static void zl(miriRex.Region* This, miriRex.Blobs* Src, int BlobIndex) => AppendRuns(This, BlobRuns(Src, BlobIndex));
 
 		// Region.PathAppend: the pixels inside the polygon of the sites (even-odd rule at the pixel centers) and on its sides
 		public static void zm(miriRex.Region* This, miriRex.Path* Src, int Label) => AppendRuns(This, PolygonRuns(Src));
