@@ -89,6 +89,11 @@ public class GraphTests
 				Assert.Equal(Color.FromArgb(200, 200, 200).ToArgb(), B.GetPixel(4, 7).ToArgb());
 				Assert.Equal(Color.Black.ToArgb(), B.GetPixel(7, 7).ToArgb());
 			}
+			Graph.Zoom = 2;                                                    // a lone pixel covers exactly its own block
+			using (var B = Draw(() => I.Draw(false)))
+				for (int Y = 0; Y < 8; Y++)
+					for (int X = 0; X < 8; X++)
+						Assert.Equal(X / 2 == 1 && Y / 2 == 2 ? Color.FromArgb(200, 200, 200).ToArgb() : Color.Black.ToArgb(), B.GetPixel(X, Y).ToArgb());
 			Graph.Zoom = 1;
 		}
 	}

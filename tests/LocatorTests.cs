@@ -63,6 +63,44 @@ public class LocatorTests
 	}
 
 	[Fact]
+	public void UprightAndTurnedCopiesAreFoundAtTheirAnglesByArea()
+	{
+		// An L and a dark dot in a 40 x 40 box: copies at (50, 50), (130, 50) and (50, 130), one turned 25 degrees at (130, 130)
+		double[,] Copies = { { 50, 50, 0 }, { 130, 50, 0 }, { 50, 130, 0 }, { 130, 130, 25 * Math.PI / 180 } };
+		using (var I = new miriRexNET.Image())
+		using (var L = new Locator())
+		{
+			I.Set(180, 180, PixelTypes.Gray, IntPtr.Zero, 0, 0);
+			for (int Y = 0; Y < 180; Y++)
+				for (int X = 0; X < 180; X++)
+				{
+					int c = (X < 90 ? 0 : 1) + (Y < 90 ? 0 : 2);
+					double C = Math.Cos(Copies[c, 2]), S = Math.Sin(Copies[c, 2]), Dx = X + 0.5 - Copies[c, 0], Dy = Y + 0.5 - Copies[c, 1];
+					double U = C * Dx + S * Dy, V = -S * Dx + C * Dy;
+					bool Bar = (U >= -14 && U < -10 && V >= -14 && V < 14) || (U >= -14 && U < 14 && V >= 10 && V < 14);
+					I.PixelGray(X, Y, (byte)((U - 6) * (U - 6) + (V + 6) * (V + 6) < 25 ? 10 : Bar ? 210 : 90));
+				}
+			I.Window(30, 30, 40, 40);
+			L.Train(I, false);
+			I.Window();
+			L.Edges = false;
+			L.MinAngle = -0.5;
+			L.MaxAngle = 0.5;
+			L.MaxLocations = 10;
+			L.Find(I);
+			Assert.Equal(4, L.NumLocations);
+			for (int i = 0; i < 4; i++)
+			{
+				var P = Pose(L, i, 40);
+				int c = (P[0] < 90 ? 0 : 1) + (P[1] < 90 ? 0 : 2);
+				Assert.InRange(P[0], Copies[c, 0] - 0.3, Copies[c, 0] + 0.3);
+				Assert.InRange(P[1], Copies[c, 1] - 0.3, Copies[c, 1] + 0.3);
+				Assert.InRange(P[2], Copies[c, 2] - 0.017, Copies[c, 2] + 0.017);
+			}
+		}
+	}
+
+	[Fact]
 	public void TwoInstancesAreFoundOnceEachUpToMaxLocations()
 	{
 		using (var Scene1 = Scene(0, 0, 0, 1))

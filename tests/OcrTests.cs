@@ -173,6 +173,10 @@ public class OcrTests
 			Status.ErrorBehavior(PredefinedBehaviors.IgnoreIt);
 			Copy.Read(File1 + ".missing", false);
 			Assert.Equal(ErrorCodes.CannotOpen, Status.Error);
+			R.Write(File1, true, false);                                       // settings only: no font to read
+			Copy.Read(File1, false);
+			Assert.Equal(ErrorCodes.UnsupportedFormat, Status.Error);
+			Assert.Equal(36, Copy.NumFontChars);
 			Status.ErrorBehavior(PredefinedBehaviors.PrintIt);
 		}
 	}

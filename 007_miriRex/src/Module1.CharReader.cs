@@ -918,7 +918,7 @@ namespace miriRexNET {
 				return;
 			}
 			string[] Lines = File.ReadAllLines(PathName);
-			if (Lines.Length < SettingNames.Length + 2 || Lines[0] != "miriRex CharReader 1") {
+			if (Lines.Length < SettingNames.Length + (SettingsOnly ? 2 : 4) || Lines[0] != "miriRex CharReader 1") {
 				Raise(miriRex.ErrorCodes.UnsupportedFormat, "CharReader::Read", "Not a font file " + PathName);
 				return;
 			}

@@ -397,7 +397,7 @@ namespace miriRexNET {
 				Paint(G => {
 					G.InterpolationMode = Zoom < 1 && SmoothZoom ? InterpolationMode.HighQualityBilinear : InterpolationMode.NearestNeighbor;
 					G.PixelOffsetMode = PixelOffsetMode.Half;
-					G.DrawImage(Bmp, Area, new RectangleF(0, 0, Bmp.Width, Bmp.Height), GraphicsUnit.Pixel);
+					G.DrawImage(Bmp, Area);
 				});
 		}
 

@@ -150,26 +150,30 @@ namespace miriRexNET {
 			Found.Sort((P, Q) => Q.Score.CompareTo(P.Score));
 			if (Found.Count > 2 * This->MaxLocations + 8) Found.RemoveRange(2 * This->MaxLocations + 8, Found.Count - 2 * This->MaxLocations - 8);
 
-			// Refinement down the pyramid: one pixel, one angle and one scale step around each candidate
+			// Refinement down the pyramid: steps of one pixel, one angle and one scale step around each candidate, while they improve it
 			for (int k = Top - 1; k >= Stop; k--) {
 				Level = M.Levels[k];
 				Step = 1 / Level.Radius;
 				Threshold = k > Stop ? 0.7 * This->MinScore : This->MinScore;
 				var Refined = new List<LocatorLocation>();
-				foreach (var C in Found) {
-					var Best = new LocatorLocation { Score = -1 };
-					for (int dy = -1; dy <= 1; dy++)
-						for (int dx = -1; dx <= 1; dx++)
-							for (int da = -1; da <= 1; da++)
-								for (int ds = -1; ds <= 1; ds++) {
-									if ((da != 0 && A1 == A0) || (ds != 0 && S1 == S0)) continue;
-									var L = new LocatorLocation {
-										X = 2 * C.X + dx, Y = 2 * C.Y + dy,
-										Angle = Math.Max(A0, Math.Min(A1, C.Angle + da * Step)), Scale = Math.Max(S0, Math.Min(S1, C.Scale + ds * Step))
-									};
-									L.Score = LocatorScore(Level, Pyramid[k], Gradients[k], L, out L.Contrast);
-									if (L.Score > Best.Score) Best = L;
-								}
+				foreach (var Parent in Found) {
+					var C = new LocatorLocation { X = 2 * Parent.X, Y = 2 * Parent.Y, Angle = Parent.Angle, Scale = Parent.Scale, Score = -1 };
+					var Best = C;
+					do {
+						C = Best;
+						for (int dy = -1; dy <= 1; dy++)
+							for (int dx = -1; dx <= 1; dx++)
+								for (int da = -1; da <= 1; da++)
+									for (int ds = -1; ds <= 1; ds++) {
+										if ((da != 0 && A1 == A0) || (ds != 0 && S1 == S0)) continue;
+										var L = new LocatorLocation {
+											X = C.X + dx, Y = C.Y + dy,
+											Angle = Math.Max(A0, Math.Min(A1, C.Angle + da * Step)), Scale = Math.Max(S0, Math.Min(S1, C.Scale + ds * Step))
+										};
+										L.Score = LocatorScore(Level, Pyramid[k], Gradients[k], L, out L.Contrast);
+										if (L.Score > Best.Score) Best = L;
+									}
+					} while (Best.Score > C.Score);
 					if (Best.Score >= Threshold) Refined.Add(Best);
 				}
 				Found = Refined;
