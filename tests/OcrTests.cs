@@ -47,6 +47,35 @@ public class OcrTests
 		}
 	}
 
+	[Fact]
+	public void TryFontsInARemovedFolderSaysItHoldsNoFontAndGoesOn()
+	{
+		string Folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+		Registry.CurrentUser.CreateSubKey(@"SOFTWARE\VISION fOr VISION\miriRex OCR").SetValue("FontPath", Folder);
+		using (var Form = new OCR::dortaTia.Form1())
+		using (var Closer = new Timer { Interval = 200 })
+		{
+			var Files = (ListBox)Field(Form, "fileList");
+			Files.Items.Add(Sample("lot.bmp"));
+			Files.SelectedIndex = 0;
+			string Said = null;
+			Closer.Tick += (s, e) =>
+			{
+				foreach (Form Box in Application.OpenForms)
+					if (Box != Form)
+					{
+						Said = (string)Field(Box, "msgbox_text");                       // Mono's message box keeps its text there
+						Box.Close();
+						return;
+					}
+			};
+			Closer.Start();
+			((MenuItem)Field(Form, "menuItemTryFonts")).PerformClick();
+			Closer.Stop();
+			Assert.Equal("No font file (*.fnt) in " + Folder, Said);
+		}
+	}
+
 	// An upright bar, two touching bars, a bar broken in two and a dot, turned a number of quarter turns counterclockwise
 	static miriRexNET.Image Shapes(int Turns, bool WhiteOnBlack)
 	{

@@ -67,6 +67,27 @@ public class SnakeTests
 	}
 
 	[Fact]
+	public void EdgeSettingsChangeWithoutSameIsProcessedAtOnce()
+	{
+		string Images = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "011_solveVio", "Images");
+		using (var F = new solveVio::solveVio.Form1())
+		{
+			F.Show();
+			var List = (ListBox)Member(F, "fileList");
+			List.Items.Add(System.IO.Path.Combine(Images, "dented.bmp"));
+			List.SelectedIndex = 0;
+			F.GetType().GetMethod("LoadSnake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, new object[] { System.IO.Path.Combine(Images, "dented.sng") });
+			((RadioButton)Member(F, "radioButtonAssess")).Checked = true;
+			var Raising = (Label)Member(F, "labelRaising");
+			Assert.NotEqual("Raising: 0", Raising.Text);
+			var Dialog = Member(F, "Dialog");
+			Assert.False(((CheckBox)Member(Dialog, "checkBoxSameStep")).Checked);
+			((NumericUpDown)Member(Dialog, "numericUpDownMinStep")).Value = 200;
+			Assert.Equal("Raising: 0", Raising.Text);
+		}
+	}
+
+	[Fact]
 	public void VerticesAreInsertedDeletedAndRetypedByTheRules()
 	{
 		using (var G = new SnakeGauge())

@@ -336,7 +336,7 @@ namespace dortaTia
 				return;
 			string	best = null;
 			double	bestScore = -1;
-			foreach (string file in Directory.GetFiles (FontPath, "*.fnt"))
+			foreach (string file in Directory.Exists (FontPath) ? Directory.GetFiles (FontPath, "*.fnt") : new string [0])
 			{
 				Reader.Read (file, false);
 				Reader.CharsRead (Image);

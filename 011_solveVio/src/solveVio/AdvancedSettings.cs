@@ -615,9 +615,9 @@ namespace solveVio
 					this.radioButtonBestStep2.Checked = true;
 				}
 				Locked = false;
-				Module1.ForceProcess = true;
-				this.parentPanel.Refresh();
 			}
+			Module1.ForceProcess = true;
+			this.parentPanel.Refresh();
 		}
 
 		private void radioButtonBestSlope_CheckedChanged(object sender, EventArgs e)
@@ -630,9 +630,9 @@ namespace solveVio
 					this.radioButtonBestSlope2.Checked = true;
 				}
 				Locked = false;
-				Module1.ForceProcess = true;
-				this.parentPanel.Refresh();
 			}
+			Module1.ForceProcess = true;
+			this.parentPanel.Refresh();
 		}
 
 		private void radioButtonBestSpan_CheckedChanged(object sender, EventArgs e)
@@ -645,9 +645,9 @@ namespace solveVio
 					this.radioButtonBestSpan2.Checked = true;
 				}
 				Locked = false;
-				Module1.ForceProcess = true;
-				this.parentPanel.Refresh();
 			}
+			Module1.ForceProcess = true;
+			this.parentPanel.Refresh();
 		}
 
 		private void radioButtonOverCenter_CheckedChanged(object sender, EventArgs e)
@@ -660,9 +660,9 @@ namespace solveVio
 					this.radioButtonOverCenter2.Checked = true;
 				}
 				Locked = false;
-				Module1.ForceProcess = true;
-				this.parentPanel.Refresh();
 			}
+			Module1.ForceProcess = true;
+			this.parentPanel.Refresh();
 		}
 
 		/// <summary>
@@ -725,9 +725,9 @@ namespace solveVio
 				Locked = true;
 				this.numericUpDownMinStep2.Value = this.numericUpDownMinStep.Value;
 				Locked = false;
-				Module1.ForceProcess = true;
-				this.parentPanel.Refresh();
 			}
+			Module1.ForceProcess = true;
+			this.parentPanel.Refresh();
 		}
 
 		/// <summary>
