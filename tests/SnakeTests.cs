@@ -43,16 +43,23 @@ public class SnakeTests
 
 	static object Member(object Form, string Name) => Form.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
 
+	// The program with its dented sample image and the snake saved for it
+	static solveVio::solveVio.Form1 Dented()
+	{
+		string Images = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "011_solveVio", "Images");
+		var F = new solveVio::solveVio.Form1();
+		var List = (ListBox)Member(F, "fileList");
+		List.Items.Add(System.IO.Path.Combine(Images, "dented.bmp"));
+		List.SelectedIndex = 0;
+		F.GetType().GetMethod("LoadSnake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, new object[] { System.IO.Path.Combine(Images, "dented.sng") });
+		return F;
+	}
+
 	[Fact]
 	public void ProgramFindsTheDentAndTheBumpOfTheSavedSnake()
 	{
-		string Images = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "011_solveVio", "Images");
-		using (var F = new solveVio::solveVio.Form1())
+		using (var F = Dented())
 		{
-			var List = (ListBox)Member(F, "fileList");
-			List.Items.Add(System.IO.Path.Combine(Images, "dented.bmp"));
-			List.SelectedIndex = 0;
-			F.GetType().GetMethod("LoadSnake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, new object[] { System.IO.Path.Combine(Images, "dented.sng") });
 			((RadioButton)Member(F, "radioButtonEdge")).Checked = true;
 			var Rows = ((DataGridView)Member(F, "dataGridViewInspection")).Rows;
 			Assert.Equal(5, Rows.Count);                                        // the four sections and All
@@ -69,14 +76,9 @@ public class SnakeTests
 	[Fact]
 	public void EdgeSettingsChangeWithoutSameIsProcessedAtOnce()
 	{
-		string Images = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "011_solveVio", "Images");
-		using (var F = new solveVio::solveVio.Form1())
+		using (var F = Dented())
 		{
 			F.Show();
-			var List = (ListBox)Member(F, "fileList");
-			List.Items.Add(System.IO.Path.Combine(Images, "dented.bmp"));
-			List.SelectedIndex = 0;
-			F.GetType().GetMethod("LoadSnake", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, new object[] { System.IO.Path.Combine(Images, "dented.sng") });
 			((RadioButton)Member(F, "radioButtonAssess")).Checked = true;
 			var Raising = (Label)Member(F, "labelRaising");
 			Assert.NotEqual("Raising: 0", Raising.Text);
