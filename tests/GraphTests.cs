@@ -9,7 +9,7 @@ using Xunit;
 public class GraphTests
 {
 	// Runs a drawing on a black bitmap, through UseGraphics as a program's Paint handler does
-	static Bitmap Draw(Action Drawing)
+	internal static Bitmap Draw(Action Drawing)
 	{
 		var B = new Bitmap(40, 30);
 		using (var G = Graphics.FromImage(B))
@@ -22,7 +22,7 @@ public class GraphTests
 		return B;
 	}
 
-	static bool Lit(Bitmap B, int X, int Y) => B.GetPixel(X, Y).ToArgb() != Color.Black.ToArgb();
+	internal static bool Lit(Bitmap B, int X, int Y) => B.GetPixel(X, Y).ToArgb() != Color.Black.ToArgb();
 
 	[Fact]
 	public void LineIsDrawnInTheLineColorWithZoomAndOffset()

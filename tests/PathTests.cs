@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading;
 using miriRexNET;
 using Xunit;
 
@@ -186,6 +187,27 @@ public class PathTests
 			Assert.Equal(DraggingHandles.AllHandle, A.HitHandle(80, 80));
 			Assert.Equal(1, A.ClosestHandle(70, 70));
 			Graph.Zoom = 1;
+		}
+	}
+
+	// Set when the collector has run a wrapper's Dispose(false) and its native object is gone
+	static bool Released;
+	unsafe class DroppedPath : miriRexNET.Path { protected override void Dispose(bool Disposing) { base.Dispose(Disposing); Released = !Disposing && This == null; } }
+	unsafe class DroppedPoly : Poly { protected override void Dispose(bool Disposing) { base.Dispose(Disposing); Released = !Disposing && This == null; } }
+	unsafe class DroppedMorpho : Morpho { protected override void Dispose(bool Disposing) { base.Dispose(Disposing); Released = !Disposing && This == null; } }
+
+	[Fact]
+	public void UndisposedPathPolyAndMorphoAreReleasedByTheCollector()
+	{
+		foreach (Action Make in new Action[] { () => new DroppedPath(), () => new DroppedPoly(), () => new DroppedMorpho() })
+		{
+			Released = false;
+			var T = new Thread(() => Make());                                   // no reference is left on this thread's stack
+			T.Start();
+			T.Join();
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			Assert.True(Released);
 		}
 	}
 }

@@ -249,4 +249,22 @@ public class SnakeTests
 			Status.ErrorBehavior(PredefinedBehaviors.PrintIt);
 		}
 	}
+
+	[Fact]
+	public void GaugeDrawnWithoutHandlesShowsItsAxisAlone()
+	{
+		using (var G = new SnakeGauge())
+		{
+			Build(Axis(G), new[] { 10, 15, 30, 15 });
+			G.Breadth = 8;
+			Graph.LineColor = PredefinedColors.White;
+			using (var B = GraphTests.Draw(() => G.Draw(false)))
+			{
+				Assert.True(GraphTests.Lit(B, 20, 15));                              // the axis
+				Assert.False(GraphTests.Lit(B, 10, 13));                             // no handle around the first vertex
+			}
+			using (var B = GraphTests.Draw(() => G.Draw(true)))
+				Assert.True(GraphTests.Lit(B, 10, 13));
+		}
+	}
 }

@@ -387,12 +387,18 @@ namespace miriRexNET
 			char* t_prev;
 			string t = Codes;
 			// The string is copied into unmanaged memory as null-terminated UTF-16 and freed right
-			// after the call. If the native call throws, the copy is not freed, and the native
-			// side must not keep the pointer after returning.
+			// after the call, also if the native call throws; the native side must not keep the
+			// pointer after returning.
 			IntPtr x = Marshal.StringToHGlobalUni(t);
 			t_prev = (char*) x.ToPointer();
-			Module1.acu(This,Src.This,t_prev,Class,FontCharIndex);
-			Marshal.FreeHGlobal((IntPtr)t_prev);
+			try
+			{
+				Module1.acu(This,Src.This,t_prev,Class,FontCharIndex);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal((IntPtr)t_prev);
+			}
 			GC.KeepAlive(this);
 		}
 		/// <summary>
@@ -714,8 +720,14 @@ namespace miriRexNET
 			string t = PathName;
 			IntPtr x = Marshal.StringToHGlobalUni(t);
 			t_prev = (char*) x.ToPointer();
-			Module1.adh(This,t_prev,SettingsOnly);
-			Marshal.FreeHGlobal((IntPtr)t_prev);
+			try
+			{
+				Module1.adh(This,t_prev,SettingsOnly);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal((IntPtr)t_prev);
+			}
 			GC.KeepAlive(this);
 		}
 		[DescriptionAttribute("Loads the font description and recognition parameters to initialize the reader from a file (ASCII path and name)")] public unsafe void Read(sbyte* PathName, [MarshalAs(UnmanagedType.U1)]bool SettingsOnly)
@@ -729,8 +741,14 @@ namespace miriRexNET
 			string t = PathName;
 			IntPtr x = Marshal.StringToHGlobalUni(t);
 			t_prev = (char*) x.ToPointer();
-			Module1.adi(This,t_prev,SettingsOnly,OptimalOnly);
-			Marshal.FreeHGlobal((IntPtr)t_prev);
+			try
+			{
+				Module1.adi(This,t_prev,SettingsOnly,OptimalOnly);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal((IntPtr)t_prev);
+			}
 			GC.KeepAlive(this);
 		}
 		[DescriptionAttribute("Saves the font description and recognition parameters for later reuse to a file (ASCII path and name)")] public unsafe void Write(sbyte* PathName, [MarshalAs(UnmanagedType.U1)]bool SettingsOnly, [MarshalAs(UnmanagedType.U1)]bool OptimalOnly)
@@ -761,25 +779,30 @@ namespace miriRexNET
 			Module1.adk(This,boxes,codes,valids);
 
 			// The caller's arrays must have at least count elements, or an
-			// IndexOutOfRangeException is thrown after the native buffers are allocated and those
-			// buffers are never freed.
-			for (int i = 0; i < count; i++)
+			// IndexOutOfRangeException is thrown; the native buffers are freed all the same.
+			try
 			{
-				// Reads each Limits entry as four 16-bit integers: X, Y, Width and Height, in that
-				// order.
-				short* box = (short*) ((IntPtr) boxes + i * 8);
-				Box[i].X = box[0];
-				Box[i].Y = box[1];
-				Box[i].Width = box[2];
-				Box[i].Height = box[3];
-				Code[i] = codes[i];
-				Valid[i] = *(byte*) ((IntPtr) valids + i) != 0;
+				for (int i = 0; i < count; i++)
+				{
+					// Reads each Limits entry as four 16-bit integers: X, Y, Width and Height, in that
+					// order.
+					short* box = (short*) ((IntPtr) boxes + i * 8);
+					Box[i].X = box[0];
+					Box[i].Y = box[1];
+					Box[i].Width = box[2];
+					Box[i].Height = box[3];
+					Code[i] = codes[i];
+					Valid[i] = *(byte*) ((IntPtr) valids + i) != 0;
+				}
 			}
-			// Releases the three buffers in reverse order of allocation, using the allocator's
-			// matching release routine.
-			Module1.ast((void*) valids);
-			Module1.ast((void*) codes);
-			Module1.ast((void*) boxes);
+			finally
+			{
+				// Releases the three buffers in reverse order of allocation, using the allocator's
+				// matching release routine.
+				Module1.ast((void*) valids);
+				Module1.ast((void*) codes);
+				Module1.ast((void*) boxes);
+			}
 			GC.KeepAlive(this);
 			// Always returns true; no failure is reported through the return value.
 			return true;

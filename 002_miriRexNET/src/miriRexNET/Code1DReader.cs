@@ -46,6 +46,11 @@ namespace miriRexNET
 		public miriRex.Code1DReader* This;
 		public bool Allocated;
 		
+		~Code1DReader()
+		{
+			Dispose(false);
+		}
+		
 		[Description("Finalizer")]
 		void Finalizer()
 		{
@@ -478,8 +483,14 @@ namespace miriRexNET
 			// The managed path is copied to unmanaged UTF-16 memory for the wide-character native
 			// overload. It is released right after the call.
 			_A_1=(char*)Marshal.StringToHGlobalUni(PathName).ToPointer();
-			NativeRead((miriRex.Code1DReader*)This, _A_1);
-			Marshal.FreeHGlobal((IntPtr)_A_1);
+			try
+			{
+				NativeRead((miriRex.Code1DReader*)This, _A_1);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal((IntPtr)_A_1);
+			}
 			GC.KeepAlive(this);
 		}
 		
@@ -495,8 +506,14 @@ namespace miriRexNET
 		{
 			char* _A_1;
 			_A_1=(char*)Marshal.StringToHGlobalUni(PathName).ToPointer();
-			NativeWrite((miriRex.Code1DReader*)This, _A_1);
-			Marshal.FreeHGlobal((IntPtr)_A_1);
+			try
+			{
+				NativeWrite((miriRex.Code1DReader*)This, _A_1);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal((IntPtr)_A_1);
+			}
 			GC.KeepAlive(this);
 		}
 		

@@ -503,8 +503,11 @@ namespace miriRexNET {
       // The path is copied into an unmanaged UTF-16 buffer and freed right after the native call.
       // The native side therefore receives that buffer only for the duration of the call.
       var PathName_ = (char*)Marshal.StringToHGlobalUni(PathName).ToPointer();
-      miriRex.Module1.yy(This, PathName_);
-      Marshal.FreeHGlobal((IntPtr)PathName_);
+      try {
+        miriRex.Module1.yy(This, PathName_);
+      } finally {
+        Marshal.FreeHGlobal((IntPtr)PathName_);
+      }
       GC.KeepAlive(this);
     }
 
@@ -519,8 +522,11 @@ namespace miriRexNET {
     public unsafe void Write(string PathName) {
       // Same temporary UTF-16 copy as in Read, freed once yz returns.
       var PathName_ = (char*)Marshal.StringToHGlobalUni(PathName).ToPointer();
-      miriRex.Module1.yz(This, PathName_);
-      Marshal.FreeHGlobal((IntPtr)PathName_);
+      try {
+        miriRex.Module1.yz(This, PathName_);
+      } finally {
+        Marshal.FreeHGlobal((IntPtr)PathName_);
+      }
       GC.KeepAlive(this);
     }
 

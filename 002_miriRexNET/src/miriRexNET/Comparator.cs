@@ -476,12 +476,18 @@ public unsafe class Comparator : IDisposable
 	public void Read(string PathName)
 	{
 		char* ptr;
-		// The path is copied to unmanaged UTF-16 memory and freed right after the call. If the
-		// native read throws, the copy is not freed.
+		// The path is copied to unmanaged UTF-16 memory and freed after the call, even when the
+		// native read throws.
 		IntPtr intPtr = Marshal.StringToHGlobalUni(PathName);
 		ptr = (char*) intPtr.ToPointer();
-		Module1.Read(This, ptr);
-		Marshal.FreeHGlobal((IntPtr) ptr);
+		try
+		{
+			Module1.Read(This, ptr);
+		}
+		finally
+		{
+			Marshal.FreeHGlobal((IntPtr) ptr);
+		}
 		GC.KeepAlive(this);
 	}
 
@@ -496,12 +502,17 @@ public unsafe class Comparator : IDisposable
 	public void Write(string PathName)
 	{
 		char* ptr;
-		// Same marshalling as Read: a UTF-16 copy freed after the call, and not freed if the call
-		// throws.
+		// Same marshalling as Read: a UTF-16 copy freed after the call, also if the call throws.
 		IntPtr intPtr = Marshal.StringToHGlobalUni(PathName);
 		ptr = (char*) intPtr.ToPointer();
-		Module1.Write(This, ptr);
-		Marshal.FreeHGlobal((IntPtr) ptr);
+		try
+		{
+			Module1.Write(This, ptr);
+		}
+		finally
+		{
+			Marshal.FreeHGlobal((IntPtr) ptr);
+		}
 		GC.KeepAlive(this);
 	}
 

@@ -461,10 +461,16 @@ namespace miriRexNET
 			// The path is copied to unmanaged memory as UTF-16 for the native load call.
 			nint ptr = Marshal.StringToHGlobalUni(PathName);
 			char* PathName2 = (char*)(void*)ptr;
-			miriRexNET.Module1.wi(This, PathName2);
-			// Freed right after the call, so native code must not keep the pointer. If wi throws,
-			// this line is skipped and the copy leaks.
-			Marshal.FreeHGlobal((nint)(void*)PathName2);
+			try
+			{
+				miriRexNET.Module1.wi(This, PathName2);
+			}
+			finally
+			{
+				// Freed right after the call, so native code must not keep the pointer; freed as well
+				// when wi throws.
+				Marshal.FreeHGlobal((nint)(void*)PathName2);
+			}
 			GC.KeepAlive(this);
 		}
 
@@ -484,9 +490,15 @@ namespace miriRexNET
 		{
 			nint ptr = Marshal.StringToHGlobalUni(PathName);
 			char* PathName2 = (char*)(void*)ptr;
-			miriRexNET.Module1.wj(This, PathName2);
-			// Freed right after the save; if wj throws, this line is skipped and the copy leaks.
-			Marshal.FreeHGlobal((nint)(void*)PathName2);
+			try
+			{
+				miriRexNET.Module1.wj(This, PathName2);
+			}
+			finally
+			{
+				// Freed right after the save, also when wj throws.
+				Marshal.FreeHGlobal((nint)(void*)PathName2);
+			}
 			GC.KeepAlive(this);
 		}
 

@@ -696,8 +696,14 @@ namespace miriRexNET
 			IntPtr pin_PathName= IntPtr.Zero;
 			pin_PathName= Marshal.StringToHGlobalUni (PathName);
 			pPathName= (char *) pin_PathName.ToPointer ();
-			miriRex.Module1.apz (this.This, pPathName);
-			Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+			try
+			{
+				miriRex.Module1.apz (this.This, pPathName);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+			}
 			GC.KeepAlive (this);
 
 			#endregion
@@ -733,8 +739,14 @@ namespace miriRexNET
 			IntPtr pin_PathName= IntPtr.Zero;
 			pin_PathName= Marshal.StringToHGlobalUni (PathName);
 			pPathName= (char *) pin_PathName.ToPointer ();
-			miriRex.Module1.aqa (this.This, pPathName);
-			Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+			try
+			{
+				miriRex.Module1.aqa (this.This, pPathName);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+			}
 			GC.KeepAlive (this);
 
 			#endregion
@@ -872,6 +884,13 @@ namespace miriRexNET
 
 		#endregion
 		#region IDisposable
+
+		~EdgeEllipse
+			(
+			)
+		{
+			Dispose (false);
+			}
 
 		private void Destroy
 			(

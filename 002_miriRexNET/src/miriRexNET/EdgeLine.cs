@@ -432,10 +432,16 @@ namespace miriRexNET
 			// wide-character pointer.
 			nint ptr = Marshal.StringToHGlobalUni(PathName);
 			char* PathName2 = (char*)(void*)ptr;
-			miriRexNET.Module1.ake(This, PathName2);
-			// Freed right after the call, so native code must not keep the path pointer. If ake
-			// throws, this line is skipped and the copy leaks.
-			Marshal.FreeHGlobal((nint)(void*)PathName2);
+			try
+			{
+				miriRexNET.Module1.ake(This, PathName2);
+			}
+			finally
+			{
+				// Freed right after the call, so native code must not keep the path pointer; freed
+				// as well when ake throws.
+				Marshal.FreeHGlobal((nint)(void*)PathName2);
+			}
 			GC.KeepAlive(this);
 		}
 
@@ -456,8 +462,14 @@ namespace miriRexNET
 			// Same copy-and-free pattern as Read, going to the native save call.
 			nint ptr = Marshal.StringToHGlobalUni(PathName);
 			char* PathName2 = (char*)(void*)ptr;
-			miriRexNET.Module1.akf(This, PathName2);
-			Marshal.FreeHGlobal((nint)(void*)PathName2);
+			try
+			{
+				miriRexNET.Module1.akf(This, PathName2);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal((nint)(void*)PathName2);
+			}
 			GC.KeepAlive(this);
 		}
 

@@ -617,8 +617,14 @@ namespace miriRexNET
 			IntPtr pin_PathName= IntPtr.Zero;
 			pin_PathName= Marshal.StringToHGlobalUni (PathName);
 			pPathName= (char *) pin_PathName.ToPointer ();
-			miriRex.Module1.pf (this.This, pPathName);
-			Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+			try
+			{
+				miriRex.Module1.pf (this.This, pPathName);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+			}
 			GC.KeepAlive (this);
 
 			#endregion
@@ -653,8 +659,14 @@ namespace miriRexNET
 			IntPtr pin_PathName= IntPtr.Zero;
 			pin_PathName= Marshal.StringToHGlobalUni (PathName);
 			pPathName= (char *) pin_PathName.ToPointer ();
-			miriRex.Module1.pg (this.This, pPathName);
-			Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+			try
+			{
+				miriRex.Module1.pg (this.This, pPathName);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+			}
 			GC.KeepAlive (this);
 
 			#endregion
@@ -814,6 +826,13 @@ namespace miriRexNET
 
 		#endregion
 		#region IDisposable
+
+		~EdgeRectangle
+			(
+			)
+		{
+			Dispose (false);
+			}
 
 		private void Destroy
 			(

@@ -189,12 +189,16 @@ namespace miriRexNET
 			unsafe
 			{
 				// The path is copied to unmanaged memory as UTF-16 because the native call takes a
-				// char pointer; the copy is freed right after the call.
+				// char pointer; the copy is freed after the call, even when it throws.
 				char* pPathName = (char*)Marshal.StringToHGlobalUni(PathName).ToPointer();
-				miriRex.Geometry.Read(This, pPathName);
-				// If the native Read throws, this line is skipped and the unmanaged copy of the
-				// path is not freed.
-				Marshal.FreeHGlobal(new IntPtr(pPathName));
+				try
+				{
+					miriRex.Geometry.Read(This, pPathName);
+				}
+				finally
+				{
+					Marshal.FreeHGlobal(new IntPtr(pPathName));
+				}
 			}
 			GC.KeepAlive(this);
 		}
@@ -215,8 +219,14 @@ namespace miriRexNET
 				// Same conversion as in Read: a UTF-16 copy of the path lives in unmanaged memory
 				// only for the native call.
 				char* pPathName = (char*)Marshal.StringToHGlobalUni(PathName).ToPointer();
-				miriRex.Geometry.Write(This, pPathName);
-				Marshal.FreeHGlobal(new IntPtr(pPathName));
+				try
+				{
+					miriRex.Geometry.Write(This, pPathName);
+				}
+				finally
+				{
+					Marshal.FreeHGlobal(new IntPtr(pPathName));
+				}
 			}
 			GC.KeepAlive(this);
 		}

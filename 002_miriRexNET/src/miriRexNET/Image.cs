@@ -147,8 +147,11 @@ namespace miriRexNET {
 				var PathNMPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(PathName);
 				PathNM = (char*)PathNMPtr.ToPointer();
 				miriRex.Image* This = this.This;
-				Module1.afp(This, PathNM, (miriRex.PixelTypes)Type);
-				System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)PathNM);
+				try {
+					Module1.afp(This, PathNM, (miriRex.PixelTypes)Type);
+				} finally {
+					System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)PathNM);
+				}
 			}
 			GC.KeepAlive(this);
 		}
@@ -169,8 +172,11 @@ namespace miriRexNET {
 				var PathNMPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(PathName);
 				PathNM = (char*)PathNMPtr.ToPointer();
 				miriRex.Image* This = this.This;
-				Module1.afq(This, PathNM);
-				System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)PathNM);
+				try {
+					Module1.afq(This, PathNM);
+				} finally {
+					System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)PathNM);
+				}
 			}
 			GC.KeepAlive(this);
 		}

@@ -394,10 +394,16 @@ namespace miriRexNET
             // a stable unmanaged pointer. A null PathName yields a zero pointer.
             IntPtr handle = Marshal.StringToHGlobalUni(PathName);
             path = (char*)handle.ToPointer();
-            Module1.LocatorRead(This, path);
-            // Freed right after the call, so the native side must not keep the pointer. If
-            // LocatorRead throws, this line is skipped and the buffer leaks.
-            Marshal.FreeHGlobal((IntPtr)path);
+            try
+            {
+                Module1.LocatorRead(This, path);
+            }
+            finally
+            {
+                // Freed right after the call, so the native side must not keep the pointer; freed
+                // as well when LocatorRead throws.
+                Marshal.FreeHGlobal((IntPtr)path);
+            }
             GC.KeepAlive(this);
         }
 
@@ -414,8 +420,14 @@ namespace miriRexNET
             char* path;
             IntPtr handle = Marshal.StringToHGlobalUni(PathName);
             path = (char*)handle.ToPointer();
-            Module1.LocatorWrite(This, path);
-            Marshal.FreeHGlobal((IntPtr)path);
+            try
+            {
+                Module1.LocatorWrite(This, path);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal((IntPtr)path);
+            }
             GC.KeepAlive(this);
         }
 

@@ -26,6 +26,11 @@ namespace miriRexNET
         new public bool Allocated;
 #pragma warning restore 109
 
+        ~Morpho()
+        {
+            Dispose(false);
+        }
+
         [Description("Finalizer")]
         private void Release()
 		{

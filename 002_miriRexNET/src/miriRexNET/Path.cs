@@ -6,6 +6,9 @@ namespace miriRexNET {
 	public unsafe class Path : IDisposable {
 		public miriRex.Path* This;
 		public bool Allocated;
+		~Path () {
+			Dispose (false);
+		}
 		[DescriptionAttribute("Finalizer")]
 		unsafe void Finalizer () {
 			if (Allocated) {
@@ -161,11 +164,14 @@ namespace miriRexNET {
 		public void Read (string PathName) {
 			char* PathNamechar0;
 			// The string is copied to unmanaged UTF-16 memory for the native reader and freed
-			// right after the call. If vz throws, the block is not freed.
+			// right after the call, also when vz throws.
 			IntPtr PathNameintptrtmp0 = Marshal.StringToHGlobalUni (PathName);
 			PathNamechar0 = (char* )PathNameintptrtmp0.ToPointer ();
-			Module1.vz (This, PathNamechar0);
-			Marshal.FreeHGlobal ((IntPtr )PathNamechar0);
+			try {
+				Module1.vz (This, PathNamechar0);
+			} finally {
+				Marshal.FreeHGlobal ((IntPtr )PathNamechar0);
+			}
 			GC.KeepAlive (this);
 		}
 		[DescriptionAttribute("Load the Path data from a file (ASCII or UNICODE path and name)")]
@@ -178,8 +184,11 @@ namespace miriRexNET {
 			char* PathNamechar0;
 			IntPtr PathNameintptrtmp0 = Marshal.StringToHGlobalUni (PathName);
 			PathNamechar0 = (char* )PathNameintptrtmp0.ToPointer ();
-			Module1.wa (This, PathNamechar0);
-			Marshal.FreeHGlobal ((IntPtr )PathNamechar0);
+			try {
+				Module1.wa (This, PathNamechar0);
+			} finally {
+				Marshal.FreeHGlobal ((IntPtr )PathNamechar0);
+			}
 			GC.KeepAlive (this);
 		}
 		[DescriptionAttribute("Save the Path data to a file (ASCII or UNICODE path and name)")]

@@ -15,6 +15,10 @@ namespace miriRexNET {
     unsafe public miriRex.PointCloud *This;
     public bool Allocated;
  
+    ~PointCloud() {
+      Dispose(false);
+    }
+
     [Description("Finalizer")]
     unsafe void Dispose_() {
       // Only self-allocated clouds are destroyed here; borrowed pointers stay with their supplier.
@@ -152,8 +156,11 @@ namespace miriRexNET {
       // The path goes to unmanaged UTF-16 memory for the duration of the call only.
       IntPtr temp_PathName=Marshal.StringToHGlobalUni(PathName);
       ptr_PathName=temp_PathName.ToPointer();
-      Module1.ael(This,(char *)ptr_PathName,PointsOnly);
-      Marshal.FreeHGlobal((IntPtr)ptr_PathName);
+      try {
+        Module1.ael(This,(char *)ptr_PathName,PointsOnly);
+      } finally {
+        Marshal.FreeHGlobal((IntPtr)ptr_PathName);
+      }
       GC.KeepAlive(this);
     }    
 
@@ -171,8 +178,11 @@ namespace miriRexNET {
       void *ptr_PathName;
       IntPtr temp_PathName=Marshal.StringToHGlobalUni(PathName);
       ptr_PathName=temp_PathName.ToPointer();
-      Module1.aem(This,(char *)ptr_PathName,AsciiFormat);
-      Marshal.FreeHGlobal((IntPtr)ptr_PathName);
+      try {
+        Module1.aem(This,(char *)ptr_PathName,AsciiFormat);
+      } finally {
+        Marshal.FreeHGlobal((IntPtr)ptr_PathName);
+      }
       GC.KeepAlive(this);
     }    
 

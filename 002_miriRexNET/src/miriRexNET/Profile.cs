@@ -718,12 +718,17 @@ namespace miriRexNET
             // wide-char pointer.
             Marshal_0 = Marshal.StringToHGlobalUni(PathName);
             PathName_0 = (char*)(void*)Marshal_0;
-            // If ProfileRead throws, the next line is skipped and the unmanaged string copy is
-            // never freed.
-            Module1.ProfileRead(This, PathName_0);
-            // The copy is freed only after the native call returns, because the native code reads
-            // the path during that call.
-            Marshal.FreeHGlobal((IntPtr)PathName_0);
+            // If ProfileRead throws, the unmanaged string copy is still freed.
+            try
+            {
+                Module1.ProfileRead(This, PathName_0);
+            }
+            finally
+            {
+                // The copy is freed only after the native call returns, because the native code reads
+                // the path during that call.
+                Marshal.FreeHGlobal((IntPtr)PathName_0);
+            }
             GC.KeepAlive(this);
         }
         /// <summary>Load a <see cref="T:miriRexNET.Profile"><c>Profile</c></see> from a disk file. The file attributes specify the width, height and pixel type of the <see cref="T:miriRexNET.Profile"><c>Profile</c></see> data and ancillary information</summary>
@@ -748,8 +753,14 @@ namespace miriRexNET
             PathName_0 = (char*)(void*)Marshal_0;
             // Same marshalling as Read: the string copy lives only for the duration of this native
             // call.
-            Module1.ProfileWrite(This, PathName_0);
-            Marshal.FreeHGlobal((IntPtr)PathName_0);
+            try
+            {
+                Module1.ProfileWrite(This, PathName_0);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal((IntPtr)PathName_0);
+            }
             GC.KeepAlive(this);
         }
         /// <summary>Save a <see cref="T:miriRexNET.Profile"><c>Profile</c></see> to a disk file, along with its pixel type and other ancillary information</summary>

@@ -192,11 +192,14 @@ namespace miriRexNET
     public unsafe void Read(string PathName)
      {IntPtr LocalPathName_ptr = Marshal.StringToHGlobalUni(PathName);
       char * LocalPathName_chars = (char *)LocalPathName_ptr.ToPointer();
-      Module1.aai(This,LocalPathName_chars);
-      // The pointer is the one returned by StringToHGlobalUni above, so freeing it here is
-      // required; it is released only after the native call returns, so the native side must not
-      // keep the path pointer.
-      Marshal.FreeHGlobal((IntPtr)LocalPathName_chars);
+      try {
+        Module1.aai(This,LocalPathName_chars);
+      } finally {
+        // The pointer is the one returned by StringToHGlobalUni above, so freeing it here is
+        // required; it is released only after the native call returns, so the native side must not
+        // keep the path pointer.
+        Marshal.FreeHGlobal((IntPtr)LocalPathName_chars);
+      }
       GC.KeepAlive(this);}
     
     [Description("Load the Region data from a file (ASCII or UNICODE path and name)")]
@@ -208,8 +211,11 @@ namespace miriRexNET
     public unsafe void Write(string PathName)
      {IntPtr LocalPathName_ptr = Marshal.StringToHGlobalUni(PathName);
       char * LocalPathName_chars = (char *)LocalPathName_ptr.ToPointer();
-      Module1.aaj(This,LocalPathName_chars);
-      Marshal.FreeHGlobal((IntPtr)LocalPathName_chars);
+      try {
+        Module1.aaj(This,LocalPathName_chars);
+      } finally {
+        Marshal.FreeHGlobal((IntPtr)LocalPathName_chars);
+      }
       GC.KeepAlive(this);}
     
     [Description("Save the Profile data to a file (ASCII or UNICODE path and name)")]

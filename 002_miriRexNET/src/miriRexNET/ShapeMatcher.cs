@@ -192,11 +192,17 @@ namespace miriRexNET
         {
             char* path;
             // UTF-16 null-terminated copy for the native call. It is freed right after the call,
-            // and leaks if the call throws.
+            // also if the call throws.
             IntPtr handle = Marshal.StringToHGlobalUni(PathName);
             path = (char*)handle.ToPointer();
-            Module1.ShapeMatcherRead(This, path);
-            Marshal.FreeHGlobal((IntPtr)path);
+            try
+            {
+                Module1.ShapeMatcherRead(This, path);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal((IntPtr)path);
+            }
             GC.KeepAlive(this);
         }
 
@@ -213,8 +219,14 @@ namespace miriRexNET
             char* path;
             IntPtr handle = Marshal.StringToHGlobalUni(PathName);
             path = (char*)handle.ToPointer();
-            Module1.ShapeMatcherWrite(This, path);
-            Marshal.FreeHGlobal((IntPtr)path);
+            try
+            {
+                Module1.ShapeMatcherWrite(This, path);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal((IntPtr)path);
+            }
             GC.KeepAlive(this);
         }
 

@@ -143,7 +143,7 @@ namespace miriRexNET {
     
     [Description("Draws the snake geometry")]
     unsafe public void Draw(bool Handles) {
-      Module1.arc(This,Handles,true,false);
+      Module1.arc(This,true,Handles,false);
       GC.KeepAlive(this);
     }
     

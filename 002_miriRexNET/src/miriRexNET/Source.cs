@@ -9,6 +9,10 @@ namespace miriRexNET {
 		public miriRex.Source* This;
 		public bool Allocated;
 
+		~Source() {                                                                 // the collector releases an undisposed object
+			Dispose(false);
+		}
+
 		[Description("Finalizer")]
 		private void Release() {                                                    // releases the native object
 
