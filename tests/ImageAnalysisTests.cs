@@ -27,6 +27,8 @@ public class ImageAnalysisTests
 		using (var F = new ImageAnalysis.Form1())
 		{
 			var Files = (ListBox)Member(F, "filesListBox1");
+			LineGaugingTests.Activate(F, LineGaugingTests.Elsewhere);                 // started away from its images: an empty list
+			Assert.Empty(Files.Items);
 			Files.Items.Add(File);
 			Files.SelectedIndex = 0;
 			Assert.Equal("128", ((Label)Member(F, "thresholdLabel")).Text);

@@ -15,20 +15,37 @@ public class LineGaugingTests
 	// The number of a label, after its colon
 	static double Number(Label L) => double.Parse(L.Text.Split(':')[1].Trim().Split(' ', '°')[0]);
 
-	[Fact]
-	public void FormGaugesTheChosenEdgeOfTheScaleAndSaysWhenThereIsNone()
+	// A program's first activation, started from Folder, with the message boxes it shows closed
+	internal static void Activate(Form F, string Folder)
 	{
 		string Saved = Environment.CurrentDirectory;
-		Environment.CurrentDirectory = ProgramFolder;
+		Environment.CurrentDirectory = Folder;
 		try
 		{
-			using (var F = new LineGauging.Form1())
 			using (var Closer = new Timer { Interval = 300 })
 			{
 				Closer.Tick += (s, e) => { foreach (Form O in new ArrayList(Application.OpenForms)) if (O != F) O.Close(); };
 				Closer.Start();
 				F.GetType().GetMethod("Form1_Activated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, new object[] { F, EventArgs.Empty });
-				Closer.Stop();
+			}
+		}
+		finally
+		{
+			Environment.CurrentDirectory = Saved;
+		}
+	}
+
+	// A folder two levels under one that holds no Images folder
+	internal static string Elsewhere => Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"), "bin", "Debug")).FullName;
+
+	[Fact]
+	public void FormGaugesTheChosenEdgeOfTheScaleAndSaysWhenThereIsNone()
+	{
+		try
+		{
+			using (var F = new LineGauging.Form1())
+			{
+				Activate(F, ProgramFolder);
 				// marks 20 pixels (0.5 mm) apart, 5 pixels wide, the left edge of mark k at 30 + 20 k in the scale turned by 2°
 				Assert.StartsWith(25.ToString("F2") + " µm", Field<Label>(F, "calibrationLabel").Text);
 				Field<TrackBar>(F, "indexTrackBar").Value = 3;
@@ -43,7 +60,6 @@ public class LineGaugingTests
 		}
 		finally
 		{
-			Environment.CurrentDirectory = Saved;
 			miriRexNET.Status.UnitAngle = miriRexNET.Status.ToRadians;
 			miriRexNET.Geometry.SimpleCalibration();
 		}

@@ -65,10 +65,9 @@ namespace ImageAnalysis
             {
                 FirstTime = false;
                 // The path is relative to the working directory, so it only finds the folder when
-                // run from a build output two levels below it; GetFiles throws if the folder does
-                // not exist.
+                // run from a build output two levels below it; elsewhere the list starts empty.
                 System.IO.DirectoryInfo dir1 = new System.IO.DirectoryInfo("..\\..\\" + "Images");
-                System.IO.FileInfo[] filesInDir = dir1.GetFiles("*.bmp");
+                System.IO.FileInfo[] filesInDir = dir1.Exists ? dir1.GetFiles("*.bmp") : new System.IO.FileInfo[0];
                 for (int i = 0; i < filesInDir.Length; ++ i)
                 {
                     filesListBox1.Items.Add(filesInDir[i].FullName);

@@ -1015,10 +1015,10 @@ namespace dortaTia
 								break;
 							((TextBox)(trainPanel.Controls[TextIndex - 1 + charIndex])).Text = new string ((char) charCode, 1);
 						}
+						// Moves the caret past the boxes just filled: 68 - 65 - 1 = 2 in the example
+						// above.
+						TextIndex += nextCharCode - previousCharCode - 1;
 					}
-					// Moves the caret past the boxes just filled: 68 - 65 - 1 = 2 in the example
-					// above.
-					TextIndex += nextCharCode - previousCharCode - 1;
 				}
 			}
 			// Clamped, so focus lands on the last box when TextIndex has run past the end.

@@ -293,9 +293,10 @@ namespace Binarize
                 FirstTime = false;
 
                 // The path is relative to the working directory, so it only finds the folder when
-                // the program is started from its build output two levels below the project.
+                // the program is started from its build output two levels below the project;
+                // elsewhere the list starts empty.
                 DirectoryInfo dir = new DirectoryInfo("..\\..\\Images");
-                FileInfo[] fil = dir.GetFiles("*.bmp");
+                FileInfo[] fil = dir.Exists ? dir.GetFiles("*.bmp") : new FileInfo[0];
 
                 for (int i = 0; i < fil.Length; ++i)
                 {

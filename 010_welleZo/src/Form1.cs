@@ -227,6 +227,9 @@ namespace welleZo
 
         void Form1_Resize(object sender, EventArgs e)
         {
+            // A minimized window has no client area to split; the layout is redone when it is restored.
+            if (this.WindowState == FormWindowState.Minimized)
+                return;
             splitContainer1.SuspendLayout();
             // The image area runs from the left edge to the aligner group box, which is anchored
             // to the right, and is split evenly between the input and reference panels.
