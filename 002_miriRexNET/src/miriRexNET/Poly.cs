@@ -47,6 +47,7 @@ namespace miriRexNET {
 			}
 			catch {
 				Module1.delete(This);
+				This = null;                                                              // nothing left for the finalizer to free
 				throw;
 			}
 			GC.KeepAlive(this);

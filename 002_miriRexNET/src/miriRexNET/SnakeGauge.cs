@@ -501,12 +501,15 @@ namespace miriRexNET {
     [Description("Loads the snake description and parameters from a file (UNICODE path and name)")]
     unsafe public void Read(string PathName) {
       void *ptr_PathName;
-      // The path is copied to unmanaged UTF-16 memory for the native call and freed right after;
-      // the native side must not keep the pointer.
+      // The path is copied to unmanaged UTF-16 memory for the native call and freed right after,
+      // also when the call throws; the native side must not keep the pointer.
       IntPtr temp_PathName=Marshal.StringToHGlobalUni(PathName);
       ptr_PathName=temp_PathName.ToPointer();
-      Module1.aqy(This,(char *)ptr_PathName);
-      Marshal.FreeHGlobal((IntPtr)ptr_PathName);
+      try {
+        Module1.aqy(This,(char *)ptr_PathName);
+      } finally {
+        Marshal.FreeHGlobal((IntPtr)ptr_PathName);
+      }
       GC.KeepAlive(this);
     }    
 
@@ -521,8 +524,11 @@ namespace miriRexNET {
       void *ptr_PathName;
       IntPtr temp_PathName=Marshal.StringToHGlobalUni(PathName);
       ptr_PathName=temp_PathName.ToPointer();
-      Module1.aqz(This,(char *)ptr_PathName);
-      Marshal.FreeHGlobal((IntPtr)ptr_PathName);
+      try {
+        Module1.aqz(This,(char *)ptr_PathName);
+      } finally {
+        Marshal.FreeHGlobal((IntPtr)ptr_PathName);
+      }
       GC.KeepAlive(this);
     }    
 

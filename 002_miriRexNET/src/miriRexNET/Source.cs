@@ -46,6 +46,7 @@ namespace miriRexNET {
 			}
 			catch {
 				Module1.delete(This);
+				This = null;                                                              // nothing left for the finalizer to free
 				throw;
 			}
 			GC.KeepAlive(this);
@@ -94,8 +95,11 @@ namespace miriRexNET {
 				char* PathNM;
 				var PathNMPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(PathName);
 				PathNM = (char*)PathNMPtr.ToPointer();
-				Module1.aff(This, PathNM);
-				System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)PathNM);
+				try {
+					Module1.aff(This, PathNM);
+				} finally {
+					System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)PathNM);
+				}
 			}
 			GC.KeepAlive(this);
 		}
