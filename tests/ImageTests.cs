@@ -26,11 +26,13 @@ public class ImageTests
 	{
 		string File = TempFile(Extension);
 		using (var I = Ramp(PixelTypes.Gray, 7, 5))
-		using (var J = new miriRexNET.Image())
+		using (var J = Ramp(PixelTypes.Gray, 14, 10))
 		{
+			J.Window(3, 2, 7, 5);                                                    // the file replaces the whole image, not this window
 			I.Write(File);
 			J.Read(File, PixelTypes.Undefined);
 			Assert.Equal(PixelTypes.Gray, J.Type);
+			Assert.Equal(7, J.StoreWidth);
 			Assert.Equal(7, J.Width);
 			Assert.Equal(5, J.Height);
 			for (int Y = 0; Y < 5; Y++)

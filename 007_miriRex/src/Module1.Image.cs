@@ -302,6 +302,7 @@ namespace miriRexNET {
 					try {
 						var Argb = new miriRex.Image();
 						afr(&Argb, Bmp.Width, Bmp.Height, miriRex.PixelTypes.Rgba, (byte*)Bits.Scan0, Bits.Stride, 0);
+						afs(This);                                                    // the file replaces the whole image, not its window
 						ConvertImage(&Argb, This, Type);
 					}
 					finally {
@@ -436,6 +437,7 @@ namespace miriRexNET {
 				for (int X = 0; X < Width; X++) *afw(&Gray16, X, Y) = (ushort)(Line[2 * X] << 8 | Line[2 * X + 1]);
 				Prior = Line;
 			}
+			afs(This);
 			ConvertImage(&Gray16, This, Type);
 			aon(&Gray16.Store);
 		}
