@@ -30,9 +30,12 @@ public class ComparatorTests
 			foreach (string Name in new[] { "Reference", "Good2", "Defect" }) List.Items.Add(Images + Name + ".bmp");
 			List.SelectedIndex = 0;
 			var Settings = (Form)Field(Form, "Settings");
-			Settings.Shown += (s, e) => Settings.DialogResult = DialogResult.OK;
+			Settings.VisibleChanged += (s, e) => { if (Settings.Visible) Settings.DialogResult = DialogResult.OK; };
 			((NumericUpDown)Field(Form, "numericUpDownAngleMax")).Value = 3;
 			Click(Form, "resetReferenceToolStripMenuItem_Click_1");
+			Click(Form, "buttonStartTolerancing_Click");
+			Click(Form, "resetReferenceToolStripMenuItem_Click_1");                  // a new reference ends the tolerancing begun on the old one
+			Assert.False(((Button)Field(Form, "buttonAccept")).Enabled);
 			var Comparator = (Comparator)Field(Form, "Comparator");
 			Assert.Equal(2, Comparator.NumAligners);
 
@@ -47,6 +50,11 @@ public class ComparatorTests
 			List.SelectedIndex = 1;                                              // turned by 2 degrees and shifted, no defect
 			Assert.Equal(0, NonZero((miriRexNET.Image)Field(Form, "Defects")));
 			Assert.InRange(Comparator.MaxRotation, 1.9, 2.1);
+
+			((NumericUpDown)Field(Form, "numericUpDownScaleMin")).Value = 80;
+			((NumericUpDown)Field(Form, "numericUpDownScaleMax")).Value = 125;      // its minimum, 10000 / 125, is already 80
+			Comparator.AlignerIndex = 0;
+			Assert.Equal(1.25, Comparator.Aligner.MaxScale, 6);
 		}
 		Status.AngleUnit = Status.FromRadians;
 	}

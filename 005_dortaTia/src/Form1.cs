@@ -1074,7 +1074,11 @@ namespace dortaTia
 		private void filter_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Return)
+			{
+				// Return applies the filter; it adds no line break to it.
+				e.SuppressKeyPress = true;
 				Process ();
+			}
 		}
 
 		/// <summary>

@@ -170,10 +170,10 @@ namespace welleZo
             {
                 decimal upper = this.numericUpDownScaleMax.Value;
                 decimal lower = UNITY / upper;
-                // Writing the minimum here raises its own ValueChanged, which calls
-                // AutoAdjustSearch, so this handler does not call it itself.
+                // Writing the minimum raises its own ValueChanged only when the minimum changes, so
+                // this handler calls AutoAdjustSearch itself as well.
                 this.numericUpDownScaleMin.Value = lower;
-                
+                AutoAdjustSearch();
             }
         }
 
@@ -244,9 +244,10 @@ namespace welleZo
             if (!this.GUILocked)
             {
                 // The shift range is kept symmetric about zero: a maximum of 32 forces the minimum
-                // to -32, whose handler then adjusts the search.
+                // to -32, and the search is adjusted here even when the minimum was already -32.
                 decimal lower = -this.numericUpDownMaxDX.Value;
                 this.numericUpDownMinDX.Value = lower;
+                AutoAdjustSearch();
             }
         }
 
@@ -256,6 +257,7 @@ namespace welleZo
             {
                 decimal lower = -this.numericUpDownMaxDy.Value;
                 this.numericUpDownMinDY.Value = lower;
+                AutoAdjustSearch();
             }
         }
 
@@ -534,6 +536,7 @@ namespace welleZo
             }
             AutoAdjustSearch();
             this.Comparator.StraightTolerancing((int)this.numericUpDownNoise.Value, (int)this.numericUpDownRadius.Value);
+            EnableTolerancing(false);
             this.Aligned.Dispose();
             this.Aligned = new Image();
             ShowRanges();
@@ -547,6 +550,7 @@ namespace welleZo
             if (this.openFileDialogModel.ShowDialog() == DialogResult.OK)
             {
                 this.Comparator.Read(this.openFileDialogModel.FileName);
+                EnableTolerancing(false);
                 this.Aligned.Dispose();
                 this.Aligned = new Image();
                 ShowRanges();
