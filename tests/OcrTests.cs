@@ -40,18 +40,20 @@ public class OcrTests
 			Files.SelectedIndex = 0;
 			var Boxes = ((Control)Field(Form, "trainPanel")).Controls;
 			Assert.Equal(36, Boxes.Count);
-			void Space(Control Box)
+			void Press(Control Box, Keys Key)
 			{
 				foreach (string Handler in new[] { "textBox_KeyDown", "textBox_KeyUp" })
-					Form.GetType().GetMethod(Handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { Box, new KeyEventArgs(Keys.Space) });
+					Form.GetType().GetMethod(Handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new object[] { Box, new KeyEventArgs(Key) });
 			}
 			Boxes[0].Text = "D";
 			Boxes[1].Text = "A";
-			Space(Boxes[2]);                                                        // a code below the one before fills nothing
+			Press(Boxes[2], Keys.Space);                                            // a code below the one before fills nothing
 			Boxes[0].Text = "A";
 			Boxes[1].Text = "D";
-			Space(Boxes[2]);
+			Press(Boxes[2], Keys.Space);
 			Assert.Equal("BCD", Boxes[1].Text + Boxes[2].Text + Boxes[3].Text);
+			Press(Boxes[1], Keys.Up);                                               // moving about keeps the codes
+			Assert.Equal("B", Boxes[1].Text);
 			for (int i = 0; i < Boxes.Count; i++) Boxes[i].Text = Codes.Substring(i, 1);
 			((MenuItem)Field(Form, "trainFont")).PerformClick();
 			Files.SelectedIndex = 1;

@@ -972,7 +972,8 @@ namespace dortaTia
 			{
 				TextIndex --;
 			}
-			else if (Module1.iswprint ((ushort)e.KeyCode) != 0)
+			// The navigation keys from Page Up to Down have printable key codes too; they keep the code.
+			else if (Module1.iswprint ((ushort)e.KeyCode) != 0 && (e.KeyCode < Keys.PageUp || e.KeyCode > Keys.Down))
 			{
 				((TextBox)(trainPanel.Controls[TextIndex])).Text = "";
 			}
