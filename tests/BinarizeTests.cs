@@ -15,7 +15,7 @@ public class BinarizeTests
 			var Files = Field<ListBox>(F, "filesListBox1");
 			LineGaugingTests.Activate(F, LineGaugingTests.Elsewhere);                 // started away from its images: an empty list
 			Assert.Empty(Files.Items);
-			Files.Items.Add(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../008_Binarize/Images/Chips.bmp"));
+			Files.Items.Add(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../Binarize/Images/Chips.bmp"));
 			Files.SelectedIndex = 0;
 			var Src = Field<miriRexNET.Image>(F, "Src");
 			Assert.Equal(120, Src.Width);

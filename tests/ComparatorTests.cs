@@ -23,7 +23,7 @@ public class ComparatorTests
 	[Fact]
 	public void ProgramFindsTheDefectOnTheRealignedImageAndPassesAGoodOne()
 	{
-		string Images = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../010_welleZo/Images/");
+		string Images = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../welleZo/Images/");
 		using (var Form = new welleZo.Form1())
 		{
 			var List = (ListBox)Field(Form, "listBoxImages");

@@ -10,7 +10,7 @@ public class LineGaugingTests
 	static T Field<T>(object Form, string Name) => (T)Form.GetType().GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
 
 	// The program's output folder, where ../../Images is the program's sample folder
-	static string ProgramFolder => System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "006_LineGauging", "bin", "Debug"));
+	static string ProgramFolder => System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "LineGauging", "bin", "Debug"));
 
 	// The number of a label, after its colon
 	static double Number(Label L) => double.Parse(L.Text.Split(':')[1].Trim().Split(' ', '°')[0]);

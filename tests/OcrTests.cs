@@ -11,7 +11,7 @@ public class OcrTests
 {
 	const string Codes = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
 
-	static string Sample(string Name) => System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../005_dortaTia/Images", Name);
+	static string Sample(string Name) => System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../dortaTia/Images", Name);
 
 	static miriRexNET.Image Load(string Name)
 	{

@@ -46,7 +46,7 @@ public class SnakeTests
 	// The program with its dented sample image and the snake saved for it
 	static solveVio::solveVio.Form1 Dented()
 	{
-		string Images = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "011_solveVio", "Images");
+		string Images = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "solveVio", "Images");
 		var F = new solveVio::solveVio.Form1();
 		var List = (ListBox)Member(F, "fileList");
 		List.Items.Add(System.IO.Path.Combine(Images, "dented.bmp"));
