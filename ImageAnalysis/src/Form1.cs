@@ -243,7 +243,7 @@ namespace ImageAnalysis
         {
           if (this.components != null)
           {
-            (this.components).Dispose();
+            this.components.Dispose();
           }
         }
         #region Windows Form Designer generated code
