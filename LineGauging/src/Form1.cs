@@ -61,17 +61,17 @@ namespace LineGauging
 		{
 			// Stays false if InitializeComponent throws, so the finally block can release the
 			// half-built form before the exception leaves the constructor.
-			bool throwStatement=false;try
+			bool initialized=false;try
 			{
 				//
 				// Required for Windows Form Designer support
 				//
 				InitializeComponent();
-				throwStatement=true;
+				initialized=true;
 			}
 			finally
 			{
-				if(!throwStatement)
+				if(!initialized)
 				{
 					// Runs only on a failed InitializeComponent; it calls the base Dispose
 					// directly, so DisposeComponents is not run here.
@@ -369,11 +369,11 @@ namespace LineGauging
 			miriRexNET.Graph.ReleaseGraphics(e.Graphics);
 		}
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			try
 			{
-				if (A_0)
+				if (disposing)
 				{
 					DisposeComponents();
 				}
@@ -382,7 +382,7 @@ namespace LineGauging
 			{
 				// In finally so the base form releases its handle and child controls even if
 				// disposing the components throws.
-				base.Dispose(A_0);
+				base.Dispose(disposing);
 			}
 		}
 	}
