@@ -93,7 +93,7 @@ namespace welleZo
             {
                 try
                 {
-                    my();
+                    DisposeComponents();
                 }
                 finally
                 {

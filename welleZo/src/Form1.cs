@@ -22,7 +22,7 @@ namespace welleZo
         {
             // Set only after every step succeeds; if construction throws, the finally block
             // disposes the partly built form before the exception propagates.
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this.InitializeComponent();
@@ -44,11 +44,11 @@ namespace welleZo
                 Module1.gr = false;
                 Status.AngleUnit = Status.FromDegrees;
                 this.GUILocked = false;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -59,7 +59,7 @@ namespace welleZo
         /// Called from Dispose(true) to release the designer components container; it may be null
         /// if InitializeComponent failed early.
         /// </summary>
-        private void my()
+        private void DisposeComponents()
         {
             if (this.components != null)
             {
