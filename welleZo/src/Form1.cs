@@ -41,7 +41,7 @@ namespace welleZo
                 this.panelReference.Dock = DockStyle.None;
                 this.Settings = new welleZo.AdvancedSettings();
                 this.Settings.checkBoxArray.CheckedChanged += new System.EventHandler(this.checkBoxArray_CheckedChanged);
-                Module1.gr = false;
+                Module1.Grabbed = false;
                 Status.AngleUnit = Status.FromDegrees;
                 this.GUILocked = false;
                 constructed = true;
@@ -451,13 +451,13 @@ namespace welleZo
                 : this.editDetectsToolStripMenuItem.Checked ? (int)ROITypes.Detect : 0;
             if (Types == 0 || e.Button != MouseButtons.Left)
             {
-                Module1.gr = false;
+                Module1.Grabbed = false;
                 return;
             }
             Graph.Zoom = this.Zoom;
-            if (!Module1.gr)
+            if (!Module1.Grabbed)
             {
-                Module1.gr = this.Comparator.HitROI(e.X, e.Y, Types) != DraggingHandles.NoHandle;
+                Module1.Grabbed = this.Comparator.HitROI(e.X, e.Y, Types) != DraggingHandles.NoHandle;
             }
             else
             {

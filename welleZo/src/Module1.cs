@@ -8,6 +8,6 @@ namespace welleZo
         /// <summary>
         /// True while a window of the comparator is grabbed and follows the cursor.
         /// </summary>
-        public static bool gr;
+        public static bool Grabbed;
     }
 }
