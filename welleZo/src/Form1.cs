@@ -22,7 +22,7 @@ namespace welleZo
         {
             // Set only after every step succeeds; if construction throws, the finally block
             // disposes the partly built form before the exception propagates.
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this.InitializeComponent();
@@ -41,14 +41,14 @@ namespace welleZo
                 this.panelReference.Dock = DockStyle.None;
                 this.Settings = new welleZo.AdvancedSettings();
                 this.Settings.checkBoxArray.CheckedChanged += new System.EventHandler(this.checkBoxArray_CheckedChanged);
-                Module1.gr = false;
+                Module1.Grabbed = false;
                 Status.AngleUnit = Status.FromDegrees;
                 this.GUILocked = false;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -59,7 +59,7 @@ namespace welleZo
         /// Called from Dispose(true) to release the designer components container; it may be null
         /// if InitializeComponent failed early.
         /// </summary>
-        private void my()
+        private void DisposeComponents()
         {
             if (this.components != null)
             {
@@ -451,13 +451,13 @@ namespace welleZo
                 : this.editDetectsToolStripMenuItem.Checked ? (int)ROITypes.Detect : 0;
             if (Types == 0 || e.Button != MouseButtons.Left)
             {
-                Module1.gr = false;
+                Module1.Grabbed = false;
                 return;
             }
             Graph.Zoom = this.Zoom;
-            if (!Module1.gr)
+            if (!Module1.Grabbed)
             {
-                Module1.gr = this.Comparator.HitROI(e.X, e.Y, Types) != DraggingHandles.NoHandle;
+                Module1.Grabbed = this.Comparator.HitROI(e.X, e.Y, Types) != DraggingHandles.NoHandle;
             }
             else
             {
