@@ -104,22 +104,18 @@ namespace miriRex3D
 			// 
 			this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
 			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
-			System.Drawing.Point point = new System.Drawing.Point(46, 158);
-			this.button1.Location = point;
+			this.button1.Location = new System.Drawing.Point(46, 158);
 			this.button1.Name = "button1";
-			System.Drawing.Size size = new System.Drawing.Size(80, 24);
-			this.button1.Size = size;
+			this.button1.Size = new System.Drawing.Size(80, 24);
 			this.button1.TabIndex = 9;
 			this.button1.Text = "OK";
 			// 
 			// checkBoxUseNormals
 			// 
 			this.checkBoxUseNormals.AutoSize = true;
-			System.Drawing.Point point1 = new System.Drawing.Point(46, 23);
-			this.checkBoxUseNormals.Location = point1;
+			this.checkBoxUseNormals.Location = new System.Drawing.Point(46, 23);
 			this.checkBoxUseNormals.Name = "checkBoxUseNormals";
-			System.Drawing.Size size1 = new System.Drawing.Size(86, 17);
-			this.checkBoxUseNormals.Size = size1;
+			this.checkBoxUseNormals.Size = new System.Drawing.Size(86, 17);
 			this.checkBoxUseNormals.TabIndex = 10;
 			this.checkBoxUseNormals.Text = "Use Normals";
 			this.toolTip1.SetToolTip(this.checkBoxUseNormals, "Match points to the local tangent planes");
@@ -128,11 +124,9 @@ namespace miriRex3D
 			// checkBoxProgressive
 			// 
 			this.checkBoxProgressive.AutoSize = true;
-			System.Drawing.Point point2 = new System.Drawing.Point(46, 58);
-			this.checkBoxProgressive.Location = point2;
+			this.checkBoxProgressive.Location = new System.Drawing.Point(46, 58);
 			this.checkBoxProgressive.Name = "checkBoxProgressive";
-			System.Drawing.Size size2 = new System.Drawing.Size(81, 17);
-			this.checkBoxProgressive.Size = size2;
+			this.checkBoxProgressive.Size = new System.Drawing.Size(81, 17);
 			this.checkBoxProgressive.TabIndex = 11;
 			this.checkBoxProgressive.Text = "Progressive";
 			this.toolTip1.SetToolTip(this.checkBoxProgressive, "Accelerate by using less points initially");
@@ -140,34 +134,28 @@ namespace miriRex3D
 			// 
 			// numericUpDownMaxIterations
 			// 
-			System.Drawing.Point point3 = new System.Drawing.Point(46, 94);
-			this.numericUpDownMaxIterations.Location = point3;
-			System.Decimal num = new System.Decimal(new int[] {
+			this.numericUpDownMaxIterations.Location = new System.Drawing.Point(46, 94);
+			this.numericUpDownMaxIterations.Minimum = new decimal(new int[] {
             1,
             0,
             0,
             0});
-			this.numericUpDownMaxIterations.Minimum = num;
 			this.numericUpDownMaxIterations.Name = "numericUpDownMaxIterations";
-			System.Drawing.Size size3 = new System.Drawing.Size(52, 20);
-			this.numericUpDownMaxIterations.Size = size3;
+			this.numericUpDownMaxIterations.Size = new System.Drawing.Size(52, 20);
 			this.numericUpDownMaxIterations.TabIndex = 12;
 			this.toolTip1.SetToolTip(this.numericUpDownMaxIterations, "Number of pose improvement steps");
-			System.Decimal num1 = new System.Decimal(new int[] {
+			this.numericUpDownMaxIterations.Value = new decimal(new int[] {
             20,
             0,
             0,
             0});
-			this.numericUpDownMaxIterations.Value = num1;
 			// 
 			// label1
 			// 
 			this.label1.AutoSize = true;
-			System.Drawing.Point point4 = new System.Drawing.Point(104, 96);
-			this.label1.Location = point4;
+			this.label1.Location = new System.Drawing.Point(104, 96);
 			this.label1.Name = "label1";
-			System.Drawing.Size size4 = new System.Drawing.Size(73, 13);
-			this.label1.Size = size4;
+			this.label1.Size = new System.Drawing.Size(73, 13);
 			this.label1.TabIndex = 13;
 			this.label1.Text = "Max Iterations";
 			// 
@@ -176,8 +164,7 @@ namespace miriRex3D
 			this.AcceptButton = (System.Windows.Forms.IButtonControl)this.button1;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			System.Drawing.Size size5 = new System.Drawing.Size(189, 208);
-			this.ClientSize = size5;
+			this.ClientSize = new System.Drawing.Size(189, 208);
 			this.ControlBox = false;
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.numericUpDownMaxIterations);

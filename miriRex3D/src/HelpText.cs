@@ -85,22 +85,18 @@ namespace miriRex3D
 			// 
 			this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
 			this.button1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			System.Drawing.Point location = new System.Drawing.Point(280, 412);
-			this.button1.Location = location;
+			this.button1.Location = new System.Drawing.Point(280, 412);
 			this.button1.Name = "button1";
-			System.Drawing.Size size1 = new System.Drawing.Size(80, 24);
-			this.button1.Size = size1;
+			this.button1.Size = new System.Drawing.Size(80, 24);
 			this.button1.TabIndex = 0;
 			this.button1.Text = "OK";
 			// 
 			// richTextBox1
 			// 
 			this.richTextBox1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			System.Drawing.Point point = new System.Drawing.Point(8, 8);
-			this.richTextBox1.Location = point;
+			this.richTextBox1.Location = new System.Drawing.Point(8, 8);
 			this.richTextBox1.Name = "richTextBox1";
-			System.Drawing.Size size2 = new System.Drawing.Size(632, 380);
-			this.richTextBox1.Size = size2;
+			this.richTextBox1.Size = new System.Drawing.Size(632, 380);
 			this.richTextBox1.TabIndex = 1;
 			this.richTextBox1.Text = "";
 			// 
@@ -109,8 +105,7 @@ namespace miriRex3D
 			this.AcceptButton = (System.Windows.Forms.IButtonControl)this.button1;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.CancelButton = (System.Windows.Forms.IButtonControl)this.button1;
-			System.Drawing.Size size3 = new System.Drawing.Size(648, 448);
-			this.ClientSize = size3;
+			this.ClientSize = new System.Drawing.Size(648, 448);
 			this.ControlBox = false;
 			this.Controls.Add(this.richTextBox1);
 			this.Controls.Add(this.button1);
