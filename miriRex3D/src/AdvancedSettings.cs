@@ -161,7 +161,7 @@ namespace miriRex3D
 			// 
 			// AdvancedSettings
 			// 
-			this.AcceptButton = (System.Windows.Forms.IButtonControl)this.button1;
+			this.AcceptButton = this.button1;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(189, 208);

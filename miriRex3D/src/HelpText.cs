@@ -102,9 +102,9 @@ namespace miriRex3D
 			// 
 			// HelpText
 			// 
-			this.AcceptButton = (System.Windows.Forms.IButtonControl)this.button1;
+			this.AcceptButton = this.button1;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.CancelButton = (System.Windows.Forms.IButtonControl)this.button1;
+			this.CancelButton = this.button1;
 			this.ClientSize = new System.Drawing.Size(648, 448);
 			this.ControlBox = false;
 			this.Controls.Add(this.richTextBox1);
