@@ -42,9 +42,9 @@ namespace miriRex3D
 		/// Clean up any resources being used.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				// The finally block still runs base.Dispose if disposing the components throws.
 				// The return skips the second call, so the base is disposed once.
