@@ -62,7 +62,6 @@ namespace miriRex3D
 		}
 		private void DisposeComponents()
 		{
-			IContainer components = this.components;
 			if (components != null)
 			{
 				components.Dispose();
