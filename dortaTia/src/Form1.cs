@@ -24,7 +24,7 @@ namespace dortaTia
 
 				AdvancedSettingsDlg	= new AdvancedSettings ();
 
-				Text = string.Format ("miriRex OCR for miriRex {0}", new string (Module1.ip));
+				Text = string.Format ("miriRex OCR for miriRex {0}", new string (Module1.Version));
 
 			 //Version 2.0: store user settings in user's registry area
 				Key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\VISION fOr VISION\miriRex OCR");

@@ -9,7 +9,7 @@ namespace dortaTia
 	public static unsafe class Module1
 	{
 		// The version shown in the title: the library's
-		public static char* ip = (char*) Marshal.StringToHGlobalUni (Status.UnicodeVersion);
+		public static char* Version = (char*) Marshal.StringToHGlobalUni (Status.UnicodeVersion);
 
 		// iswprint: a printable wide character
 		public static int iswprint (ushort C)
