@@ -1137,25 +1137,25 @@ namespace dortaTia
 
 			bool	verbatim = MessageBox.Show ("Do you want to define categories (e.g. '%u%9', meaning 'uppercase; digit') rather than verbatim characters (e.g. 'A3') ?", "Confirm", MessageBoxButtons.YesNo) == DialogResult.No;
 
-			string	newFilter	= filter.Text;
+			string	oldFilter	= filter.Text;
 
 			filter.Text = "";
 			// controlIndex moves one text box per filter entry. valueIndex also steps over the
 			// second character of a two-character "%x" entry.
-			for (int	controlIndex = 0, valueIndex = 0; valueIndex < newFilter.Length ; valueIndex ++)
+			for (int	controlIndex = 0, valueIndex = 0; valueIndex < oldFilter.Length ; valueIndex ++)
 			{
-				System.Windows.Forms.TextBox obj = (TextBox) trainPanel.Controls[controlIndex];
+				System.Windows.Forms.TextBox box = (TextBox) trainPanel.Controls[controlIndex];
 				// An empty box keeps its existing entry, "%x" or a single verbatim character,
 				// copied as it stands.
-				if (obj.Text.Length == 0) // filter character (% or verbatim)
+				if (box.Text.Length == 0) // filter character (% or verbatim)
 				{
-					if (newFilter [valueIndex] == '%')
+					if (oldFilter [valueIndex] == '%')
 					{
-						filter.Text += new string (newFilter [valueIndex], 1);
+						filter.Text += new string (oldFilter [valueIndex], 1);
 						valueIndex ++;
 					}
-					if (valueIndex < newFilter.Length)
-						filter.Text += new string (newFilter [valueIndex] , 1);
+					if (valueIndex < oldFilter.Length)
+						filter.Text += new string (oldFilter [valueIndex] , 1);
 				}
 				else
 				{
@@ -1163,18 +1163,18 @@ namespace dortaTia
 					// otherwise a category is chosen from its first character: digit "%9", lower
 					// "%l", upper "%u", anything else "%.".
 					if (verbatim)
-						filter.Text += obj.Text;
-					else if (Module1.isdigit (obj.Text[0]) != 0)
+						filter.Text += box.Text;
+					else if (Module1.isdigit (box.Text[0]) != 0)
 						filter.Text += "%9";
-					else if (Module1.islower (obj.Text[0]) != 0)
+					else if (Module1.islower (box.Text[0]) != 0)
 						filter.Text += "%l";
-					else if (Module1.isupper (obj.Text[0]) != 0)
+					else if (Module1.isupper (box.Text[0]) != 0)
 						filter.Text += "%u";
 					else
 						filter.Text += "%.";
 					// Skips the old entry's '%' so that the loop's increment lands past the whole
 					// two-character entry.
-					if (newFilter [valueIndex] == '%')
+					if (oldFilter [valueIndex] == '%')
 						valueIndex ++;
 				}
 				controlIndex ++;
