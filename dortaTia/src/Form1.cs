@@ -1246,7 +1246,7 @@ namespace dortaTia
 				Process ();
 		}
 
-		private void gcnewAlgo_CheckedChanged(object sender, System.EventArgs e)
+		private void newAlgo_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if (!Locked)
 				Process ();
