@@ -42,9 +42,9 @@ namespace miriRex3D
 		/// Clean up any resources being used.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				// The finally block still runs base.Dispose if disposing the components throws.
 				// The return skips the second call, so the base is disposed once.
@@ -62,7 +62,6 @@ namespace miriRex3D
 		}
 		private void DisposeComponents()
 		{
-			IContainer components = this.components;
 			if (components != null)
 			{
 				components.Dispose();
@@ -85,32 +84,27 @@ namespace miriRex3D
 			// 
 			this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
 			this.button1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			System.Drawing.Point location = new System.Drawing.Point(280, 412);
-			this.button1.Location = location;
+			this.button1.Location = new System.Drawing.Point(280, 412);
 			this.button1.Name = "button1";
-			System.Drawing.Size size1 = new System.Drawing.Size(80, 24);
-			this.button1.Size = size1;
+			this.button1.Size = new System.Drawing.Size(80, 24);
 			this.button1.TabIndex = 0;
 			this.button1.Text = "OK";
 			// 
 			// richTextBox1
 			// 
 			this.richTextBox1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			System.Drawing.Point point = new System.Drawing.Point(8, 8);
-			this.richTextBox1.Location = point;
+			this.richTextBox1.Location = new System.Drawing.Point(8, 8);
 			this.richTextBox1.Name = "richTextBox1";
-			System.Drawing.Size size2 = new System.Drawing.Size(632, 380);
-			this.richTextBox1.Size = size2;
+			this.richTextBox1.Size = new System.Drawing.Size(632, 380);
 			this.richTextBox1.TabIndex = 1;
 			this.richTextBox1.Text = "";
 			// 
 			// HelpText
 			// 
-			this.AcceptButton = (System.Windows.Forms.IButtonControl)this.button1;
+			this.AcceptButton = this.button1;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
-			this.CancelButton = (System.Windows.Forms.IButtonControl)this.button1;
-			System.Drawing.Size size3 = new System.Drawing.Size(648, 448);
-			this.ClientSize = size3;
+			this.CancelButton = this.button1;
+			this.ClientSize = new System.Drawing.Size(648, 448);
 			this.ControlBox = false;
 			this.Controls.Add(this.richTextBox1);
 			this.Controls.Add(this.button1);
