@@ -11,61 +11,61 @@ using Rect = System.Drawing.Rectangle;
 namespace miriRexNET {
 	static unsafe partial class Module1 {
 		// CharReader..ctor
-		public static miriRex.CharReader* acm(miriRex.CharReader* p0) {
-			*p0 = default;
-			p0->Threshold = int.MinValue;                                             // Auto
-			p0->CharWidth = 16; p0->CharHeight = 24;
-			p0->GuessSize = p0->RepairBroken = true;
-			p0->MaxTouching = 5;
-			p0->VariableWidth = 1;
-			p0->GapFraction = 0.1; p0->DotFraction = 0.5;
-			p0->FontWidth = 16; p0->FontHeight = 24;
-			p0->MinimumScore = 60; p0->MinimumContrast = 0.1;
-			p0->GlobalFilter = '*';
-			p0->InsertSpaces = p0->InsertNewlines = true;
-			p0->CharIndex = p0->FontCharIndex = -1;
-			SetText(&p0->AsciiFilter, &p0->UnicodeFilter, "");
-			SetText(&p0->AsciiString, &p0->UnicodeString, "");
-			return p0;
+		public static miriRex.CharReader* acm(miriRex.CharReader* This) {
+			*This = default;
+			This->Threshold = int.MinValue;                                           // Auto
+			This->CharWidth = 16; This->CharHeight = 24;
+			This->GuessSize = This->RepairBroken = true;
+			This->MaxTouching = 5;
+			This->VariableWidth = 1;
+			This->GapFraction = 0.1; This->DotFraction = 0.5;
+			This->FontWidth = 16; This->FontHeight = 24;
+			This->MinimumScore = 60; This->MinimumContrast = 0.1;
+			This->GlobalFilter = '*';
+			This->InsertSpaces = This->InsertNewlines = true;
+			This->CharIndex = This->FontCharIndex = -1;
+			SetText(&This->AsciiFilter, &This->UnicodeFilter, "");
+			SetText(&This->AsciiString, &This->UnicodeString, "");
+			return This;
 		}
 
 		// CharReader.ReleaseNative
-		public static void acn(miriRex.CharReader* p0) {
-			SetText(&p0->AsciiFilter, &p0->UnicodeFilter, null);
-			SetText(&p0->AsciiString, &p0->UnicodeString, null);
-			FreeState(&p0->State);
+		public static void acn(miriRex.CharReader* This) {
+			SetText(&This->AsciiFilter, &This->UnicodeFilter, null);
+			SetText(&This->AsciiString, &This->UnicodeString, null);
+			FreeState(&This->State);
 		}
 
 		// CharReader.CharsSegment
-		public static void aco(miriRex.CharReader* p0, miriRex.Image* p1) => Segment(p0, p1);
+		public static void aco(miriRex.CharReader* This, miriRex.Image* Src) => Segment(This, Src);
 
 		// CharReader.Separator
-		public static char acp(miriRex.CharReader* p0, int p1) {
-			var C = CharAt(p0, p1, "CharReader::Separator");
+		public static char acp(miriRex.CharReader* This, int CharIndex) {
+			var C = CharAt(This, CharIndex, "CharReader::Separator");
 			return C == null ? '\0' : C.Separator;
 		}
 
 		// CharReader.PresetCharBoxes
-		public static void acq(miriRex.CharReader* p0, int p1) {
-			var S = OcrOf(p0);
-			S.Presets = new List<Rect>(new Rect[Math.Max(0, p1)]);
+		public static void acq(miriRex.CharReader* This, int NumBoxes) {
+			var S = OcrOf(This);
+			S.Presets = new List<Rect>(new Rect[Math.Max(0, NumBoxes)]);
 		}
 
 		// CharReader.PresetCharBox
-		public static void acr(miriRex.CharReader* p0, int p1, int p2, int p3, int p4, int p5) {
-			var S = OcrOf(p0);
-			if (p1 < 0 || p1 >= S.Presets.Count) {
+		public static void acr(miriRex.CharReader* This, int Index, int X, int Y, int Width, int Height) {
+			var S = OcrOf(This);
+			if (Index < 0 || Index >= S.Presets.Count) {
 				Raise(miriRex.ErrorCodes.OutOfRange, "CharReader::PresetCharBox", "No such preset box");
 				return;
 			}
-			S.Presets[p1] = new Rect(p2, p3, p4, p5);
+			S.Presets[Index] = new Rect(X, Y, Width, Height);
 		}
 
 		// CharReader.FontCharInsert: the ink of the whole image is the character
-		public static void act(miriRex.CharReader* p0, miriRex.Image* p1, char p2, int p3, int p4) {
-			var S = OcrOf(p0);
-			Turn(p0, S, p1);
-			S.Ink = Binarize(p0, S);
+		public static void act(miriRex.CharReader* This, miriRex.Image* Src, char Code, int Class, int FontCharIndex) {
+			var S = OcrOf(This);
+			Turn(This, S, Src);
+			S.Ink = Binarize(This, S);
 			int X0 = S.Width, Y0 = S.Height, X1 = -1, Y1 = -1;
 			for (int Y = 0; Y < S.Height; Y++)
 				for (int X = 0; X < S.Width; X++)
@@ -78,52 +78,52 @@ namespace miriRexNET {
 				return;
 			}
 			var C = new OcrChar { X = X0, Y = Y0, W = X1 - X0 + 1, H = Y1 - Y0 + 1, TrueWidth = X1 - X0 + 1 };
-			if (p0->GuessSize || p0->CharHeight <= 0) p0->CharHeight = C.H;
-			InsertFontChars(p0, S, new[] { Tuple.Create(C, p2) }, p3, p4);
+			if (This->GuessSize || This->CharHeight <= 0) This->CharHeight = C.H;
+			InsertFontChars(This, S, new[] { Tuple.Create(C, Code) }, Class, FontCharIndex);
 		}
 
-		public static void act(miriRex.CharReader* p0, miriRex.Image* p1, sbyte p2, int p3, int p4) => act(p0, p1, (char)(byte)p2, p3, p4);
+		public static void act(miriRex.CharReader* This, miriRex.Image* Src, sbyte Code, int Class, int FontCharIndex) => act(This, Src, (char)(byte)Code, Class, FontCharIndex);
 
 		// CharReader.FontStringInsert: the codes go to the segmented characters in reading order; a space leaves one out
-		public static void acu(miriRex.CharReader* p0, miriRex.Image* p1, char* p2, int p3, int p4) => TrainString(p0, p1, new string(p2), p3, p4);
-		public static void acu(miriRex.CharReader* p0, miriRex.Image* p1, sbyte* p2, int p3, int p4) => TrainString(p0, p1, new string(p2), p3, p4);
+		public static void acu(miriRex.CharReader* This, miriRex.Image* Src, char* Codes, int Class, int FontCharIndex) => TrainString(This, Src, new string(Codes), Class, FontCharIndex);
+		public static void acu(miriRex.CharReader* This, miriRex.Image* Src, sbyte* Codes, int Class, int FontCharIndex) => TrainString(This, Src, new string(Codes), Class, FontCharIndex);
 
 		// CharReader.FontCharDelete
-		public static void acv(miriRex.CharReader* p0, int p1) {
-			var S = OcrOf(p0);
-			if (p1 < 0 || p1 >= S.Font.Count) {
+		public static void acv(miriRex.CharReader* This, int FontCharIndex) {
+			var S = OcrOf(This);
+			if (FontCharIndex < 0 || FontCharIndex >= S.Font.Count) {
 				Raise(miriRex.ErrorCodes.OutOfRange, "CharReader::FontCharDelete", "No such font character");
 				return;
 			}
-			S.Font.RemoveAt(p1);
-			p0->NumFontChars = S.Font.Count;
+			S.Font.RemoveAt(FontCharIndex);
+			This->NumFontChars = S.Font.Count;
 		}
 
 		// CharReader.LayoutTrain: the boxes and separators of the current segmentation
-		public static void acw(miriRex.CharReader* p0) {
-			var S = OcrOf(p0);
+		public static void acw(miriRex.CharReader* This) {
+			var S = OcrOf(This);
 			S.Layout = S.Chars.Select(C => C.Copy()).ToList();
-			p0->NumLayoutChars = S.Layout.Count;
-			p0->NumLayoutStrings = S.Layout.Count == 0 ? 0 : 1 + S.Layout.Skip(1).Count(C => C.Separator != '\0');
+			This->NumLayoutChars = S.Layout.Count;
+			This->NumLayoutStrings = S.Layout.Count == 0 ? 0 : 1 + S.Layout.Skip(1).Count(C => C.Separator != '\0');
 		}
 
 		// CharReader.LayoutReset
-		public static void acx(miriRex.CharReader* p0) {
-			OcrOf(p0).Layout.Clear();
-			p0->NumLayoutChars = p0->NumLayoutStrings = 0;
+		public static void acx(miriRex.CharReader* This) {
+			OcrOf(This).Layout.Clear();
+			This->NumLayoutChars = This->NumLayoutStrings = 0;
 		}
 
 		// CharReader.Optimize: Hart's condensed nearest neighbor; a sample is kept when the kept ones misread it
-		public static void acy(miriRex.CharReader* p0, bool p1) {
-			var Font = OcrOf(p0).Font;
-			foreach (var F in Font) F.Optimal = !p1 || Font.First(G => G.Code == F.Code) == F;
-			for (bool Changed = p1; Changed; ) {
+		public static void acy(miriRex.CharReader* This, bool Enable) {
+			var Font = OcrOf(This).Font;
+			foreach (var F in Font) F.Optimal = !Enable || Font.First(G => G.Code == F.Code) == F;
+			for (bool Changed = Enable; Changed; ) {
 				Changed = false;
 				foreach (var F in Font.Where(F => !F.Optimal)) {
 					FontChar Nearest = null;
 					double Best = -1;
 					foreach (var G in Font.Where(G => G.Optimal)) {
-						double Score = Similarity(p0, F.Pattern, F.PatternWidth, F.PatternHeight, F.RelativeHeight, G);
+						double Score = Similarity(This, F.Pattern, F.PatternWidth, F.PatternHeight, F.RelativeHeight, G);
 						if (Score > Best) { Best = Score; Nearest = G; }
 					}
 					if (Nearest == null || Nearest.Code != F.Code) F.Optimal = Changed = true;
@@ -132,78 +132,78 @@ namespace miriRexNET {
 		}
 
 		// CharReader.CharsDecode: Src read in the boxes of the last segmentation
-		public static void acz(miriRex.CharReader* p0, miriRex.Image* p1) {
-			var S = OcrOf(p0);
-			Turn(p0, S, p1);
-			S.Ink = Binarize(p0, S);
-			Decode(p0, S);
+		public static void acz(miriRex.CharReader* This, miriRex.Image* Src) {
+			var S = OcrOf(This);
+			Turn(This, S, Src);
+			S.Ink = Binarize(This, S);
+			Decode(This, S);
 		}
 
 		// CharReader.CharsRead
-		public static void ada(miriRex.CharReader* p0, miriRex.Image* p1) {
-			Segment(p0, p1);
-			Decode(p0, OcrOf(p0));
+		public static void ada(miriRex.CharReader* This, miriRex.Image* Src) {
+			Segment(This, Src);
+			Decode(This, OcrOf(This));
 		}
 
 		// CharReader.Filter
-		public static void adb(miriRex.CharReader* p0, char* p1) => SetFilter(p0, new string(p1));
-		public static void adb(miriRex.CharReader* p0, sbyte* p1) => SetFilter(p0, new string(p1));
+		public static void adb(miriRex.CharReader* This, char* Specifiers) => SetFilter(This, new string(Specifiers));
+		public static void adb(miriRex.CharReader* This, sbyte* Specifiers) => SetFilter(This, new string(Specifiers));
 
 		// CharReader.CharScore
-		public static double adc(miriRex.CharReader* p0, int p1) => CharAt(p0, p1, "CharReader::CharScore")?.Score ?? 0;
+		public static double adc(miriRex.CharReader* This, int CharIndex) => CharAt(This, CharIndex, "CharReader::CharScore")?.Score ?? 0;
 
 		// CharReader.CharContrast
-		public static double ade(miriRex.CharReader* p0, int p1) => CharAt(p0, p1, "CharReader::CharContrast")?.Contrast ?? 0;
+		public static double ade(miriRex.CharReader* This, int CharIndex) => CharAt(This, CharIndex, "CharReader::CharContrast")?.Contrast ?? 0;
 
 		// CharReader.MatchingFontChar
-		public static int adf(miriRex.CharReader* p0, int p1) => CharAt(p0, p1, "CharReader::MatchingFontChar")?.Match ?? -1;
+		public static int adf(miriRex.CharReader* This, int CharIndex) => CharAt(This, CharIndex, "CharReader::MatchingFontChar")?.Match ?? -1;
 
 		// CharReader.CharTrueWidth
-		public static int adg(miriRex.CharReader* p0, int p1) {
-			var C = CharAt(p0, p1, "CharReader::CharTrueWidth");
-			return C == null ? 0 : p0->VariableWidth != 0 ? C.TrueWidth : C.W;
+		public static int adg(miriRex.CharReader* This, int CharIndex) {
+			var C = CharAt(This, CharIndex, "CharReader::CharTrueWidth");
+			return C == null ? 0 : This->VariableWidth != 0 ? C.TrueWidth : C.W;
 		}
 
 		// CharReader.Read
-		public static void adh(miriRex.CharReader* p0, char* p1, bool p2) => ReadFont(p0, new string(p1), p2);
-		public static void adh(miriRex.CharReader* p0, sbyte* p1, bool p2) => ReadFont(p0, new string(p1), p2);
+		public static void adh(miriRex.CharReader* This, char* PathName, bool SettingsOnly) => ReadFont(This, new string(PathName), SettingsOnly);
+		public static void adh(miriRex.CharReader* This, sbyte* PathName, bool SettingsOnly) => ReadFont(This, new string(PathName), SettingsOnly);
 
 		// CharReader.Write
-		public static void adi(miriRex.CharReader* p0, char* p1, bool p2, bool p3) => WriteFont(p0, new string(p1), p2, p3);
-		public static void adi(miriRex.CharReader* p0, sbyte* p1, bool p2, bool p3) => WriteFont(p0, new string(p1), p2, p3);
+		public static void adi(miriRex.CharReader* This, char* PathName, bool SettingsOnly, bool OptimalOnly) => WriteFont(This, new string(PathName), SettingsOnly, OptimalOnly);
+		public static void adi(miriRex.CharReader* This, sbyte* PathName, bool SettingsOnly, bool OptimalOnly) => WriteFont(This, new string(PathName), SettingsOnly, OptimalOnly);
 
 		// CharReader.Draw: green for a valid reading, red for a bad one (AutoColor), else in LineColor
-		public static void adj(miriRex.CharReader* p0, bool p1) {
-			var S = OcrOf(p0);
-			DrawBoxes(S, S.Chars, C => !AutoColor || !S.Decoded ? LineColor : C.Valid ? miriRex.PredefinedColors.Green : miriRex.PredefinedColors.Red, p1);
+		public static void adj(miriRex.CharReader* This, bool Codes) {
+			var S = OcrOf(This);
+			DrawBoxes(S, S.Chars, C => !AutoColor || !S.Decoded ? LineColor : C.Valid ? miriRex.PredefinedColors.Green : miriRex.PredefinedColors.Red, Codes);
 		}
 
 		// CharReader.GetBoxes: in window coordinates
-		public static void adk(miriRex.CharReader* p0, miriRex.Limits* p1, char* p2, bool* p3) {
-			var S = OcrOf(p0);
+		public static void adk(miriRex.CharReader* This, miriRex.Limits* Boxes, char* Codes, bool* Valids) {
+			var S = OcrOf(This);
 			for (int i = 0; i < S.Chars.Count; i++) {
 				var R = ToSource(S, S.Chars[i]);
-				p1[i] = new miriRex.Limits { X = (short)R.X, Y = (short)R.Y, Width = (short)R.Width, Height = (short)R.Height };
-				p2[i] = S.Chars[i].Code;
-				p3[i] = S.Chars[i].Valid;
+				Boxes[i] = new miriRex.Limits { X = (short)R.X, Y = (short)R.Y, Width = (short)R.Width, Height = (short)R.Height };
+				Codes[i] = S.Chars[i].Code;
+				Valids[i] = S.Chars[i].Valid;
 			}
 		}
 
 		// CharReader.DrawLayout: the layout where it was last placed
-		public static void adl(miriRex.CharReader* p0, bool p1) {
-			var S = OcrOf(p0);
-			if (p0->LayoutMode == 0 || S.Layout.Count == 0 || S.Gray.Length == 0) return;
-			DrawBoxes(S, S.Layout.Select(C => C.Moved(S.LayoutX, S.LayoutY)).ToList(), C => AutoColor ? miriRex.PredefinedColors.Cyan : LineColor, p1);
+		public static void adl(miriRex.CharReader* This, bool Codes) {
+			var S = OcrOf(This);
+			if (This->LayoutMode == 0 || S.Layout.Count == 0 || S.Gray.Length == 0) return;
+			DrawBoxes(S, S.Layout.Select(C => C.Moved(S.LayoutX, S.LayoutY)).ToList(), C => AutoColor ? miriRex.PredefinedColors.Cyan : LineColor, Codes);
 		}
 
 		// CharReader.DrawFontChars: a column for each code, its samples down the column, in cells of Width x Height
-		public static void adm(miriRex.CharReader* p0, int p1, int p2, int p3, int p4, int p5, int p6, bool p7, bool p8, bool p9) {
-			var S = OcrOf(p0);
-			foreach (var Cell in FontCells(S, p1, p2, p3, p4, p5, p6, p9)) {
+		public static void adm(miriRex.CharReader* This, int X, int Y, int Width, int Height, int ColumnSpacing, int RowSpacing, bool Raw, bool Codes, bool OptimizedOnly) {
+			var S = OcrOf(This);
+			foreach (var Cell in FontCells(S, X, Y, Width, Height, ColumnSpacing, RowSpacing, OptimizedOnly)) {
 				var F = S.Font[Cell.Item1];
-				using (var Bmp = p7 ? GrayBitmap(F.Raw, F.RawWidth, F.RawHeight, false) : GrayBitmap(F.Pattern, F.PatternWidth, F.PatternHeight, true)) {
-					double Scale = Math.Min(p3 / (double)Bmp.Width, p4 / (double)Bmp.Height);                 // fitted in the cell, centered
-					var At = Device(Cell.Item2 + (p3 - Bmp.Width * Scale) / 2, Cell.Item3 + (p4 - Bmp.Height * Scale) / 2);
+				using (var Bmp = Raw ? GrayBitmap(F.Raw, F.RawWidth, F.RawHeight, false) : GrayBitmap(F.Pattern, F.PatternWidth, F.PatternHeight, true)) {
+					double Scale = Math.Min(Width / (double)Bmp.Width, Height / (double)Bmp.Height);          // fitted in the cell, centered
+					var At = Device(Cell.Item2 + (Width - Bmp.Width * Scale) / 2, Cell.Item3 + (Height - Bmp.Height * Scale) / 2);
 					var Area = new RectangleF(At.X, At.Y, (float)(Bmp.Width * Scale * Zoom), (float)(Bmp.Height * Scale * Zoom));
 					Paint(G => {
 						G.InterpolationMode = InterpolationMode.NearestNeighbor;
@@ -213,63 +213,63 @@ namespace miriRexNET {
 				}
 				var Previous = LineColor;
 				if (AutoColor) LineColor = F.Optimal ? miriRex.PredefinedColors.Green : miriRex.PredefinedColors.DarkGray;
-				Box(Cell.Item2, Cell.Item3, p3, p4);
+				Box(Cell.Item2, Cell.Item3, Width, Height);
 				LineColor = Previous;
-				if (p8) DrawText(Cell.Item2 + 1, Cell.Item3 + 1, F.Code.ToString());
+				if (Codes) DrawText(Cell.Item2 + 1, Cell.Item3 + 1, F.Code.ToString());
 			}
 		}
 
 		// CharReader.HitChar: the cursor in device coordinates
-		public static int adn(miriRex.CharReader* p0, int p1, int p2) {
-			var S = OcrOf(p0);
-			double X = ToImageX(p1), Y = ToImageY(p2);
-			p0->CharIndex = S.Chars.FindIndex(C => {
+		public static int adn(miriRex.CharReader* This, int CursorX, int CursorY) {
+			var S = OcrOf(This);
+			double X = ToImageX(CursorX), Y = ToImageY(CursorY);
+			This->CharIndex = S.Chars.FindIndex(C => {
 				var R = ToSource(S, C);
 				return X >= S.OriginX + R.X && X < S.OriginX + R.Right && Y >= S.OriginY + R.Y && Y < S.OriginY + R.Bottom;
 			});
-			return p0->Handle = (int)(p0->CharIndex < 0 ? miriRex.DraggingHandles.NoHandle : miriRex.DraggingHandles.AllHandle);
+			return This->Handle = (int)(This->CharIndex < 0 ? miriRex.DraggingHandles.NoHandle : miriRex.DraggingHandles.AllHandle);
 		}
 
 		// CharReader.HitFontChar
-		public static int ado(miriRex.CharReader* p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, int p8, bool p9) {
-			double X = ToImageX(p1), Y = ToImageY(p2);
-			var Hit = FontCells(OcrOf(p0), p3, p4, p5, p6, p7, p8, false).FirstOrDefault(C => X >= C.Item2 && X < C.Item2 + p5 && Y >= C.Item3 && Y < C.Item3 + p6);
-			p0->FontCharIndex = Hit == null ? -1 : Hit.Item1;
-			return p0->Handle = (int)(Hit == null ? miriRex.DraggingHandles.NoHandle : miriRex.DraggingHandles.AllHandle);
+		public static int ado(miriRex.CharReader* This, int CursorX, int CursorY, int X, int Y, int Width, int Height, int ColumnSpacing, int RowSpacing, bool Raw) {
+			double Px = ToImageX(CursorX), Py = ToImageY(CursorY);
+			var Hit = FontCells(OcrOf(This), X, Y, Width, Height, ColumnSpacing, RowSpacing, false).FirstOrDefault(C => Px >= C.Item2 && Px < C.Item2 + Width && Py >= C.Item3 && Py < C.Item3 + Height);
+			This->FontCharIndex = Hit == null ? -1 : Hit.Item1;
+			return This->Handle = (int)(Hit == null ? miriRex.DraggingHandles.NoHandle : miriRex.DraggingHandles.AllHandle);
 		}
 
 		// CharReader.CharThumbnail: the upright character as it stands in Src, or Fixed, as normalized for recognition
-		public static void adp(miriRex.CharReader* p0, miriRex.Image* p1, int p2, miriRex.Image* p3, bool p4) {
-			var S = OcrOf(p0);
-			var C = CharAt(p0, p2, "CharReader::CharThumbnail");
+		public static void adp(miriRex.CharReader* This, miriRex.Image* Src, int Index, miriRex.Image* Dst, bool Fixed) {
+			var S = OcrOf(This);
+			var C = CharAt(This, Index, "CharReader::CharThumbnail");
 			if (C == null) return;
-			if (p4) {
-				byte[] V = Pattern(S, Inked(p0, S), C, p0->FontWidth, p0->FontHeight);
-				afr(p3, p0->FontWidth, p0->FontHeight, miriRex.PixelTypes.Gray, null, 0, 0);
-				for (int Y = 0; Y < p0->FontHeight; Y++)
-					for (int X = 0; X < p0->FontWidth; X++) SetGray(p3, X, Y, 255 - V[Y * p0->FontWidth + X]);
+			if (Fixed) {
+				byte[] V = Pattern(S, Inked(This, S), C, This->FontWidth, This->FontHeight);
+				afr(Dst, This->FontWidth, This->FontHeight, miriRex.PixelTypes.Gray, null, 0, 0);
+				for (int Y = 0; Y < This->FontHeight; Y++)
+					for (int X = 0; X < This->FontWidth; X++) SetGray(Dst, X, Y, 255 - V[Y * This->FontWidth + X]);
 				return;
 			}
-			afr(p3, C.W, C.H, miriRex.PixelTypes.Gray, null, 0, 0);
+			afr(Dst, C.W, C.H, miriRex.PixelTypes.Gray, null, 0, 0);
 			for (int Y = 0; Y < C.H; Y++)
 				for (int X = 0; X < C.W; X++) {
 					var P = Upright(S, C.X + X + 0.5, C.Y + Y + 0.5);
 					int Xs = (int)Math.Floor(P.X), Ys = (int)Math.Floor(P.Y);
-					SetGray(p3, X, Y, Xs >= 0 && Ys >= 0 && Xs < p1->Width && Ys < p1->Height ? GetGray(p1, Xs, Ys) : 0);
+					SetGray(Dst, X, Y, Xs >= 0 && Ys >= 0 && Xs < Src->Width && Ys < Src->Height ? GetGray(Src, Xs, Ys) : 0);
 				}
 		}
 
 		// CharReader.Dump
-		public static void adq(miriRex.CharReader* p0, sbyte* p1) {
-			Console.WriteLine(p1 == null ? "CharReader" : new string(p1));
-			foreach (string Line in SettingLines(p0)) Console.WriteLine("  " + Line);
-			Console.WriteLine("  NumChars " + p0->NumChars + ", NumFontChars " + p0->NumFontChars + ", NumLayoutChars " + p0->NumLayoutChars);
+		public static void adq(miriRex.CharReader* This, sbyte* Name) {
+			Console.WriteLine(Name == null ? "CharReader" : new string(Name));
+			foreach (string Line in SettingLines(This)) Console.WriteLine("  " + Line);
+			Console.WriteLine("  NumChars " + This->NumChars + ", NumFontChars " + This->NumFontChars + ", NumLayoutChars " + This->NumLayoutChars);
 		}
 
 		// CharReader.GetBoxes
-		public static void ast(void* p0) => delete(p0);
+		public static void ast(void* P) => delete(P);
 		// CharReader.GetBoxes
-		public static void* lh(uint p0) => @new(p0);
+		public static void* lh(uint Size) => @new(Size);
 
 		// The engine's state of a CharReader: the upright working image, the characters found, the font, the layout
 		sealed class Ocr {
