@@ -6,157 +6,157 @@ using System.IO;
 namespace miriRexNET {
 	static unsafe partial class Module1 {
 		// EdgeArc.NumPoints, EdgeEllipse.NumPoints, EdgeLine.NumPoints, EdgeRectangle.NumPoints
-		public static int aes(miriRex.EdgePoint* p0, miriRex.Polarities p1) {
+		public static int aes(miriRex.EdgePoint* This, miriRex.Polarities Polarity) {
 			int Count = 0;
-			foreach (var E in State<List<Edge>>(&p0->State))
-				if ((E.Polarity & (int)p1) != 0) Count++;
+			foreach (var E in State<List<Edge>>(&This->State))
+				if ((E.Polarity & (int)Polarity) != 0) Count++;
 			return Count;
 		}
 
 		// EdgeLine..ctor
-		public static miriRex.EdgeLine* ajz(miriRex.EdgeLine* p0) {
-			p0->Breadth = 1;
-			p0->MinimumStep = 20;
-			p0->Polarity = (int)miriRex.Polarities.Both;
-			p0->Width = 20;
-			p0->Density = 1;
-			p0->Oblique = true;
-			p0->SampleIndex = -1;                                                    // All
-			return p0;
+		public static miriRex.EdgeLine* ajz(miriRex.EdgeLine* This) {
+			This->Breadth = 1;
+			This->MinimumStep = 20;
+			This->Polarity = (int)miriRex.Polarities.Both;
+			This->Width = 20;
+			This->Density = 1;
+			This->Oblique = true;
+			This->SampleIndex = -1;                                                  // All
+			return This;
 		}
 
 		// EdgeLine.Locate: the gauge takes its place along its reference line, with the given width
-		public static void aka(miriRex.EdgeLine* p0, double p1) {
-			p0->Width = p1;
-			Layout(p0);
+		public static void aka(miriRex.EdgeLine* This, double Width) {
+			This->Width = Width;
+			Layout(This);
 		}
 
 		// EdgeLine.Detect
-		public static bool akb(miriRex.EdgeLine* p0, miriRex.Image* p1, int p2) => akb(p0, p1, null, p2);
+		public static bool akb(miriRex.EdgeLine* This, miriRex.Image* Src, int EdgeIndex) => akb(This, Src, null, EdgeIndex);
 
-		public static bool akb(miriRex.EdgeLine* p0, miriRex.Image* p1, miriRex.Geometry* p2, int p3) {
-			Layout(p0);
-			var Edges = State<List<Edge>>(&((miriRex.EdgePoint*)p0)->State);
-			var Line = State<EdgeLineState>(&p0->State);
+		public static bool akb(miriRex.EdgeLine* This, miriRex.Image* Src, miriRex.Geometry* Calibrator, int EdgeIndex) {
+			Layout(This);
+			var Edges = State<List<Edge>>(&((miriRex.EdgePoint*)This)->State);
+			var Line = State<EdgeLineState>(&This->State);
 			Edges.Clear();
 			Line.Points.Clear();
-			for (int k = 0; k < p0->NumSamples; k++)
-				if (p0->SampleIndex < 0 || p0->SampleIndex == k) {
-					var Found = ProfileEdges(p0, p1, k, out int Center);
+			for (int k = 0; k < This->NumSamples; k++)
+				if (This->SampleIndex < 0 || This->SampleIndex == k) {
+					var Found = ProfileEdges(This, Src, k, out int Center);
 					Edges.AddRange(Found);
-					var Chosen = Select(Found, p0->Polarity, p3, Center);
+					var Chosen = Select(Found, This->Polarity, EdgeIndex, Center);
 					if (Chosen != null) Line.Points.Add(new[] { Chosen.X, Chosen.Y, 1 });
 				}
-			Line.Fitted = Line.Points.Count >= (p0->SampleIndex < 0 ? 2 : 1);
-			p0->NumFittedPoints = Line.Points.Count;
-			p0->NumDetectedPoints = 0;
-			p0->Deviation = p0->RobustDeviation = p0->FittedAngle = 0;
-			p0->FittedX0 = p0->FittedY0 = p0->FittedX1 = p0->FittedY1 = 0;
+			Line.Fitted = Line.Points.Count >= (This->SampleIndex < 0 ? 2 : 1);
+			This->NumFittedPoints = Line.Points.Count;
+			This->NumDetectedPoints = 0;
+			This->Deviation = This->RobustDeviation = This->FittedAngle = 0;
+			This->FittedX0 = This->FittedY0 = This->FittedX1 = This->FittedY1 = 0;
 			if (!Line.Fitted) return false;
-			FitLine(p0, Line);
-			miriRex.Geometry.ToWorld(p2, Line.X0, Line.Y0, out p0->FittedX0, out p0->FittedY0);
-			miriRex.Geometry.ToWorld(p2, Line.X1, Line.Y1, out p0->FittedX1, out p0->FittedY1);
-			p0->FittedAngle = Math.Atan2(p0->FittedY1 - p0->FittedY0, p0->FittedX1 - p0->FittedX0) * UnitAngle;
+			FitLine(This, Line);
+			miriRex.Geometry.ToWorld(Calibrator, Line.X0, Line.Y0, out This->FittedX0, out This->FittedY0);
+			miriRex.Geometry.ToWorld(Calibrator, Line.X1, Line.Y1, out This->FittedX1, out This->FittedY1);
+			This->FittedAngle = Math.Atan2(This->FittedY1 - This->FittedY0, This->FittedX1 - This->FittedX0) * UnitAngle;
 			return true;
 		}
 
 		// EdgeLine.Realign
-		public static void akd(miriRex.EdgeLine* p0) {
-			var Line = State<EdgeLineState>(&p0->State);
+		public static void akd(miriRex.EdgeLine* This) {
+			var Line = State<EdgeLineState>(&This->State);
 			if (!Line.Fitted) return;
-			p0->X0 = Line.X0; p0->Y0 = Line.Y0;
-			p0->X1 = Line.X1; p0->Y1 = Line.Y1;
-			Layout(p0);
+			This->X0 = Line.X0; This->Y0 = Line.Y0;
+			This->X1 = Line.X1; This->Y1 = Line.Y1;
+			Layout(This);
 		}
 
 		// EdgeLine.Read: the format of Write
-		public static void ake(miriRex.EdgeLine* p0, char* p1) => ReadEdgeLine(p0, new string(p1));
-		public static void ake(miriRex.EdgeLine* p0, sbyte* p1) => ReadEdgeLine(p0, new string(p1));
+		public static void ake(miriRex.EdgeLine* This, char* PathName) => ReadEdgeLine(This, new string(PathName));
+		public static void ake(miriRex.EdgeLine* This, sbyte* PathName) => ReadEdgeLine(This, new string(PathName));
 
 		// EdgeLine.Write: a text file, one parameter a line
-		public static void akf(miriRex.EdgeLine* p0, char* p1) => WriteEdgeLine(p0, new string(p1));
-		public static void akf(miriRex.EdgeLine* p0, sbyte* p1) => WriteEdgeLine(p0, new string(p1));
+		public static void akf(miriRex.EdgeLine* This, char* PathName) => WriteEdgeLine(This, new string(PathName));
+		public static void akf(miriRex.EdgeLine* This, sbyte* PathName) => WriteEdgeLine(This, new string(PathName));
 
 		// EdgeLine.Draw: the sampled area, the reference line (arrowed along the line), the fitted line, the points
-		public static void akg(miriRex.EdgeLine* p0, bool p1, bool p2) => akg(p0, null, p1, p2);
+		public static void akg(miriRex.EdgeLine* This, bool Handles, bool Points) => akg(This, null, Handles, Points);
 
-		public static void akg(miriRex.EdgeLine* p0, miriRex.Geometry* p1, bool p2, bool p3) {
-			Frame(p0, out double Dx, out double Dy, out double Nx, out double Ny);
-			double H = p0->Width / 2;
-			Polyline(new[] { Device(p0->X0 - H * Nx, p0->Y0 - H * Ny), Device(p0->X1 - H * Nx, p0->Y1 - H * Ny),
-				Device(p0->X1 + H * Nx, p0->Y1 + H * Ny), Device(p0->X0 + H * Nx, p0->Y0 + H * Ny) }, true, 0);
-			Line(p0->X0, p0->Y0, p0->X1, p0->Y1, 1);
-			var State = State<EdgeLineState>(&p0->State);
+		public static void akg(miriRex.EdgeLine* This, miriRex.Geometry* Calibrator, bool Handles, bool Points) {
+			Frame(This, out double Dx, out double Dy, out double Nx, out double Ny);
+			double H = This->Width / 2;
+			Polyline(new[] { Device(This->X0 - H * Nx, This->Y0 - H * Ny), Device(This->X1 - H * Nx, This->Y1 - H * Ny),
+				Device(This->X1 + H * Nx, This->Y1 + H * Ny), Device(This->X0 + H * Nx, This->Y0 + H * Ny) }, true, 0);
+			Line(This->X0, This->Y0, This->X1, This->Y1, 1);
+			var State = State<EdgeLineState>(&This->State);
 			if (State.Fitted) {
-				miriRex.Geometry.ToImage(p1, p0->FittedX0, p0->FittedY0, out double X0, out double Y0);
-				miriRex.Geometry.ToImage(p1, p0->FittedX1, p0->FittedY1, out double X1, out double Y1);
+				miriRex.Geometry.ToImage(Calibrator, This->FittedX0, This->FittedY0, out double X0, out double Y0);
+				miriRex.Geometry.ToImage(Calibrator, This->FittedX1, This->FittedY1, out double X1, out double Y1);
 				Line(X0, Y0, X1, Y1, 0);
 			}
-			if (p3)
+			if (Points)
 				foreach (var P in State.Points)
 					if (P[2] != 0) Dot(P[0], P[1], 3);
 					else Cross(P[0], P[1], 5);                                        // an outlier
-			if (p2)
-				foreach (var Hd in EdgeLineHandles(p0))
+			if (Handles)
+				foreach (var Hd in EdgeLineHandles(This))
 					Handle(Hd.Item2, Hd.Item3, Hd.Item1 == miriRex.DraggingHandles.AllHandle, HandleSize);
 		}
 
 		// EdgeLine.HitHandle: an endpoint, the width handle, else the whole gauge when the cursor is over its area
-		public static miriRex.DraggingHandles akh(miriRex.EdgeLine* p0, int p1, int p2) {
-			double X = ToImageX(p1), Y = ToImageY(p2), Nearest = HandleSize / Zoom;
+		public static miriRex.DraggingHandles akh(miriRex.EdgeLine* This, int CursorX, int CursorY) {
+			double X = ToImageX(CursorX), Y = ToImageY(CursorY), Nearest = HandleSize / Zoom;
 			var Hit = miriRex.DraggingHandles.NoHandle;
-			foreach (var Hd in EdgeLineHandles(p0)) {
+			foreach (var Hd in EdgeLineHandles(This)) {
 				double Distance = Math.Max(Math.Abs(Hd.Item2 - X), Math.Abs(Hd.Item3 - Y));
 				if (Distance <= Nearest) {
 					Nearest = Distance;
 					Hit = Hd.Item1;
 				}
 			}
-			Frame(p0, out double Dx, out double Dy, out double Nx, out double Ny);
-			double U = (X - p0->X0) * Dx + (Y - p0->Y0) * Dy, V = (X - p0->X0) * Nx + (Y - p0->Y0) * Ny;
-			if (Hit == miriRex.DraggingHandles.NoHandle && U >= 0 && U <= LineLength(p0) && Math.Abs(V) <= p0->Width / 2)
+			Frame(This, out double Dx, out double Dy, out double Nx, out double Ny);
+			double U = (X - This->X0) * Dx + (Y - This->Y0) * Dy, V = (X - This->X0) * Nx + (Y - This->Y0) * Ny;
+			if (Hit == miriRex.DraggingHandles.NoHandle && U >= 0 && U <= LineLength(This) && Math.Abs(V) <= This->Width / 2)
 				Hit = miriRex.DraggingHandles.AllHandle;
-			p0->Handle = (int)Hit;
-			var State = State<EdgeLineState>(&p0->State);
+			This->Handle = (int)Hit;
+			var State = State<EdgeLineState>(&This->State);
 			State.DragX = X;
 			State.DragY = Y;
 			return Hit;
 		}
 
 		// EdgeLine.HandleOctant: the direction of the hit handle from the middle of the gauge, in eighths of a turn
-		public static int aki(miriRex.EdgeLine* p0) {
-			foreach (var Hd in EdgeLineHandles(p0))
-				if ((int)Hd.Item1 == p0->Handle)
-					return (int)Math.Round(Math.Atan2(Hd.Item3 - (p0->Y0 + p0->Y1) / 2, Hd.Item2 - (p0->X0 + p0->X1) / 2) / (Math.PI / 4) + 8) % 8;
+		public static int aki(miriRex.EdgeLine* This) {
+			foreach (var Hd in EdgeLineHandles(This))
+				if ((int)Hd.Item1 == This->Handle)
+					return (int)Math.Round(Math.Atan2(Hd.Item3 - (This->Y0 + This->Y1) / 2, Hd.Item2 - (This->X0 + This->X1) / 2) / (Math.PI / 4) + 8) % 8;
 			return 0;
 		}
 
 		// EdgeLine.Drag
-		public static void akj(miriRex.EdgeLine* p0, int p1, int p2) {
-			double X = ToImageX(p1), Y = ToImageY(p2);
-			var State = State<EdgeLineState>(&p0->State);
-			Frame(p0, out double Dx, out double Dy, out double Nx, out double Ny);
-			switch ((miriRex.DraggingHandles)p0->Handle) {
-				case miriRex.DraggingHandles.FromHandle: p0->X0 = X; p0->Y0 = Y; break;
-				case miriRex.DraggingHandles.ToHandle: p0->X1 = X; p0->Y1 = Y; break;
+		public static void akj(miriRex.EdgeLine* This, int CursorX, int CursorY) {
+			double X = ToImageX(CursorX), Y = ToImageY(CursorY);
+			var State = State<EdgeLineState>(&This->State);
+			Frame(This, out double Dx, out double Dy, out double Nx, out double Ny);
+			switch ((miriRex.DraggingHandles)This->Handle) {
+				case miriRex.DraggingHandles.FromHandle: This->X0 = X; This->Y0 = Y; break;
+				case miriRex.DraggingHandles.ToHandle: This->X1 = X; This->Y1 = Y; break;
 				case miriRex.DraggingHandles.LengthHandle:
-					p0->Width = 2 * Math.Abs((X - p0->X0) * Nx + (Y - p0->Y0) * Ny);
+					This->Width = 2 * Math.Abs((X - This->X0) * Nx + (Y - This->Y0) * Ny);
 					break;
 				case miriRex.DraggingHandles.AllHandle:
-					p0->X0 += X - State.DragX; p0->Y0 += Y - State.DragY;
-					p0->X1 += X - State.DragX; p0->Y1 += Y - State.DragY;
+					This->X0 += X - State.DragX; This->Y0 += Y - State.DragY;
+					This->X1 += X - State.DragX; This->Y1 += Y - State.DragY;
 					break;
 				default: return;
 			}
 			State.DragX = X;
 			State.DragY = Y;
-			Layout(p0);
+			Layout(This);
 		}
 
 		// EdgeLine.Release
-		public static void hh(miriRex.EdgeLine* p0) {
-			FreeState(&p0->State);
-			FreeState(&((miriRex.EdgePoint*)p0)->State);
+		public static void hh(miriRex.EdgeLine* This) {
+			FreeState(&This->State);
+			FreeState(&((miriRex.EdgePoint*)This)->State);
 		}
 
 		// An edge found along a profile: its point, polarity (Raising or Falling), features, and the samples it spans
