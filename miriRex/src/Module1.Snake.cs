@@ -37,11 +37,11 @@ namespace miriRexNET {
 		static bool IsCorner(miriRex.SectionType Type) => Type == miriRex.SectionType.HCorner || Type == miriRex.SectionType.SCorner;
 
 		// Snake.Close
-		public static void Close(miriRex.Snake* p0, bool p1) {
-			var V = SnakeOf(p0).Vertices;
-			if (!p1 && V.Count > 0) SnakeEnds(V);
-			p0->Closed = p1;
-			SnakeEdited(p0);
+		public static void Close(miriRex.Snake* This, bool Enable) {
+			var V = SnakeOf(This).Vertices;
+			if (!Enable && V.Count > 0) SnakeEnds(V);
+			This->Closed = Enable;
+			SnakeEdited(This);
 		}
 
 		// The ends of an open snake are corners
@@ -51,101 +51,101 @@ namespace miriRexNET {
 		}
 
 		// Snake.HitType
-		public static miriRex.SectionType HitType(miriRex.Snake* p0) => SnakeOf(p0).HitType;
+		public static miriRex.SectionType HitType(miriRex.Snake* This) => SnakeOf(This).HitType;
 
 		// Snake.Clear
-		public static void miriRex_Snake__Clear(miriRex.Snake* p0) {
-			SnakeOf(p0).Vertices.Clear();
-			p0->Closed = false;
-			p0->Handle = 0;
-			p0->HitIndex = -1;
-			SnakeEdited(p0);
+		public static void miriRex_Snake__Clear(miriRex.Snake* This) {
+			SnakeOf(This).Vertices.Clear();
+			This->Closed = false;
+			This->Handle = 0;
+			This->HitIndex = -1;
+			SnakeEdited(This);
 		}
 
 		// Snake..ctor
-		public static miriRex.Snake* miriRex_Snake__ctor(miriRex.Snake* p0) {
-			*p0 = default;
-			p0->HitIndex = -1;
-			return p0;
+		public static miriRex.Snake* miriRex_Snake__ctor(miriRex.Snake* This) {
+			*This = default;
+			This->HitIndex = -1;
+			return This;
 		}
 
 		// Snake.Delete: refused when the remaining vertices make no valid snake
-		public static void miriRex_Snake__Delete(miriRex.Snake* p0) {
-			var S = SnakeOf(p0);
-			if (p0->Handle == 0) return;
+		public static void miriRex_Snake__Delete(miriRex.Snake* This) {
+			var S = SnakeOf(This);
+			if (This->Handle == 0) return;
 			var Old = new List<SnakeVertex>(S.Vertices);
-			S.Vertices.RemoveAt(p0->HitIndex);
-			if (!p0->Closed && S.Vertices.Count > 0) SnakeEnds(S.Vertices);
-			if (!SnakeValid(S.Vertices, p0->Closed)) {
+			S.Vertices.RemoveAt(This->HitIndex);
+			if (!This->Closed && S.Vertices.Count > 0) SnakeEnds(S.Vertices);
+			if (!SnakeValid(S.Vertices, This->Closed)) {
 				S.Vertices = Old;
 				return;
 			}
-			p0->Handle = 0;
-			p0->HitIndex = -1;
+			This->Handle = 0;
+			This->HitIndex = -1;
 			S.HitType = 0;
-			SnakeEdited(p0);
+			SnakeEdited(This);
 		}
 
 		// Snake.Draw
-		public static void miriRex_Snake__Draw(miriRex.Snake* p0, bool p1) {
-			var S = SnakeOf(p0);
-			SnakeDrawAxis(SnakeTrace(S.Vertices, p0->Closed));
-			if (p1) SnakeDrawHandles(S.Vertices);
+		public static void miriRex_Snake__Draw(miriRex.Snake* This, bool Handles) {
+			var S = SnakeOf(This);
+			SnakeDrawAxis(SnakeTrace(S.Vertices, This->Closed));
+			if (Handles) SnakeDrawHandles(S.Vertices);
 		}
 
 		// Snake.DrawPolyline
-		public static void miriRex_Snake__DrawPolyline(miriRex.Snake* p0, bool p1) {
-			var V = SnakeOf(p0).Vertices;
-			if (V.Count > 1) Polyline(V.ConvertAll(P => Device(P.X, P.Y)).ToArray(), p0->Closed, 0);
-			if (p1) foreach (var P in V) Dot(P.X, P.Y, HandleSize);
+		public static void miriRex_Snake__DrawPolyline(miriRex.Snake* This, bool Vertices) {
+			var V = SnakeOf(This).Vertices;
+			if (V.Count > 1) Polyline(V.ConvertAll(P => Device(P.X, P.Y)).ToArray(), This->Closed, 0);
+			if (Vertices) foreach (var P in V) Dot(P.X, P.Y, HandleSize);
 		}
 
 		// Snake.Register: back to the location it was edited or read at
-		public static void Register(miriRex.Snake* p0) {
-			var S = SnakeOf(p0);
+		public static void Register(miriRex.Snake* This) {
+			var S = SnakeOf(This);
 			S.Vertices = new List<SnakeVertex>(S.Original);
-			SnakeChanged(p0);
+			SnakeChanged(This);
 		}
 
 		// The original location is in world coordinates
-		public static void Register(miriRex.Snake* p0, miriRex.Geometry* p1) {
-			var S = SnakeOf(p0);
+		public static void Register(miriRex.Snake* This, miriRex.Geometry* Transform) {
+			var S = SnakeOf(This);
 			S.Vertices = S.Original.ConvertAll(P => {
-				miriRex.Geometry.ToImage(p1, P.X, P.Y, out double X, out double Y);
+				miriRex.Geometry.ToImage(Transform, P.X, P.Y, out double X, out double Y);
 				return new SnakeVertex(X, Y, P.Type);
 			});
-			SnakeChanged(p0);
+			SnakeChanged(This);
 		}
 
 		// The original location moves with the template, from where it was trained to the location found, rotated and scaled about its center
-		public static void Register(miriRex.Snake* p0, miriRex.Locator* p1, int p2) {
-			var S = SnakeOf(p0);
-			LocatorPose(p1, p2, out double Xt, out double Yt, out double Xo, out double Yo, out double Angle, out double Scale);
+		public static void Register(miriRex.Snake* This, miriRex.Locator* Search, int Index) {
+			var S = SnakeOf(This);
+			LocatorPose(Search, Index, out double Xt, out double Yt, out double Xo, out double Yo, out double Angle, out double Scale);
 			double C = Scale * Math.Cos(Angle), Sn = Scale * Math.Sin(Angle);
 			S.Vertices = S.Original.ConvertAll(P => new SnakeVertex(Xo + C * (P.X - Xt) - Sn * (P.Y - Yt), Yo + Sn * (P.X - Xt) + C * (P.Y - Yt), P.Type));
-			SnakeChanged(p0);
+			SnakeChanged(This);
 		}
 
 		// Snake.Retype: Corner makes a sharp corner; the elliptic type is reserved
-		public static bool Retype(miriRex.Snake* p0, miriRex.SectionType p1, bool p2) {
-			var S = SnakeOf(p0);
-			if (p0->Handle == 0 || p1 == miriRex.SectionType.Elliptic) return false;
-			if (p1 == miriRex.SectionType.Corner) p1 = miriRex.SectionType.HCorner;
-			var Old = S.Vertices[p0->HitIndex];
-			S.Vertices[p0->HitIndex] = new SnakeVertex(Old.X, Old.Y, p1);
-			bool Valid = SnakeValid(S.Vertices, p0->Closed);
-			if (p2 || !Valid) {
-				S.Vertices[p0->HitIndex] = Old;
+		public static bool Retype(miriRex.Snake* This, miriRex.SectionType Type, bool CheckOnly) {
+			var S = SnakeOf(This);
+			if (This->Handle == 0 || Type == miriRex.SectionType.Elliptic) return false;
+			if (Type == miriRex.SectionType.Corner) Type = miriRex.SectionType.HCorner;
+			var Old = S.Vertices[This->HitIndex];
+			S.Vertices[This->HitIndex] = new SnakeVertex(Old.X, Old.Y, Type);
+			bool Valid = SnakeValid(S.Vertices, This->Closed);
+			if (CheckOnly || !Valid) {
+				S.Vertices[This->HitIndex] = Old;
 				return Valid;
 			}
-			p0->Handle = (int)p1;
-			S.HitType = p1;
-			SnakeEdited(p0);
+			This->Handle = (int)Type;
+			S.HitType = Type;
+			SnakeEdited(This);
 			return true;
 		}
 
 		// Snake.__DtorDummy
-		public static void miriRex_Snake__dtor(miriRex.Snake* p0) => FreeState(&p0->State);
+		public static void miriRex_Snake__dtor(miriRex.Snake* This) => FreeState(&This->State);
 
 		// Snake.HitHandle: the vertex within reach of the cursor (device coordinates), else the curve
 		public static miriRex.DraggingHandles miriRex_Snake__HitHandle(miriRex.Snake* This, int CursorX, int CursorY) {

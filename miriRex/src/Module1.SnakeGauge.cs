@@ -27,74 +27,74 @@ namespace miriRexNET {
 		const int SnakeBestSlope = -2147483647, SnakeBestStep = -2147483646, SnakeBestSpan = -2147483645, SnakeOverCenter = -2147483644;
 
 		// SnakeGauge.Clear
-		public static void air(miriRex.Snake* p0) => miriRex_Snake__Clear(p0);
+		public static void air(miriRex.Snake* This) => miriRex_Snake__Clear(This);
 		// SnakeGauge.Close
-		public static void ais(miriRex.Snake* p0, bool p1) => Close(p0, p1);
+		public static void ais(miriRex.Snake* This, bool Enable) => Close(This, Enable);
 		// SnakeGauge.Delete
-		public static void aiv(miriRex.Snake* p0) => miriRex_Snake__Delete(p0);
+		public static void aiv(miriRex.Snake* This) => miriRex_Snake__Delete(This);
 		// SnakeGauge.Retype
-		public static bool aiw(miriRex.Snake* p0, miriRex.SectionType p1, bool p2) => Retype(p0, p1, p2);
+		public static bool aiw(miriRex.Snake* This, miriRex.SectionType Type, bool CheckOnly) => Retype(This, Type, CheckOnly);
 		// SnakeGauge.HitType
-		public static miriRex.SectionType aiy(miriRex.Snake* p0) => HitType(p0);
+		public static miriRex.SectionType aiy(miriRex.Snake* This) => HitType(This);
 		// SnakeGauge.Register
-		public static void aiz(miriRex.Snake* p0) => Register(p0);
-		public static void aiz(miriRex.Snake* p0, miriRex.Geometry* p1) => Register(p0, p1);
-		public static void aiz(miriRex.Snake* p0, miriRex.Locator* p1, int p2) => Register(p0, p1, p2);
+		public static void aiz(miriRex.Snake* This) => Register(This);
+		public static void aiz(miriRex.Snake* This, miriRex.Geometry* Transform) => Register(This, Transform);
+		public static void aiz(miriRex.Snake* This, miriRex.Locator* Search, int Index) => Register(This, Search, Index);
 		// SnakeGauge.DrawPolyline
-		public static void ajb(miriRex.Snake* p0, bool p1) => miriRex_Snake__DrawPolyline(p0, p1);
+		public static void ajb(miriRex.Snake* This, bool Vertices) => miriRex_Snake__DrawPolyline(This, Vertices);
 
 		// SnakeGauge..ctor
-		public static miriRex.SnakeGauge* aqg(miriRex.SnakeGauge* p0) {
-			*p0 = default;
-			SnakeOf(miriRex_Snake__ctor((miriRex.Snake*)p0)).Gauge = true;
-			p0->Breadth = p0->NominalWidth = 20;
-			p0->Density = 5;
-			p0->Thickness = 1;
-			p0->Noise = p0->Noise2 = 4;
-			p0->Polarity = p0->Polarity2 = (int)miriRex.Polarities.Both;
-			p0->Selection = p0->Selection2 = SnakeBestStep;
-			p0->MaxDeviation = 5;
-			return p0;
+		public static miriRex.SnakeGauge* aqg(miriRex.SnakeGauge* This) {
+			*This = default;
+			SnakeOf(miriRex_Snake__ctor((miriRex.Snake*)This)).Gauge = true;
+			This->Breadth = This->NominalWidth = 20;
+			This->Density = 5;
+			This->Thickness = 1;
+			This->Noise = This->Noise2 = 4;
+			This->Polarity = This->Polarity2 = (int)miriRex.Polarities.Both;
+			This->Selection = This->Selection2 = SnakeBestStep;
+			This->MaxDeviation = 5;
+			return This;
 		}
 
 		// SnakeGauge.ClearAll
-		public static void aqh(miriRex.SnakeGauge* p0) {
-			miriRex_Snake__Clear((miriRex.Snake*)p0);
-			SnakeOf((miriRex.Snake*)p0).Profiles.Clear();
+		public static void aqh(miriRex.SnakeGauge* This) {
+			miriRex_Snake__Clear((miriRex.Snake*)This);
+			SnakeOf((miriRex.Snake*)This).Profiles.Clear();
 		}
 
 		// SnakeGauge.InspectEdge
-		public static void aqj(miriRex.SnakeGauge* p0, miriRex.Image* p1, bool p2) => SnakeInspect(p0, p1, p2, false);
+		public static void aqj(miriRex.SnakeGauge* This, miriRex.Image* Src, bool Fit) => SnakeInspect(This, Src, Fit, false);
 		// SnakeGauge.InspectRibbon
-		public static void aqk(miriRex.SnakeGauge* p0, miriRex.Image* p1, bool p2) => SnakeInspect(p0, p1, p2, true);
+		public static void aqk(miriRex.SnakeGauge* This, miriRex.Image* Src, bool Fit) => SnakeInspect(This, Src, Fit, true);
 
 		// SnakeGauge.Type: Corner for a straight segment
-		public static miriRex.SectionType aql(miriRex.SnakeGauge* p0, int p1) {
-			var Snake = (miriRex.Snake*)p0;
+		public static miriRex.SectionType aql(miriRex.SnakeGauge* This, int SectionIndex) {
+			var Snake = (miriRex.Snake*)This;
 			var Sections = SnakeSections(SnakeOf(Snake).Vertices, Snake->Closed);
-			if (p1 >= 0 && p1 < Sections.Count) return Sections[p1].Type;
+			if (SectionIndex >= 0 && SectionIndex < Sections.Count) return Sections[SectionIndex].Type;
 			Raise(miriRex.ErrorCodes.OutOfRange, "SnakeGauge::Type", "No such section");
 			return 0;
 		}
 
 		// SnakeGauge.NumProfiles
-		public static int aqm(miriRex.SnakeGauge* p0, int p1) => SnakeProfiles(p0, p1).Count;
+		public static int aqm(miriRex.SnakeGauge* This, int SectionIndex) => SnakeProfiles(This, SectionIndex).Count;
 
 		// SnakeGauge.Intrusions: the percentage of the profiles in intrusions
-		public static double aqn(miriRex.SnakeGauge* p0, int p1) => SnakePercentage(SnakeProfiles(p0, p1), -1);
+		public static double aqn(miriRex.SnakeGauge* This, int SectionIndex) => SnakePercentage(SnakeProfiles(This, SectionIndex), -1);
 		// SnakeGauge.Protrusions
-		public static double aqo(miriRex.SnakeGauge* p0, int p1) => SnakePercentage(SnakeProfiles(p0, p1), 1);
+		public static double aqo(miriRex.SnakeGauge* This, int SectionIndex) => SnakePercentage(SnakeProfiles(This, SectionIndex), 1);
 
 		// SnakeGauge.MaxIntrusion
-		public static double aqp(miriRex.SnakeGauge* p0, int p1) => SnakeProfiles(p0, p1).Where(P => P.Found).Select(P => P.Deviation).DefaultIfEmpty().Min(D => Math.Min(D, 0));
+		public static double aqp(miriRex.SnakeGauge* This, int SectionIndex) => SnakeProfiles(This, SectionIndex).Where(P => P.Found).Select(P => P.Deviation).DefaultIfEmpty().Min(D => Math.Min(D, 0));
 		// SnakeGauge.MaxProtrusion
-		public static double aqq(miriRex.SnakeGauge* p0, int p1) => SnakeProfiles(p0, p1).Where(P => P.Found).Select(P => P.Deviation).DefaultIfEmpty().Max(D => Math.Max(D, 0));
+		public static double aqq(miriRex.SnakeGauge* This, int SectionIndex) => SnakeProfiles(This, SectionIndex).Where(P => P.Found).Select(P => P.Deviation).DefaultIfEmpty().Max(D => Math.Max(D, 0));
 
 		// SnakeGauge.Deviation: root-mean-square or mean absolute
-		public static double aqr(miriRex.SnakeGauge* p0, int p1) {
-			var D = SnakeProfiles(p0, p1).Where(P => P.Found).Select(P => P.Deviation).ToList();
+		public static double aqr(miriRex.SnakeGauge* This, int SectionIndex) {
+			var D = SnakeProfiles(This, SectionIndex).Where(P => P.Found).Select(P => P.Deviation).ToList();
 			if (D.Count == 0) return 0;
-			return p0->RMS != 0 ? Math.Sqrt(D.Average(V => V * V)) : D.Average(V => Math.Abs(V));
+			return This->RMS != 0 ? Math.Sqrt(D.Average(V => V * V)) : D.Average(V => Math.Abs(V));
 		}
 
 		// The profiles of a section, or all of them for a negative index
@@ -105,34 +105,34 @@ namespace miriRexNET {
 			Profiles.Count == 0 ? 0 : 100.0 * Profiles.Count(P => P.Anomaly == Anomaly) / Profiles.Count;
 
 		// SnakeGauge.Sample: one column per pixel along the axis, one row per pixel across, from -Breadth to Breadth
-		public static void aqx(miriRex.SnakeGauge* p0, miriRex.Image* p1, miriRex.Image* p2, bool p3) {
-			var Snake = (miriRex.Snake*)p0;
+		public static void aqx(miriRex.SnakeGauge* This, miriRex.Image* Src, miriRex.Image* Dst, bool Interpolate) {
+			var Snake = (miriRex.Snake*)This;
 			var Trace = SnakeTrace(SnakeOf(Snake).Vertices, Snake->Closed);
 			if (Trace.Count < 2) return;
-			int Width = Math.Max(1, (int)Math.Round(Trace[Trace.Count - 1].S)), B = (int)Math.Round(p0->Breadth);
-			afr(p2, Width, 2 * B + 1, (miriRex.PixelTypes)p1->Type, null, 0, 0);
+			int Width = Math.Max(1, (int)Math.Round(Trace[Trace.Count - 1].S)), B = (int)Math.Round(This->Breadth);
+			afr(Dst, Width, 2 * B + 1, (miriRex.PixelTypes)Src->Type, null, 0, 0);
 			for (int U = 0; U < Width; U++) {
 				SnakeAt(Trace, U + 0.5, Snake->Closed, out double X, out double Y, out double Nx, out double Ny, out int Section);
 				for (int V = 0; V <= 2 * B; V++)
-					SetGray(p2, U, V, p3 ? Bilinear(p1, X + (V - B) * Nx - 0.5, Y + (V - B) * Ny - 0.5) : Nearest(p1, X + (V - B) * Nx, Y + (V - B) * Ny));
+					SetGray(Dst, U, V, Interpolate ? Bilinear(Src, X + (V - B) * Nx - 0.5, Y + (V - B) * Ny - 0.5) : Nearest(Src, X + (V - B) * Nx, Y + (V - B) * Ny));
 			}
 		}
 
 		// SnakeGauge.Read
-		public static void aqy(miriRex.SnakeGauge* p0, char* p1) => SnakeRead(p0, new string(p1));
-		public static void aqy(miriRex.SnakeGauge* p0, sbyte* p1) => SnakeRead(p0, new string(p1));
+		public static void aqy(miriRex.SnakeGauge* This, char* PathName) => SnakeRead(This, new string(PathName));
+		public static void aqy(miriRex.SnakeGauge* This, sbyte* PathName) => SnakeRead(This, new string(PathName));
 		// SnakeGauge.Write
-		public static void aqz(miriRex.SnakeGauge* p0, char* p1) => SnakeWrite(p0, new string(p1));
-		public static void aqz(miriRex.SnakeGauge* p0, sbyte* p1) => SnakeWrite(p0, new string(p1));
+		public static void aqz(miriRex.SnakeGauge* This, char* PathName) => SnakeWrite(This, new string(PathName));
+		public static void aqz(miriRex.SnakeGauge* This, sbyte* PathName) => SnakeWrite(This, new string(PathName));
 
 		// SnakeGauge.Draw: the axis, the ribbon sides at the breadth, the vertex handles, handles on the sides
-		public static void arc(miriRex.SnakeGauge* p0, bool p1, bool p2, bool p3) {
-			var Snake = (miriRex.Snake*)p0;
+		public static void arc(miriRex.SnakeGauge* This, bool Axis, bool Handles, bool BreadthHandles) {
+			var Snake = (miriRex.Snake*)This;
 			var S = SnakeOf(Snake);
 			var Trace = SnakeTrace(S.Vertices, Snake->Closed);
-			if (p1) SnakeDrawAxis(Trace);
+			if (Axis) SnakeDrawAxis(Trace);
 			if (Trace.Count > 1) {
-				double Length = Trace[Trace.Count - 1].S, Step = fm ? 1 : Math.Max(1, p0->Density), B = p0->Breadth;
+				double Length = Trace[Trace.Count - 1].S, Step = fm ? 1 : Math.Max(1, This->Density), B = This->Breadth;
 				foreach (int Side in new[] { -1, 1 }) {
 					var Points = new List<PointF>();
 					for (double At = 0; At < Length + Step; At += Step) {
@@ -140,35 +140,35 @@ namespace miriRexNET {
 						Points.Add(Device(X + Side * B * Nx, Y + Side * B * Ny));
 					}
 					Polyline(Points.ToArray(), false, 0);
-					if (p3) {
+					if (BreadthHandles) {
 						SnakeAt(Trace, Length / 2, Snake->Closed, out double X, out double Y, out double Nx, out double Ny, out int Section);
 						Handle(X + Side * B * Nx, Y + Side * B * Ny, false, HandleSize);
 					}
 				}
 			}
-			if (p2) SnakeDrawHandles(S.Vertices);
+			if (Handles) SnakeDrawHandles(S.Vertices);
 		}
 
 		// SnakeGauge.DrawEdge
-		public static void ard(miriRex.SnakeGauge* p0, bool p1, bool p2) => SnakeDrawEdges(p0, p1, p2, P => P.First);
+		public static void ard(miriRex.SnakeGauge* This, bool Profiles, bool Crosses) => SnakeDrawEdges(This, Profiles, Crosses, P => P.First);
 
 		// SnakeGauge.DrawRibbon
-		public static void are(miriRex.SnakeGauge* p0, bool p1, bool p2) {
-			var Snake = (miriRex.Snake*)p0;
+		public static void are(miriRex.SnakeGauge* This, bool Profiles, bool Crosses) {
+			var Snake = (miriRex.Snake*)This;
 			SnakeDrawAxis(SnakeTrace(SnakeOf(Snake).Vertices, Snake->Closed));
-			SnakeDrawEdges(p0, p1, p2, P => P.First);
-			SnakeDrawEdges(p0, false, p2, P => P.Second);
+			SnakeDrawEdges(This, Profiles, Crosses, P => P.First);
+			SnakeDrawEdges(This, false, Crosses, P => P.Second);
 		}
 
 		// SnakeGauge.DrawFit: where the profiles meet the fitted lines and circles
-		public static void arf(miriRex.SnakeGauge* p0) =>
-			SnakePolylines(SnakeOf((miriRex.Snake*)p0).Profiles, P => P.HasFit ? new PointF?(new PointF((float)(P.X + P.Fitted * P.Nx), (float)(P.Y + P.Fitted * P.Ny))) : null);
+		public static void arf(miriRex.SnakeGauge* This) =>
+			SnakePolylines(SnakeOf((miriRex.Snake*)This).Profiles, P => P.HasFit ? new PointF?(new PointF((float)(P.X + P.Fitted * P.Nx), (float)(P.Y + P.Fitted * P.Ny))) : null);
 
 		// SnakeGauge.PreciseDrawing
 		public static bool fm;
 
 		// SnakeGauge.Dispose_
-		public static void ib(miriRex.SnakeGauge* p0) => miriRex_Snake__dtor((miriRex.Snake*)p0);
+		public static void ib(miriRex.SnakeGauge* This) => miriRex_Snake__dtor((miriRex.Snake*)This);
 
 		// The edges found, joined along the axis; the profiles, crosses on the edges, dots on the anomalies
 		static void SnakeDrawEdges(miriRex.SnakeGauge* This, bool Profiles, bool Crosses, Func<SnakeProfile, SnakeEdge> Edge) {
