@@ -357,7 +357,7 @@ namespace miriRexNET {
 			}
 		}
 
-		// A GDI+ copy of the image window: indexed for gray and binary images (unless True), else 24 or 32 bits
+		// A GDI+ copy of the image window: indexed for gray and binary images (unless TrueColor), else 24 or 32 bits
 		static Bitmap ToBitmap(miriRex.Image* This, bool TrueColor, Color[] Palette) {
 			var Type = (miriRex.PixelTypes)This->Type;
 			PixelFormat Format = Type == miriRex.PixelTypes.Rgba ? PixelFormat.Format32bppArgb

@@ -379,7 +379,7 @@ namespace miriRexNET {
 			return R;
 		}
 
-		// The SobelPlanes gradient, in gray levels per pixel; zero on the border
+		// The Sobel gradient, in gray levels per pixel; zero on the border
 		static GrayPlane[] SobelPlanes(GrayPlane A) {
 			var G = new[] { new GrayPlane { W = A.W, H = A.H, P = new float[A.P.Length] }, new GrayPlane { W = A.W, H = A.H, P = new float[A.P.Length] } };
 			for (int Y = 1; Y < A.H - 1; Y++)
