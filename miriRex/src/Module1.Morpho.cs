@@ -43,44 +43,44 @@ namespace miriRexNET {
 		}
 
 		// Morpho.Dilate
-		public static void aks(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) => PutGrays(Src, Dst, Dilated(This, Src, Grays(Src)), 0);
+		public static void aks(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) => PutGrays(Src, Dst, Dilated(This, Src, Grays(Src)), miriRex.PixelTypes.Undefined);
 		// Morpho.Erode
-		public static void akt(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) => PutGrays(Src, Dst, Eroded(This, Src, Grays(Src)), 0);
+		public static void akt(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) => PutGrays(Src, Dst, Eroded(This, Src, Grays(Src)), miriRex.PixelTypes.Undefined);
 		// Morpho.Open
-		public static void aku(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) => PutGrays(Src, Dst, Opened(This, Src, Grays(Src)), 0);
+		public static void aku(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) => PutGrays(Src, Dst, Opened(This, Src, Grays(Src)), miriRex.PixelTypes.Undefined);
 		// Morpho.Close
-		public static void akv(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) => PutGrays(Src, Dst, Closed(This, Src, Grays(Src)), 0);
+		public static void akv(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) => PutGrays(Src, Dst, Closed(This, Src, Grays(Src)), miriRex.PixelTypes.Undefined);
 		// Morpho.WhiteHat: the source less its opening; Binarize makes every positive response white
 		public static void akw(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst, bool Binarize) {
 			var F = Grays(Src);
-			PutGrays(Src, Dst, Combine(F, Opened(This, Src, F), (A, B) => Binarize ? (A > B ? 255 : 0) : A - B), 0);
+			PutGrays(Src, Dst, Combine(F, Opened(This, Src, F), (A, B) => Binarize ? (A > B ? 255 : 0) : A - B), miriRex.PixelTypes.Undefined);
 		}
 		// Morpho.BlackHat: the closing less the source; Binarize makes every positive response white
 		public static void akx(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst, bool Binarize) {
 			var F = Grays(Src);
-			PutGrays(Src, Dst, Combine(Closed(This, Src, F), F, (A, B) => Binarize ? (A > B ? 255 : 0) : A - B), 0);
+			PutGrays(Src, Dst, Combine(Closed(This, Src, F), F, (A, B) => Binarize ? (A > B ? 255 : 0) : A - B), miriRex.PixelTypes.Undefined);
 		}
 		// Morpho.Gradient: internal = source - eroded, external = dilated - source, else standard = dilated - eroded
 		public static void aky(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst, miriRex.GradientTypes Type) {
 			var F = Grays(Src);
 			var Outer = Type == miriRex.GradientTypes.InternalGradient ? F : Dilated(This, Src, F);
 			var Inner = Type == miriRex.GradientTypes.ExternalGradient ? F : Eroded(This, Src, F);
-			PutGrays(Src, Dst, Combine(Outer, Inner, (A, B) => A - B), 0);
+			PutGrays(Src, Dst, Combine(Outer, Inner, (A, B) => A - B), miriRex.PixelTypes.Undefined);
 		}
 		// Morpho.MidRange
 		public static void akz(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) {
 			var F = Grays(Src);
-			PutGrays(Src, Dst, Combine(Dilated(This, Src, F), Eroded(This, Src, F), (A, B) => (A + B) / 2), 0);
+			PutGrays(Src, Dst, Combine(Dilated(This, Src, F), Eroded(This, Src, F), (A, B) => (A + B) / 2), miriRex.PixelTypes.Undefined);
 		}
 		// Morpho.PseudoMedian
 		public static void ala(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) {
 			var F = Grays(Src);
-			PutGrays(Src, Dst, Combine(Closed(This, Src, F), Opened(This, Src, F), (A, B) => (A + B) / 2), 0);
+			PutGrays(Src, Dst, Combine(Closed(This, Src, F), Opened(This, Src, F), (A, B) => (A + B) / 2), miriRex.PixelTypes.Undefined);
 		}
 		// Morpho.Contrast
 		public static void alb(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) {
 			var F = Grays(Src);
-			PutGrays(Src, Dst, Combine(Closed(This, Src, F), Opened(This, Src, F), (A, B) => A - B), 0);
+			PutGrays(Src, Dst, Combine(Closed(This, Src, F), Opened(This, Src, F), (A, B) => A - B), miriRex.PixelTypes.Undefined);
 		}
 		// Morpho.Median
 		public static void alc(miriRex.Morpho* This, miriRex.Image* Src, miriRex.Image* Dst) => ald(This, 50, Src, Dst);
@@ -89,19 +89,19 @@ namespace miriRexNET {
 			PutGrays(Src, Dst, Neighborhood(This, Src, Grays(Src), false, V => {
 				V.Sort();
 				return V[(int)Math.Round(Math.Max(0, Math.Min(100, Percent)) / 100 * (V.Count - 1))];
-			}), 0);
+			}), miriRex.PixelTypes.Undefined);
 		// Morpho.BinaryThin: peels layers of the white pixels; the number of layers peeled
 		public static int ale(miriRex.Image* Src, miriRex.Image* Dst, int MaxLayers, bool KeepEnds) {
 			var White = Grays(Src).Select(V => V >= 128).ToArray();
 			int Layers = Thin(White, Src->Width, Src->Height, MaxLayers, KeepEnds);
-			PutGrays(Src, Dst, White.Select(B => B ? 255.0 : 0).ToArray(), 0);
+			PutGrays(Src, Dst, White.Select(B => B ? 255.0 : 0).ToArray(), miriRex.PixelTypes.Undefined);
 			return Layers;
 		}
 		// Morpho.BinaryThick: peels layers of the black pixels; the number of layers peeled
 		public static int alf(miriRex.Image* Src, miriRex.Image* Dst, int MaxLayers, bool KeepEnds) {
 			var Black = Grays(Src).Select(V => V < 128).ToArray();
 			int Layers = Thin(Black, Src->Width, Src->Height, MaxLayers, KeepEnds);
-			PutGrays(Src, Dst, Black.Select(B => B ? 0 : 255.0).ToArray(), 0);
+			PutGrays(Src, Dst, Black.Select(B => B ? 0 : 255.0).ToArray(), miriRex.PixelTypes.Undefined);
 			return Layers;
 		}
 		// Morpho.Isophotes: the pixels at or above a level Level + k Step (Level alone when Step is not positive) with a neighbor below it, set to that level,
@@ -113,7 +113,7 @@ namespace miriRexNET {
 			PutGrays(Src, Dst, F.Select((V, i) => {
 				double L = Step > 0 ? Level + Math.Floor((V - Level) / Step) * Step : Level;
 				return V >= L && Around(i, W, H, Nb).Any(n => F[n] < L) ? L : 0;
-			}).ToArray(), 0);
+			}).ToArray(), miriRex.PixelTypes.Undefined);
 		}
 		// Morpho.Watershed: the basins become the blobs of Dst; the number of basins
 		public static int alh(bool Connexity8, miriRex.Image* Grd, miriRex.Blobs* Dst, int Noise) {
@@ -140,7 +140,7 @@ namespace miriRexNET {
 			}
 			var Label = Flood(Grd, Connexity8, Noise, out int Count).Select(L => (double)L).ToArray();
 			var F = Grays(Src);
-			PutGrays(Src, Dst, Combine(Label, Average ? RegionMeans(Label, F) : F, (L, V) => L > 0 ? V : 0), 0);
+			PutGrays(Src, Dst, Combine(Label, Average ? RegionMeans(Label, F) : F, (L, V) => L > 0 ? V : 0), miriRex.PixelTypes.Undefined);
 			return Count;
 		}
 		// Morpho.RegionalMaxima: a site per plateau with no brighter neighbor and at least MinGray, brightest first, at most MaxCount (all when not positive)
@@ -189,7 +189,7 @@ namespace miriRexNET {
 				Raise(miriRex.ErrorCodes.IncompatibleSize, "Morpho::AverageRegions", "The images differ in size");
 				return;
 			}
-			PutGrays(Src, Dst, RegionMeans(Grays(Msk), Grays(Src)), 0);
+			PutGrays(Src, Dst, RegionMeans(Grays(Msk), Grays(Src)), miriRex.PixelTypes.Undefined);
 		}
 		// Morpho.Distance: the distance of each pixel to the nearest white (Above) or black pixel, in 4- or 8-connected steps, or Euclidean by the chamfer
 		// of the 3 x 3 (Large: 5 x 5) neighborhood; rounded, at most 255, in a Gray image
@@ -218,7 +218,7 @@ namespace miriRexNET {
 			PutGrays(Src, Dst, F.Select((V, i) => {
 				int N = Around(i, W, H, Nb).Count(n => F[n] >= 128);
 				return V >= 128 && N >= MinNeighbors && N <= MaxNeighbors ? 0 : V;
-			}).ToArray(), 0);
+			}).ToArray(), miriRex.PixelTypes.Undefined);
 		}
 
 		// The gray levels of the window of an image, row by row
