@@ -162,7 +162,7 @@ namespace miriRexNET {
 		// resampled onto the reference; Clip keeps the pixels that fall within Src
 		public static void miriRex_Comparator__Align(miriRex.Comparator* This, miriRex.Image* Src, miriRex.Image* Dst) {
 			var S = ComparatorState(This);
-			if (This->Reference.Type == 0) {
+			if (This->Reference.Type == (int)miriRex.PixelTypes.Undefined) {
 				Raise(miriRex.ErrorCodes.VoidObject, "Comparator::Align", "No reference image");
 				return;
 			}
@@ -388,7 +388,7 @@ namespace miriRexNET {
 
 		// Comparator.Reference, Comparator.LowBound, Comparator.HighBound
 		public static void miriRex_Image__Convert(miriRex.Image* Src, miriRex.Image* Dst, miriRex.PixelTypes Type) {
-			if (Src->Type == 0) {
+			if (Src->Type == (int)miriRex.PixelTypes.Undefined) {
 				Raise(miriRex.ErrorCodes.VoidObject, "Comparator::Image", "No reference was set");
 				return;
 			}
@@ -411,7 +411,7 @@ namespace miriRexNET {
 
 		// Comparator.TrainAligners: each aligner learns the reference within its training window
 		public static void TrainAligners(miriRex.Comparator* This) {
-			if (This->Reference.Type == 0) {
+			if (This->Reference.Type == (int)miriRex.PixelTypes.Undefined) {
 				Raise(miriRex.ErrorCodes.VoidObject, "Comparator::TrainAligners", "No reference image");
 				return;
 			}
@@ -544,7 +544,7 @@ namespace miriRexNET {
 		}
 
 		static bool SameSizeAsReference(miriRex.Comparator* This, miriRex.Image* Src, string Function) {
-			if (This->Reference.Type != 0 && Src->Width == This->Reference.Width && Src->Height == This->Reference.Height) return true;
+			if (This->Reference.Type != (int)miriRex.PixelTypes.Undefined && Src->Width == This->Reference.Width && Src->Height == This->Reference.Height) return true;
 			Raise(miriRex.ErrorCodes.IncompatibleSize, Function, "The image and the reference differ in size");
 			return false;
 		}

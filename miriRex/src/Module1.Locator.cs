@@ -7,7 +7,7 @@ namespace miriRexNET {
 	static unsafe partial class Module1 {
 		// Locator.TemplateImage, Locator.MaskImage, Locator.SearchMaskImage
 		public static void ImageCopy(miriRex.Image* Src, miriRex.Image* Dst, miriRex.PixelTypes Type) {
-			if (Src->Type == 0) {
+			if (Src->Type == (int)miriRex.PixelTypes.Undefined) {
 				Raise(miriRex.ErrorCodes.VoidObject, "Locator::Image", "The locator holds no such image");
 				return;
 			}
@@ -103,7 +103,7 @@ namespace miriRexNET {
 			for (int k = 1; k < Depths; k++) Pyramid.Add(HalvePlane(Pyramid[k - 1]));
 			var Gradients = new List<GrayPlane[]>();
 			foreach (var G in Pyramid) Gradients.Add(Edges ? SobelPlanes(G) : null);
-			GrayPlane Allowed = This->SearchMaskImage.Type == 0 ? null : ToGrayPlane(&This->SearchMaskImage);
+			GrayPlane Allowed = This->SearchMaskImage.Type == (int)miriRex.PixelTypes.Undefined ? null : ToGrayPlane(&This->SearchMaskImage);
 
 			double Period = 2 * Math.PI / Math.Max(1, This->Symmetry);
 			double A0 = Math.Min(This->MinAngle, This->MaxAngle) * AngleUnit, A1 = Math.Max(This->MinAngle, This->MaxAngle) * AngleUnit;
@@ -561,15 +561,15 @@ namespace miriRexNET {
 			ReadGrayImage(R, &This->Template);
 			ReadGrayImage(R, &This->Mask);
 			ReadGrayImage(R, &This->SearchMaskImage);
-			if (This->Template.Type == 0) State<LocatorModel>(&This->State).Levels.Clear();
+			if (This->Template.Type == (int)miriRex.PixelTypes.Undefined) State<LocatorModel>(&This->State).Levels.Clear();
 			else LocatorModelBuild(This, TrainX, TrainY, EdgeMask);
 		}
 
 		// A gray image as its width, height and rows of bytes; an empty image as 0, 0
 		static void WriteGrayImage(BinaryWriter W, miriRex.Image* I) {
-			W.Write(I->Type == 0 ? 0 : I->Width);
-			W.Write(I->Type == 0 ? 0 : I->Height);
-			for (int Y = 0; Y < (I->Type == 0 ? 0 : I->Height); Y++)
+			W.Write(I->Type == (int)miriRex.PixelTypes.Undefined ? 0 : I->Width);
+			W.Write(I->Type == (int)miriRex.PixelTypes.Undefined ? 0 : I->Height);
+			for (int Y = 0; Y < (I->Type == (int)miriRex.PixelTypes.Undefined ? 0 : I->Height); Y++)
 				for (int X = 0; X < I->Width; X++) W.Write((byte)Math.Max(0, Math.Min(255, GetGray(I, X, Y))));
 		}
 

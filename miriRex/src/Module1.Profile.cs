@@ -62,7 +62,7 @@ namespace miriRexNET {
 		}
 
 		static void* ProfileGrow(miriRex.Profile* This) {
-			if (This->Pitch == 0) ProfileSet(This, 0, This->Type == 0 ? miriRex.PixelTypes.Int : (miriRex.PixelTypes)This->Type, null, 0);
+			if (This->Pitch == 0) ProfileSet(This, 0, This->Type == (int)miriRex.PixelTypes.Undefined ? miriRex.PixelTypes.Int : (miriRex.PixelTypes)This->Type, null, 0);
 			int Capacity = This->Components.Memory == null ? 0 : This->Capacity;
 			if (This->StoreLength >= Capacity) {
 				Capacity = Math.Max(16, 2 * Capacity);
