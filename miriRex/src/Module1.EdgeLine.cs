@@ -257,7 +257,7 @@ namespace miriRexNET {
 						a = z + 1;
 					}
 				}
-				var E = new Edge { First = First + A, Last = First + Z + 1, Span = Z - A + 1, Polarity = G[i] > 0 ? 1 : 2 };
+				var E = new Edge { First = First + A, Last = First + Z + 1, Span = Z - A + 1, Polarity = (int)(G[i] > 0 ? miriRex.Polarities.Raising : miriRex.Polarities.Falling) };
 				double Weight = 0, Position = 0;
 				for (int j = A; j <= Z; j++) {
 					E.Step += G[j];

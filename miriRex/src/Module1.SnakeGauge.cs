@@ -328,7 +328,7 @@ namespace miriRexNET {
 
 		// The edge of the polarity (none set: both) and thresholds (no maximum span: 0), by the selection, before a limit
 		static SnakeEdge SnakeSelect(List<SnakeEdge> Edges, int Polarity, int MinimumStep, int MinimumSlope, int MaximumSpan, int Selection, double Before) {
-			var Valid = Edges.FindAll(E => E.T < Before && (Polarity == 0 || (Polarity & (E.Raising ? 1 : 2)) != 0)
+			var Valid = Edges.FindAll(E => E.T < Before && (Polarity == 0 || (Polarity & (int)(E.Raising ? miriRex.Polarities.Raising : miriRex.Polarities.Falling)) != 0)
 				&& E.Step >= MinimumStep && E.Slope >= MinimumSlope && (MaximumSpan <= 0 || E.Span <= MaximumSpan));
 			if (Selection >= 0) return Selection < Valid.Count ? Valid[Selection] : null;
 			Func<SnakeEdge, double> Score = Selection == SnakeBestSlope ? E => E.Slope : Selection == SnakeBestSpan ? E => E.Span : Selection == SnakeOverCenter ? E => -Math.Abs(E.T) : (Func<SnakeEdge, double>)(E => E.Step);
