@@ -810,11 +810,11 @@ namespace solveVio
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			// A_0 is the disposing flag. Only on explicit disposal are the designer components
+			// Only on explicit disposal are the designer components
 			// freed, and base disposal still runs if that throws.
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

@@ -14,7 +14,7 @@ namespace solveVio {
     /// Disposes the designer container, which owns the tool tip and context menu created with it;
     /// Dispose calls this only when disposing is true.
     /// </summary>
-    private void oc() {
+    private void DisposeComponents() {
       // Clean up any resources being used.
       if (components != null) {
         components.Dispose();
@@ -382,13 +382,13 @@ namespace solveVio {
     /// disposing the container throws.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected override void Dispose(bool A_0) {
+    protected override void Dispose(bool disposing) {
       try {
-        if (A_0)
-          this.oc();
+        if (disposing)
+          this.DisposeComponents();
       }
       finally {
-        base.Dispose(A_0);
+        base.Dispose(disposing);
       }
     }
 
