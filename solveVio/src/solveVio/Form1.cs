@@ -171,8 +171,7 @@ namespace solveVio {
     /// right, so its X tracks the form width.
     /// </summary>
     private void Form1_SizeChanged(object sender, System.EventArgs e) {
-      Point P = fileList.Location;
-      image.Width = P.X;
+      image.Width = fileList.Location.X;
     }
 
     private void minimumScore_ValueChanged(object sender, System.EventArgs e) {
