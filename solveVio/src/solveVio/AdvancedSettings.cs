@@ -791,12 +791,12 @@ namespace solveVio
 		/// </summary>
 		internal void Apply(miriRexNET.SnakeGauge Gauge)
 		{
-			Gauge.Polarity = (miriRexNET.Polarities)((this.checkBoxRaising.Checked ? 1 : 0) | (this.checkBoxFalling.Checked ? 2 : 0));
+			Gauge.Polarity = (this.checkBoxRaising.Checked ? miriRexNET.Polarities.Raising : 0) | (this.checkBoxFalling.Checked ? miriRexNET.Polarities.Falling : 0);
 			Gauge.MinimumStep = (int)this.numericUpDownMinStep.Value;
 			Gauge.MinimumSlope = (int)this.numericUpDownMinSlope.Value;
 			Gauge.MaximumSpan = (int)this.numericUpDownMaxSpan.Value;
 			Gauge.Selection = Selection(this.radioButtonBestStep, this.radioButtonBestSlope, this.radioButtonBestSpan);
-			Gauge.Polarity2 = (miriRexNET.Polarities)((this.checkBoxRaising2.Checked ? 1 : 0) | (this.checkBoxFalling2.Checked ? 2 : 0));
+			Gauge.Polarity2 = (this.checkBoxRaising2.Checked ? miriRexNET.Polarities.Raising : 0) | (this.checkBoxFalling2.Checked ? miriRexNET.Polarities.Falling : 0);
 			Gauge.MinimumStep2 = (int)this.numericUpDownMinStep2.Value;
 			Gauge.MinimumSlope2 = (int)this.numericUpDownMinSlope2.Value;
 			Gauge.MaximumSpan2 = (int)this.numericUpDownMaxSpan2.Value;
