@@ -14,7 +14,7 @@ namespace solveVio {
     /// Disposes the designer container, which owns the tool tip and context menu created with it;
     /// Dispose calls this only when disposing is true.
     /// </summary>
-    private void oc() {
+    private void DisposeComponents() {
       // Clean up any resources being used.
       if (components != null) {
         components.Dispose();
@@ -171,8 +171,7 @@ namespace solveVio {
     /// right, so its X tracks the form width.
     /// </summary>
     private void Form1_SizeChanged(object sender, System.EventArgs e) {
-      Point P = fileList.Location;
-      image.Width = P.X;
+      image.Width = fileList.Location.X;
     }
 
     private void minimumScore_ValueChanged(object sender, System.EventArgs e) {
@@ -382,13 +381,13 @@ namespace solveVio {
     /// disposing the container throws.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected override void Dispose(bool A_0) {
+    protected override void Dispose(bool disposing) {
       try {
-        if (A_0)
-          this.oc();
+        if (disposing)
+          this.DisposeComponents();
       }
       finally {
-        base.Dispose(A_0);
+        base.Dispose(disposing);
       }
     }
 
