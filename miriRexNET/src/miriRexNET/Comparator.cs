@@ -15,7 +15,7 @@ public unsafe class Comparator : IDisposable
 	public bool Allocated;
 
 	[Description("Finalizer")]
-	private void __DtorDummy()
+	private void Release()
 	{
 		// Only wrappers that allocated their native object destroy it; borrowed ones just drop the
 		// pointer.
@@ -610,16 +610,16 @@ public unsafe class Comparator : IDisposable
 		}
 	}
 
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool Disposing)
 	{
-		if (A_0)
+		if (Disposing)
 		{
 			// Both branches do the same native cleanup, since only unmanaged memory is held.
-			__DtorDummy();
+			Release();
 			return;
 		}
 
-		__DtorDummy();
+		Release();
 	}
 
 	public void Dispose()

@@ -7,7 +7,7 @@ namespace miriRexNET {
 		public miriRex.Histogram* This;
 		public bool Allocated;
 		[DescriptionAttribute("Finalizer")]
-		unsafe void Finalizer () {
+		unsafe void Release () {
 			// When owned, the Components storage of the native base is released first with aon,
 			// then the object itself is deleted.
 			if (Allocated) {
@@ -257,7 +257,7 @@ namespace miriRexNET {
 		protected override void Dispose ([MarshalAs(UnmanagedType.U1)] bool IsDisposing) {
 			if (IsDisposing) {
 				try {
-					Finalizer();
+					Release();
 					}
 				finally {
 					base.Dispose(true);;
@@ -265,7 +265,7 @@ namespace miriRexNET {
 				}
 			else {
 				try {
-					Finalizer();
+					Release();
 					}
 				finally {
 					base.Dispose(false);;

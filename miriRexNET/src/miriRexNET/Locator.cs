@@ -13,7 +13,7 @@ namespace miriRexNET
     public unsafe class Locator : IDisposable
     {
         /// <summary>
-        /// Native object pointer. It is null after Finalize2, and also when the native allocation
+        /// Native object pointer. It is null after Release, and also when the native allocation
         /// returned null.
         /// </summary>
         public miriRex.Locator* This;
@@ -29,7 +29,7 @@ namespace miriRexNET
         /// pointer.
         /// </summary>
         [Description("Finalizer")]
-        void Finalize2()
+        void Release()
         {
             if (Allocated)
                 {
@@ -118,7 +118,7 @@ namespace miriRexNET
             get
             {
                 // Reads the native field directly with no GC.KeepAlive. Finalization cannot free
-                // This here because Finalize2 is reached only through Dispose.
+                // This here because Release is reached only through Dispose.
                 return This->MaxAreaDepths;
             }
         }
@@ -505,15 +505,15 @@ namespace miriRexNET
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // Both branches release native memory. Finalize2 touches no other managed objects, so
+            // Both branches release native memory. Release touches no other managed objects, so
             // the disposing flag makes no difference.
             if (disposing)
                 {
-                Finalize2();
+                Release();
                 }
             else
             {
-                Finalize2();
+                Release();
             }
         }
 

@@ -62,7 +62,7 @@ namespace miriRexNET
 
         /// <summary>Finalizes the <see cref="ArcPath"/> class.</summary>
         [Description("Finalizer")]
-        private unsafe void Dispose1StripCheck()
+        private unsafe void Release()
         {
             // Only an object this wrapper allocated itself is released; a wrapper built over a
             // native pointer it was handed leaves that pointer alive for its real owner.
@@ -244,21 +244,21 @@ namespace miriRexNET
         /// <summary>Finalizes an instance of the <see cref="ArcPath"/> class.</summary>
         ~ArcPath()
         {
-            Dispose1StripCheck();
+            Release();
         }
         /// <summary>Releases unmanaged and - optionally - managed resources.</summary>
-        /// <param name="A_0">Set <c>True</c> to release managed resources, else only unmanaged ones.</param>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        /// <param name="Disposing">Set <c>True</c> to release managed resources, else only unmanaged ones.</param>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool Disposing)
         {
             // Both branches do the same work, because the only resource held is the native object
             // and no managed members need releasing.
-            if (A_0)
+            if (Disposing)
             {
-                Dispose1StripCheck();
+                Release();
             }
             else
             {
-                Dispose1StripCheck();
+                Release();
             }
         }
         /// <summary>Performs application-defined tasks associated with freeing, releasing, or resetting unmanaged resources.</summary>

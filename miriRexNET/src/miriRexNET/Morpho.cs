@@ -348,7 +348,7 @@ namespace miriRexNET
         /// <summary>
         /// The flag is ignored, so both the explicit and the finalizer path run the same Release.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool Disposing)
         {
 			Release();
 		}

@@ -10,7 +10,7 @@ namespace miriRexNET {
 			Dispose (false);
 		}
 		[DescriptionAttribute("Finalizer")]
-		unsafe void Finalizer () {
+		unsafe void Release () {
 			if (Allocated) {
 				if (This != null) {
 					Module1.mp (&This->Handles);
@@ -233,7 +233,7 @@ namespace miriRexNET {
 		/// only native memory is released.
 		/// </summary>
 		protected virtual void Dispose ([MarshalAs(UnmanagedType.U1)] bool IsDisposing) {
-			Finalizer();
+			Release();
 			}
 		
 		public void Dispose() {

@@ -19,7 +19,7 @@ namespace miriRexNET
 
         /// <summary>Finalizes the <see cref="Profile"/> class.</summary>
         [Description("Finalizer")]
-        private unsafe void Dispose1StripCheck()
+        private unsafe void Release()
         {
             // Only objects created by the parameterless constructor are deleted; wrappers over
             // borrowed pointers never free them.
@@ -949,20 +949,20 @@ namespace miriRexNET
         /// <summary>Finalizes an instance of the <see cref="Profile"/> class.</summary>
         ~Profile()
         {
-            Dispose1StripCheck();
+            Release();
         }
         /// <summary>Releases unmanaged and - optionally - managed resources.</summary>
-        /// <param name="A_0">Set <c>True</c> to release managed resources, else only unmanaged ones.</param>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        /// <param name="Disposing">Set <c>True</c> to release managed resources, else only unmanaged ones.</param>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool Disposing)
         {
             // Both branches release only the native object; there is no managed state to dispose.
-            if (A_0)
+            if (Disposing)
             {
-                Dispose1StripCheck();
+                Release();
             }
             else
             {
-                Dispose1StripCheck();
+                Release();
             }
         }
         /// <summary>Performs application-defined tasks associated with freeing, releasing, or resetting unmanaged resources.</summary>

@@ -6,7 +6,7 @@ namespace miriRexNET;
 public unsafe partial class Snake
 {
 	// Destroys the native snake when this wrapper owns it; a borrowed pointer is only forgotten.
-	private void __DtorDummy()
+	private void Release()
 	{
 		if (Allocated && This != null)
 		{

@@ -161,16 +161,16 @@ public unsafe partial class Snake : IDisposable
 		}
 	}
 
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool Disposing)
 	{
-		if (A_0)
+		if (Disposing)
 		{
 			// Both branches run the same native cleanup.
-			__DtorDummy();
+			Release();
 			return;
 		}
 
-		__DtorDummy();
+		Release();
 	}
 
 	public void Dispose()

@@ -24,7 +24,7 @@ namespace miriRexNET {
     public bool Allocated;
  
     [Description("Finalizer")]
-    unsafe void Dispose_() {
+    unsafe void Release() {
       // A wrapper built over a borrowed pointer skips destruction, leaving ownership with whoever
       // supplied it.
       if(Allocated) {
@@ -566,16 +566,16 @@ namespace miriRexNET {
     /// Both branches release native memory, so a finalizer would run the same native teardown, but
     /// no finalizer is declared here.
     /// </summary>
-    protected virtual void Dispose(bool A_0) {
-      if(A_0) {
-        Dispose_();
+    protected virtual void Dispose(bool Disposing) {
+      if(Disposing) {
+        Release();
       } else {
-        Dispose_();
+        Release();
       }
     }
     public void Dispose() {
       Dispose(true); 
-      // Suppression follows the release, so the object stays finalizable if Dispose_ throws.
+      // Suppression follows the release, so the object stays finalizable if Release throws.
       System.GC.SuppressFinalize(this); 
       GC.KeepAlive(this);
     }
