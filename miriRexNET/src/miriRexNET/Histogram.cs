@@ -46,9 +46,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Access the bin at a given index in a histogram")]
 		public int Bin (int I, ColorComponents Component) {
-			int mVizint = *(Module1.aao (This, I, (miriRex.ColorComponents )Component));
+			int Result = *(Module1.aao (This, I, (miriRex.ColorComponents )Component));
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("Access the bin at a given index in a histogram")]
 		public void Bin (int I, int Set) {
@@ -57,9 +57,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Access the bin at a given index in a histogram")]
 		public int Bin (int I) {
-			int mVizint = *(Module1.aao (This, I));
+			int Result = *(Module1.aao (This, I));
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("Resets all bins to the zero value")]
 		public void ClearBins () {
@@ -93,9 +93,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Count pixels above or below a given threshold, computed from an existing histogram")]
 		public int Count (int Threshold, [MarshalAs(UnmanagedType.U1)] bool Above) {
-			int mVizint = Module1.aas (This, Threshold, Above);
+			int Result = Module1.aas (This, Threshold, Above);
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("The arithmetic mean of all pixel values in an image")]
 		public static double Mean (Image Src) {
@@ -103,9 +103,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("The arithmetic mean of the pixel values, computed from an existing histogram")]
 		public double Mean () {
-			double mVizdouble = Module1.aat (This);
+			double Result = Module1.aat (This);
 			GC.KeepAlive (this);
-			return mVizdouble;
+			return Result;
 		}
 		[DescriptionAttribute("The value that splits the histogram area in two equal parts, computed from an image")]
 		public static int Median (Image Src) {
@@ -113,9 +113,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("The value that splits the histogram area in two equal parts, computed from an existing histogram")]
 		public int Median () {
-			int mVizint = Module1.aau (This);
+			int Result = Module1.aau (This);
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("The pixel value that has the highest frequency in an image")]
 		public static int Mode (Image Src) {
@@ -123,9 +123,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("The value that has the highest frequency in an histogram")]
 		public int Mode () {
-			int mVizint = Module1.aav (This);
+			int Result = Module1.aav (This);
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("A robust estimate of the mean, obtained by discarding outliers, computed from an image")]
 		public static double TrimmedMean (double Percent, Image Src) {
@@ -133,9 +133,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("A robust estimate of the mean, obtained by discarding outliers, computed from an existing histogram")]
 		public double TrimmedMean (double Percent) {
-			double mVizdouble = Module1.aaw (This, Percent);
+			double Result = Module1.aaw (This, Percent);
 			GC.KeepAlive (this);
-			return mVizdouble;
+			return Result;
 		}
 		[DescriptionAttribute("The value that has a given fraction of the histogram area before it, computed from an image")]
 		public static int Quantile (double Percent, Image Src) {
@@ -143,9 +143,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("The value that has a given fraction of the histogram area before it, computed from an existing histogram")]
 		public int Quantile (double Percent) {
-			int mVizint = Module1.abb (This, Percent);
+			int Result = Module1.abb (This, Percent);
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("Statistical measure of the information contained in the image histogram, as defined by information theory")]
 		public static double Entropy (Image Src) {
@@ -153,9 +153,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Statistical measure of the information contained in the histogram, as defined by information theory")]
 		public double Entropy () {
-			double mVizdouble = Module1.abe (This);
+			double Result = Module1.abe (This);
 			GC.KeepAlive (this);
-			return mVizdouble;
+			return Result;
 		}
 		[DescriptionAttribute("A suitable threshold value for use in binarization, obtained by analysis of the variance of the pixel values in an image; when the image essentially contains two shades of gray, this method performs extremely well")]
 		public static int BestThreshold (Image Src) {
@@ -163,9 +163,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("A suitable threshold value for use in binarization, obtained by analysis of the variance of an existing histogram; when the image essentially contains two shades of gray, this method performs extremely well")]
 		public int BestThreshold () {
-			int mVizint = Module1.abf (This);
+			int Result = Module1.abf (This);
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("Computes an automatic threshold based on the Maximum Entropy criterion (Kapur & al.); applies to an image")]
 		public static int EntropyThreshold (Image Src) {
@@ -173,9 +173,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Computes an automatic threshold based on the Maximum Entropy criterion (Kapur & al.); applies to an histogram")]
 		public int EntropyThreshold () {
-			int mVizint = Module1.abg (This);
+			int Result = Module1.abg (This);
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("Computes an automatic threshold based on the ISODATA criterion (Ridler & al.); applies to an image")]
 		public static int IsodataThreshold (Image Src) {
@@ -183,9 +183,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Computes an automatic threshold based on the ISODATA criterion (Ridler & al.); applies to an histogram")]
 		public int IsodataThreshold () {
-			int mVizint = Module1.abh (This);
+			int Result = Module1.abh (This);
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("An approximation of the Gaussian blur filter; the computing time does not depend on the filter length")]
 		public static void GaussLowPass (int FilterLength, Profile Src, Profile Dst) {

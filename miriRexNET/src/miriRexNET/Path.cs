@@ -25,7 +25,7 @@ namespace miriRexNET {
 			// Allocates 36 raw bytes for the native object and lets un construct it in place. If
 			// un throws, the finally block frees the raw block, so a failed construction does not
 			// leak it.
-			miriRex.Path* miriRexPath = (miriRex.Path* )Module1.@new ((uint )(36));
+			miriRex.Path* miriRexPath = (miriRex.Path* )Module1.@new (36);
 			bool constructed = false;
 			try {
 				This = miriRexPath != null ? Module1.un (miriRexPath) : null;
@@ -72,21 +72,21 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Estmate of the area")]
 		public int Area () {
-			int mVizint = Module1.ve (This);
+			int Result = Module1.ve (This);
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("Estimate of the perimeter")]
 		public double Perimeter ([MarshalAs(UnmanagedType.U1)] bool Euclidean) {
-			double mVizdouble = Module1.vf (This, Euclidean);
+			double Result = Module1.vf (This, Euclidean);
 			GC.KeepAlive (this);
-			return mVizdouble;
+			return Result;
 		}
 		[DescriptionAttribute("The sum of the pixel values along the path")]
 		public int Mass (Image Src) {
-			int mVizint = Module1.vj (This, Src.This);
+			int Result = Module1.vj (This, Src.This);
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("The histogram of the gray values of the pixels along the path")]
 		public void GrayHistogram (Image Src, Histogram Dst, [MarshalAs(UnmanagedType.U1)] bool Clear) {
@@ -110,40 +110,39 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Identity of the handle under the cursor")]
 		public DraggingHandles HitHandle (int CursorX, int CursorY) {
-			DraggingHandles miriRexDraggingHandles = (DraggingHandles )Module1.vs (This, CursorX, CursorY);
+			DraggingHandles Result = (DraggingHandles )Module1.vs (This, CursorX, CursorY);
 			GC.KeepAlive (this);
-			return miriRexDraggingHandles;
+			return Result;
 		}
 		[DescriptionAttribute("Find the path vertex which is closest to the cursor coordinates; the current zoom factor applies")]
 		public int ClosestHandle (int CursorX, int CursorY) {
-			int mVizint = Module1.vt (This, CursorX, CursorY);
+			int Result = Module1.vt (This, CursorX, CursorY);
 			GC.KeepAlive (this);
-			return mVizint;
+			return Result;
 		}
 		[DescriptionAttribute("Identity of the last handle hit; one of NoHandle or AllHandle")]
 		public DraggingHandles Handle {
 			get {
 				// Reads the first int of the native object directly, bypassing any native
 				// accessor, so the offsets used here and below must match the native layout.
-				DraggingHandles miriRexGet = (DraggingHandles )(*((int* )This));
+				DraggingHandles Result = (DraggingHandles )(*((int* )This));
 				GC.KeepAlive (this);
-				return miriRexGet;
+				return Result;
 			}
 		}
 		[DescriptionAttribute("Index of the last vertex hit, -1 if none")]
 		public int HitIndex {
 			get {
 				// The vertex index is read at byte offset 4, just after the handle id at offset 0.
-				int miriRexGet = *((int* )(unchecked((byte* )This + 4)));
-				return miriRexGet;
+				return *((int* )(unchecked((byte* )This + 4)));
 			}
 		}
 		[DescriptionAttribute("Checks if the polygons formed by two paths overlap or not")]
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool Overlapping (Path Src) {
-			bool mVizbool = Module1.vv (This, Src.This);
+			bool Result = Module1.vv (This, Src.This);
 			GC.KeepAlive (this);
-			return mVizbool;
+			return Result;
 		}
 		[DescriptionAttribute("Drag the last hit vertex to a new position")]
 		public void Drag (int CursorX, int CursorY) {
@@ -200,8 +199,7 @@ namespace miriRexNET {
 		public int Length {
 			get {
 				// The site count is read at byte offset 8 of the native object.
-				int miriRexGet = *((int* )(unchecked((byte* )This + 8)));
-				return miriRexGet;
+				return *((int* )(unchecked((byte* )This + 8)));
 			}
 		}
 		[DescriptionAttribute("Gives direct access to the sites via a pointer; CAUTION: access at invalid offsets cause unpredictable effets.")]
@@ -209,10 +207,9 @@ namespace miriRexNET {
 			get {
 				// Returns the native site storage itself, not a copy. Appending or clearing may
 				// make an earlier pointer invalid.
-				IntPtr mVizintptr = new IntPtr ((void* )(Module1.wb (This)));
-				IntPtr bufferPointer = mVizintptr;
+				IntPtr Result = new IntPtr (Module1.wb (This));
 				GC.KeepAlive (this);
-				return bufferPointer;
+				return Result;
 			}
 		}
 		[DescriptionAttribute("True when the path is a closed loop, i.e. the last point is followed by the first one")]
@@ -224,8 +221,7 @@ namespace miriRexNET {
 			
 			[return: MarshalAs(UnmanagedType.U1)]
 			get {
-				bool miriRexGet = *((byte* )(unchecked((byte* )This + 12))) != 0;
-				return miriRexGet;
+				return *((byte* )(unchecked((byte* )This + 12))) != 0;
 			}
 		}
 		/// <summary>

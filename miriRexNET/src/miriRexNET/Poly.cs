@@ -192,7 +192,7 @@ namespace miriRexNET {
 				miriRex.Poly* This = this.This;
 				// The returned address points into native vertex storage. Reading past Length
 				// vertices touches memory beyond the polygon.
-				IntPtr Result = new IntPtr((void*)Module1.apr(This));
+				IntPtr Result = new IntPtr(Module1.apr(This));
 				GC.KeepAlive(this);
 				return Result;
 			}
