@@ -32,13 +32,13 @@ namespace miriRexNET
 		{
 			if (Allocated)
 			{
-				miriRex.CharReader* t = This;
-				if (t != null)
+				miriRex.CharReader* Native = This;
+				if (Native != null)
 				{
 					// The destructor must run before the memory is freed, otherwise the resources
 					// it holds are lost.
-					Module1.acn(t);
-					Module1.delete(t);
+					Module1.acn(Native);
+					Module1.delete(Native);
 				}
 			}
 			This = null;
@@ -53,24 +53,24 @@ namespace miriRexNET
 		{
 			Allocated = true;
 			// A null result from the allocator leaves This null instead of throwing here.
-			miriRex.CharReader* t = (miriRex.CharReader*)Module1.@new(952U);
-			bool y = false;
-			miriRex.CharReader* x;
+			miriRex.CharReader* Block = (miriRex.CharReader*)Module1.@new(952U);
+			bool Constructed = false;
+			miriRex.CharReader* Result;
 			try
 			{
 				// The flag is set only after construction returns, so if construction throws, the
 				// finally block frees the raw memory and nothing leaks.
-				x = t != null ? Module1.acm(t) : null;
-				y = true;
+				Result = Block != null ? Module1.acm(Block) : null;
+				Constructed = true;
 			}
 			finally
 			{
-				if (!y)
+				if (!Constructed)
 				{
-					Module1.delete(t);
+					Module1.delete(Block);
 				}
 			}
-			This = x;
+			This = Result;
 			// Keeps the wrapper reachable until construction has finished, so a finalizer cannot
 			// release the native object while it is still being set up.
 			GC.KeepAlive(this);
@@ -332,9 +332,9 @@ namespace miriRexNET
 		/// </summary>
 		[DescriptionAttribute("Returns the separator (gap or line jump) that precedes the character at the given index, if any")] public unsafe char Separator(int CharIndex)
 		{
-			char x = Module1.acp(This,CharIndex);
+			char Result = Module1.acp(This,CharIndex);
 			GC.KeepAlive(this);
-			return x;
+			return Result;
 		}
 		/// <summary>
 		/// Call this before PresetCharBox, because Index refers to one of the boxes created here.
@@ -384,20 +384,19 @@ namespace miriRexNET
 		}
 		[DescriptionAttribute("Add UNICODE characters to the font after segmentation of the characters from an image")] public unsafe void FontStringInsert(Image Src, string Codes, int Class, int FontCharIndex)
 		{
-			char* t_prev;
-			string t = Codes;
+			char* Chars;
 			// The string is copied into unmanaged memory as null-terminated UTF-16 and freed right
 			// after the call, also if the native call throws; the native side must not keep the
 			// pointer after returning.
-			IntPtr x = Marshal.StringToHGlobalUni(t);
-			t_prev = (char*) x.ToPointer();
+			IntPtr Copy = Marshal.StringToHGlobalUni(Codes);
+			Chars = (char*) Copy.ToPointer();
 			try
 			{
-				Module1.acu(This,Src.This,t_prev,Class,FontCharIndex);
+				Module1.acu(This,Src.This,Chars,Class,FontCharIndex);
 			}
 			finally
 			{
-				Marshal.FreeHGlobal((IntPtr)t_prev);
+				Marshal.FreeHGlobal((IntPtr)Chars);
 			}
 			GC.KeepAlive(this);
 		}
@@ -545,12 +544,11 @@ namespace miriRexNET
 		/// </summary>
 		[DescriptionAttribute("U/U/v/V: uppercase/+special/+digit, l/m/L/M: lowercase/+special/+digit, a/b/A/B: mixed case/+special/+digit, 9/0: digit/+special, *: any, -: ignore, %: %")] public unsafe void Filter(string Specifiers)
 		{
-			char* t_prev;
-			string t = Specifiers;
-			IntPtr x = Marshal.StringToHGlobalUni(t);
-			t_prev = (char*) x.ToPointer();
-			Module1.adb(This,t_prev);
-			Marshal.FreeHGlobal((IntPtr)t_prev);
+			char* Chars;
+			IntPtr Copy = Marshal.StringToHGlobalUni(Specifiers);
+			Chars = (char*) Copy.ToPointer();
+			Module1.adb(This,Chars);
+			Marshal.FreeHGlobal((IntPtr)Chars);
 			GC.KeepAlive(this);
 		}
 		[DescriptionAttribute("Character specifiers, a string made of specifiers escaped by %; without a %, taken verbatim; e.g. %u-%9%9 is an uppercase followed by a dash and two digits")] public unsafe void Filter(sbyte* Specifiers)
@@ -679,27 +677,27 @@ namespace miriRexNET
 		[DescriptionAttribute("Score achieved by the given segmented character")] public unsafe double CharScore(int CharIndex)
 		{
 			// Score and contrast queries reflect the last CharsDecode or CharsRead call.
-			double x = Module1.adc(This,CharIndex);
+			double Result = Module1.adc(This,CharIndex);
 			GC.KeepAlive(this);
-			return x;
+			return Result;
 		}
 		[DescriptionAttribute("Returns the measured contrast of this character as compared to the trained character")] public unsafe double CharContrast(int CharIndex)
 		{
-			double x = Module1.ade(This,CharIndex);
+			double Result = Module1.ade(This,CharIndex);
 			GC.KeepAlive(this);
-			return x;
+			return Result;
 		}
 		[DescriptionAttribute("Get the index of the font character matching this segmented character")] public unsafe int MatchingFontChar(int CharIndex)
 		{
-			int x = Module1.adf(This,CharIndex);
+			int Result = Module1.adf(This,CharIndex);
 			GC.KeepAlive(this);
-			return x;
+			return Result;
 		}
 		[DescriptionAttribute("Returns the actual width of a given character; requires VariableWidth to be true")] public unsafe int CharTrueWidth(int CharIndex)
 		{
-			int x = Module1.adg(This,CharIndex);
+			int Result = Module1.adg(This,CharIndex);
 			GC.KeepAlive(this);
-			return x;
+			return Result;
 		}
 		[DescriptionAttribute("The character location mode in use, as enumerated in LayoutModes")] public unsafe LayoutModes LayoutMode
 		{
@@ -716,17 +714,16 @@ namespace miriRexNET
 		}
 		[DescriptionAttribute("Loads the font description and recognition parameters to initialize the reader from a file (UNICODE path and name)")] public unsafe void Read(string PathName, [MarshalAs(UnmanagedType.U1)]bool SettingsOnly)
 		{
-			char* t_prev;
-			string t = PathName;
-			IntPtr x = Marshal.StringToHGlobalUni(t);
-			t_prev = (char*) x.ToPointer();
+			char* Chars;
+			IntPtr Copy = Marshal.StringToHGlobalUni(PathName);
+			Chars = (char*) Copy.ToPointer();
 			try
 			{
-				Module1.adh(This,t_prev,SettingsOnly);
+				Module1.adh(This,Chars,SettingsOnly);
 			}
 			finally
 			{
-				Marshal.FreeHGlobal((IntPtr)t_prev);
+				Marshal.FreeHGlobal((IntPtr)Chars);
 			}
 			GC.KeepAlive(this);
 		}
@@ -737,17 +734,16 @@ namespace miriRexNET
 		}
 		[DescriptionAttribute("Saves the font description and recognition parameters for later reuse to a .fnt file (UNICODE path and name)")] public unsafe void Write(string PathName, [MarshalAs(UnmanagedType.U1)]bool SettingsOnly, [MarshalAs(UnmanagedType.U1)]bool OptimalOnly)
 		{
-			char* t_prev;
-			string t = PathName;
-			IntPtr x = Marshal.StringToHGlobalUni(t);
-			t_prev = (char*) x.ToPointer();
+			char* Chars;
+			IntPtr Copy = Marshal.StringToHGlobalUni(PathName);
+			Chars = (char*) Copy.ToPointer();
 			try
 			{
-				Module1.adi(This,t_prev,SettingsOnly,OptimalOnly);
+				Module1.adi(This,Chars,SettingsOnly,OptimalOnly);
 			}
 			finally
 			{
-				Marshal.FreeHGlobal((IntPtr)t_prev);
+				Marshal.FreeHGlobal((IntPtr)Chars);
 			}
 			GC.KeepAlive(this);
 		}
@@ -799,9 +795,9 @@ namespace miriRexNET
 			{
 				// Releases the three buffers in reverse order of allocation, using the allocator's
 				// matching release routine.
-				Module1.ast((void*) valids);
-				Module1.ast((void*) codes);
-				Module1.ast((void*) boxes);
+				Module1.ast(valids);
+				Module1.ast(codes);
+				Module1.ast(boxes);
 			}
 			GC.KeepAlive(this);
 			// Always returns true; no failure is reported through the return value.
@@ -820,9 +816,9 @@ namespace miriRexNET
 		[DescriptionAttribute("Tells if a segmented character is under the cursor")] public unsafe DraggingHandles HitChar(int CursorX, int CursorY)
 		{
 			// The hit result is read back through the Handle and CharIndex properties.
-			var x = Module1.adn(This,CursorX,CursorY);
+			var Result = Module1.adn(This,CursorX,CursorY);
 			GC.KeepAlive(this);
-			return (DraggingHandles) x;
+			return (DraggingHandles) Result;
 		}
 		[DescriptionAttribute("Index of the segmented character that was last hit")] public unsafe int CharIndex
 		{
@@ -837,17 +833,17 @@ namespace miriRexNET
 		}
 		[DescriptionAttribute("Tells if a font character is under the cursor; pass the same layout parameter as for the call of DrawFontChars")] public unsafe DraggingHandles HitFontChar(int CursorX, int CursorY, int X, int Y, int Width, int Height, int ColumnSpacing, int RowSpacing, [MarshalAs(UnmanagedType.U1)]bool Raw)
 		{
-			var x = Module1.ado(This,CursorX,CursorY,X,Y,Width,Height,ColumnSpacing,RowSpacing,Raw);
+			var Result = Module1.ado(This,CursorX,CursorY,X,Y,Width,Height,ColumnSpacing,RowSpacing,Raw);
 			GC.KeepAlive(this);
-			return (DraggingHandles) x;
+			return (DraggingHandles) Result;
 		}
 		[DescriptionAttribute("Identity of the last dragging handle hit")] public unsafe DraggingHandles Handle
 		{
 			get
 			{
-				var x = *(int*) ((IntPtr) This + 688);
+				var Result = *(int*) ((IntPtr) This + 688);
 				GC.KeepAlive(this);
-				return (DraggingHandles) x;
+				return (DraggingHandles) Result;
 			}
 
 		}
