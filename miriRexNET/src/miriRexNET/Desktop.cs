@@ -722,7 +722,7 @@ namespace miriRexNET
             {
                 
                 // The callback selectors below are returned as opaque native pointers.
-                return (void *)Module1.IgnoreError();
+                return Module1.IgnoreError();
             }
         }
         
@@ -733,7 +733,7 @@ namespace miriRexNET
             get
             {
                 
-                return (void *)Module1.ThrowError();
+                return Module1.ThrowError();
             }
         }
         
@@ -744,7 +744,7 @@ namespace miriRexNET
             get
             {
                 
-                return (void *)Module1.ShowError();
+                return Module1.ShowError();
             }
         }
         
@@ -755,7 +755,7 @@ namespace miriRexNET
             get
             {
                 
-                return (void *)Module1.PrintError();
+                return Module1.PrintError();
             }
         }
         
@@ -766,7 +766,7 @@ namespace miriRexNET
             get
             {
                 
-                return (void *)Module1.AssertError();
+                return Module1.AssertError();
             }
         }
         
@@ -789,7 +789,7 @@ namespace miriRexNET
             {
                 
                 // This only reads the current callback pointer. No setter is exposed here.
-                return (void *)Module1.ErrorCallback();
+                return Module1.ErrorCallback();
             }
         }
         
@@ -1281,12 +1281,12 @@ namespace miriRexNET
             
             // The hit handle is also recorded in the static Handle property, which is shared by
             // all Quads. Drag then acts on that recorded handle.
-            miriRex.DraggingHandles cRet__ = Module1.HitHandle(This, XCursor, YCursor, Anchors);
+            miriRex.DraggingHandles Result = Module1.HitHandle(This, XCursor, YCursor, Anchors);
             
             GC.KeepAlive(this);
             // The native enum is cast to the managed DraggingHandles, so the values of the two
             // enums must match.
-            return (DraggingHandles)cRet__;
+            return (DraggingHandles)Result;
         }
         
         //# --> Move or resize the area of interest by pulling the last handle or anchor that was hit; the limits of the passed image cannot be crossed
@@ -1400,7 +1400,7 @@ namespace miriRexNET
             {
                 // The six flags share the byte at offset 48: bit 0 is Aligned, 1 Thin, 2 Curved, 3
                 // FullCircle, 4 FullRadius and 5 Middle.
-                bool value_bitfield = (bool) value;
+                bool value_bitfield = value;
                 // A one-bit field, so the mask is 1, shifted to this flag's bit.
                 const int nmask = (1 << 1) - 1;
                 const int offset = 0;
@@ -1409,8 +1409,8 @@ namespace miriRexNET
                     // This is a read-modify-write that clears only this bit and then sets it from
                     // the value. For example, byte 0b101 with Aligned set false becomes 0b100, and
                     // the other flags are kept.
-                    miriRex.Quad *x__ = (miriRex.Quad *)((byte *)This + 48);
-                    *((sbyte *) x__) = (sbyte)((*((byte *)x__) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
+                    miriRex.Quad *Flags = (miriRex.Quad *)((byte *)This + 48);
+                    *((sbyte *) Flags) = (sbyte)((*((byte *)Flags) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
                 }
             }
             get
@@ -1427,14 +1427,14 @@ namespace miriRexNET
         {
             set
             {
-                bool value_bitfield = (bool) value;
+                bool value_bitfield = value;
                 const int nmask = (1 << 1) - 1;
                 // Thin uses bit 1. Setting it on byte 0b101 gives 0b111.
                 const int offset = 1;
                 const sbyte cmask = (sbyte)(nmask << offset);
                 {
-                    miriRex.Quad *x__ = (miriRex.Quad *)((byte *)This + 48);
-                    *((sbyte *) x__) = (sbyte)((*((byte *)x__) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
+                    miriRex.Quad *Flags = (miriRex.Quad *)((byte *)This + 48);
+                    *((sbyte *) Flags) = (sbyte)((*((byte *)Flags) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
                 }
             }
             get
@@ -1451,14 +1451,14 @@ namespace miriRexNET
         {
             set
             {
-                bool value_bitfield = (bool) value;
+                bool value_bitfield = value;
                 const int nmask = (1 << 1) - 1;
                 // Curved uses bit 2, with mask 0b100.
                 const int offset = 2;
                 const sbyte cmask = (sbyte)(nmask << offset);
                 {
-                    miriRex.Quad *x__ = (miriRex.Quad *)((byte *)This + 48);
-                    *((sbyte *) x__) = (sbyte)((*((byte *)x__) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
+                    miriRex.Quad *Flags = (miriRex.Quad *)((byte *)This + 48);
+                    *((sbyte *) Flags) = (sbyte)((*((byte *)Flags) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
                 }
             }
             get
@@ -1474,14 +1474,14 @@ namespace miriRexNET
         {
             set
             {
-                bool value_bitfield = (bool) value;
+                bool value_bitfield = value;
                 const int nmask = (1 << 1) - 1;
                 // FullCircle uses bit 3, with mask 0b1000.
                 const int offset = 3;
                 const sbyte cmask = (sbyte)(nmask << offset);
                 {
-                    miriRex.Quad *x__ = (miriRex.Quad *)((byte *)This + 48);
-                    *((sbyte *) x__) = (sbyte)((*((byte *)x__) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
+                    miriRex.Quad *Flags = (miriRex.Quad *)((byte *)This + 48);
+                    *((sbyte *) Flags) = (sbyte)((*((byte *)Flags) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
                 }
             }
             get
@@ -1497,14 +1497,14 @@ namespace miriRexNET
         {
             set
             {
-                bool value_bitfield = (bool) value;
+                bool value_bitfield = value;
                 const int nmask = (1 << 1) - 1;
                 // FullRadius uses bit 4, with mask 0b10000.
                 const int offset = 4;
                 const sbyte cmask = (sbyte)(nmask << offset);
                 {
-                    miriRex.Quad *x__ = (miriRex.Quad *)((byte *)This + 48);
-                    *((sbyte *) x__) = (sbyte)((*((byte *)x__) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
+                    miriRex.Quad *Flags = (miriRex.Quad *)((byte *)This + 48);
+                    *((sbyte *) Flags) = (sbyte)((*((byte *)Flags) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
                 }
             }
             get
@@ -1520,14 +1520,14 @@ namespace miriRexNET
         {
             set
             {
-                bool value_bitfield = (bool) value;
+                bool value_bitfield = value;
                 const int nmask = (1 << 1) - 1;
                 // Middle uses bit 5, with mask 0b100000.
                 const int offset = 5;
                 const sbyte cmask = (sbyte)(nmask << offset);
                 {
-                    miriRex.Quad *x__ = (miriRex.Quad *)((byte *)This + 48);
-                    *((sbyte *) x__) = (sbyte)((*((byte *)x__) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
+                    miriRex.Quad *Flags = (miriRex.Quad *)((byte *)This + 48);
+                    *((sbyte *) Flags) = (sbyte)((*((byte *)Flags) & ~cmask) | ((((value_bitfield ? 1 : 0) << offset) & cmask)));
                 }
             }
             get
