@@ -81,8 +81,7 @@ namespace miriRexNET
 		public static bool Affine(double TXx, double TXy, double TX, double TYx, double TYy, double TY, Image Src,
 			Image Dst, bool Interpolate)
 		{
-			bool Affine = miriRex.Geometry.Affine(TXx, TXy, TX, TYx, TYy, TY, Src.This, Dst.This, Interpolate);
-			return Affine;
+			return miriRex.Geometry.Affine(TXx, TXy, TX, TYx, TYy, TY, Src.This, Dst.This, Interpolate);
 		}
 
 		[Description("Applies a general plane mapping function that has been pre-tabulated")]
@@ -131,9 +130,9 @@ namespace miriRexNET
 		{
 			get
 			{
-				// The native enum is converted through int, so the managed RegistrationModels
+				// The native model number is cast to RegistrationModels, so the managed
 				// values must match the native numbering one to one.
-				RegistrationModels Model = (RegistrationModels)(int)This->Model;
+				RegistrationModels Model = (RegistrationModels)This->Model;
 				GC.KeepAlive(this);
 				return Model;
 			}
@@ -264,9 +263,9 @@ namespace miriRexNET
 		[Description("Tells if the cursor is over an anchor point")]
 		public DraggingHandles HitHandle(int CursorX, int CursorY, bool DstAnchors)
 		{
-			// The native handle code is cast through int to DraggingHandles, so both enums must
+			// The native handle code is cast to DraggingHandles, so both enums must
 			// keep matching values.
-			DraggingHandles Handle = (DraggingHandles)(int)miriRex.Geometry.HitHandle(This, CursorX, CursorY, DstAnchors);
+			DraggingHandles Handle = (DraggingHandles)miriRex.Geometry.HitHandle(This, CursorX, CursorY, DstAnchors);
 			GC.KeepAlive(this);
 			return Handle;
 		}
@@ -276,7 +275,7 @@ namespace miriRexNET
 		{
 			get
 			{
-				DraggingHandles Handle = (DraggingHandles)(int)This->Handle;
+				DraggingHandles Handle = (DraggingHandles)This->Handle;
 				GC.KeepAlive(this);
 				return Handle;
 			}
