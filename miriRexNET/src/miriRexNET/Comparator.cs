@@ -42,28 +42,28 @@ public unsafe class Comparator : IDisposable
 		// Reserves the native block before constructing it in place; the size has to match the
 		// native layout, because the offsets read below all fall inside it.
 		miriRex.Comparator* ptr = (miriRex.Comparator*)Module1.@new(25776u);
-		bool flag = false;
+		bool Constructed = false;
 		miriRex.Comparator* result;
-		// If the native constructor throws, flag stays false and the finally block frees the raw
+		// If the native constructor throws, Constructed stays false and the finally block frees the raw
 		// block, so a failed construction leaks nothing.
 		try
 		{
 			if (ptr != null)
 			{
 				result = Module1.miriRex_Comparator__ctor(ptr);
-				flag = true;
+				Constructed = true;
 			}
 			else
 			{
 				// A null allocation leaves This null without throwing; every later member would
 				// then dereference null.
 				result = null;
-				flag = true;
+				Constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!Constructed)
 			{
 				Module1.delete(ptr);
 			}

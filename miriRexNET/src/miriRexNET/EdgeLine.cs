@@ -45,7 +45,7 @@ namespace miriRexNET
 					// The native teardown call runs before the raw memory is handed back,
 					// mirroring the construct-then-allocate order of the constructor.
 					miriRexNET.Module1.hh(native);
-					miriRexNET.Module1.delete((void*)native);
+					miriRexNET.Module1.delete(native);
 				}
 			}
 			// Clearing the pointer makes a second Release, from Dispose and then the finalizer or
@@ -62,16 +62,16 @@ namespace miriRexNET
 			Allocated = true;
 			// 416 bytes are reserved for the native object; every field offset used below, up to
 			// 368, has to lie inside this block.
-			miriRex.EdgeLine* tmp = (miriRex.EdgeLine*)miriRexNET.Module1.@new(416u);
+			miriRex.EdgeLine* Block = (miriRex.EdgeLine*)miriRexNET.Module1.@new(416u);
 			bool constructed = false;
 
 			try
 			{
-				if (tmp != null)
+				if (Block != null)
 				{
 					// The native constructor runs on the raw block and its return value becomes
 					// the stored pointer.
-					This = miriRexNET.Module1.ajz(tmp);
+					This = miriRexNET.Module1.ajz(Block);
 				}
 				else
 				{
@@ -85,7 +85,7 @@ namespace miriRexNET
 			{
 				if (!constructed)
 				{
-					miriRexNET.Module1.delete((void*)tmp);
+					miriRexNET.Module1.delete(Block);
 				}
 			}
 			// Keeps this wrapper reachable until construction is done, so the finalizer cannot run
@@ -431,16 +431,16 @@ namespace miriRexNET
 			// The path is copied to unmanaged memory as UTF-16; the native call gets a
 			// wide-character pointer.
 			nint ptr = Marshal.StringToHGlobalUni(PathName);
-			char* PathName2 = (char*)(void*)ptr;
+			char* Chars = (char*)ptr;
 			try
 			{
-				miriRexNET.Module1.ake(This, PathName2);
+				miriRexNET.Module1.ake(This, Chars);
 			}
 			finally
 			{
 				// Freed right after the call, so native code must not keep the path pointer; freed
 				// as well when ake throws.
-				Marshal.FreeHGlobal((nint)(void*)PathName2);
+				Marshal.FreeHGlobal((nint)Chars);
 			}
 			GC.KeepAlive(this);
 		}
@@ -461,14 +461,14 @@ namespace miriRexNET
 		{
 			// Same copy-and-free pattern as Read, going to the native save call.
 			nint ptr = Marshal.StringToHGlobalUni(PathName);
-			char* PathName2 = (char*)(void*)ptr;
+			char* Chars = (char*)ptr;
 			try
 			{
-				miriRexNET.Module1.akf(This, PathName2);
+				miriRexNET.Module1.akf(This, Chars);
 			}
 			finally
 			{
-				Marshal.FreeHGlobal((nint)(void*)PathName2);
+				Marshal.FreeHGlobal((nint)Chars);
 			}
 			GC.KeepAlive(this);
 		}

@@ -33,13 +33,13 @@ namespace miriRexNET
         {
             if (Allocated)
                 {
-                miriRex.Locator* UNMGBL = This;
-                if (UNMGBL != null)
+                miriRex.Locator* Native = This;
+                if (Native != null)
                     {
                     // Destruct must precede delete. Reversing the order would run the destructor
                     // on memory that has already been freed.
-                    Module1.LocatorDestruct(UNMGBL);
-                    Module1.delete(UNMGBL);
+                    Module1.LocatorDestruct(Native);
+                    Module1.delete(Native);
                     }
                 }
             // Cleared even for non-owning wrappers, so this instance can never touch the native
@@ -138,10 +138,9 @@ namespace miriRexNET
             // The copy goes into a new, owned Image, so the result stays valid after this Locator
             // is disposed or retrained.
             Image image = new Image();
-            miriRex.Image* target = image.This;
             // PixelTypes.Default is passed unchanged to ImageCopy, so the pixel type of the source
             // is kept.
-            Module1.ImageCopy(Module1.LocatorTemplate(This), target, miriRex.PixelTypes.Default);
+            Module1.ImageCopy(Module1.LocatorTemplate(This), image.This, miriRex.PixelTypes.Default);
             GC.KeepAlive(this);
             return image;
         }
@@ -150,8 +149,7 @@ namespace miriRexNET
         public Image MaskImage()
         {
             Image image = new Image();
-            miriRex.Image* target = image.This;
-            Module1.ImageCopy(Module1.LocatorMask(This), target, miriRex.PixelTypes.Default);
+            Module1.ImageCopy(Module1.LocatorMask(This), image.This, miriRex.PixelTypes.Default);
             GC.KeepAlive(this);
             return image;
         }
@@ -160,8 +158,7 @@ namespace miriRexNET
         public Image SearchMaskImage()
         {
             Image image = new Image();
-            miriRex.Image* target = image.This;
-            Module1.ImageCopy(Module1.LocatorSearchMaskImage(This), target, miriRex.PixelTypes.Default);
+            Module1.ImageCopy(Module1.LocatorSearchMaskImage(This), image.This, miriRex.PixelTypes.Default);
             GC.KeepAlive(this);
             return image;
         }

@@ -75,7 +75,7 @@ namespace miriRexNET
                     // before the object itself, because deleting first would leave that strip
                     // unreachable.
                     Module1.ArcPathStripRelease((miriRex.ArcPathStrip*)((byte*)ArcPath_0 + 16));
-                    Module1.delete((void*)ArcPath_0);
+                    Module1.delete(ArcPath_0);
                 }
             }
             // The pointer is cleared on every path, so a second Dispose, or the finalizer running
@@ -88,7 +88,7 @@ namespace miriRexNET
         {
             miriRex.ArcPath* ArcPath_0;
             miriRex.ArcPath* Constructed_0;
-            bool Pass0_Constructed = false;
+            bool Constructed = false;
             // Allocated is set before the native allocation, so a finalizer running after a failed
             // construction still goes through the release path, where the null pointer check stops
             // it.
@@ -101,14 +101,14 @@ namespace miriRexNET
                 // A null allocation leaves This null instead of calling the constructor on a null
                 // pointer.
                 Constructed_0 = ArcPath_0 != null ? Module1.ArcPathConstruct(ArcPath_0) : null;
-                Pass0_Constructed = true;
+                Constructed = true;
             }
             finally
             {
                 // If the native constructor throws, the raw block is freed here, because This was
                 // never assigned and the dispose path could not find it.
-                if (!Pass0_Constructed)
-                    Module1.delete((void*)ArcPath_0);
+                if (!Constructed)
+                    Module1.delete(ArcPath_0);
             }
             This = Constructed_0;
             // Keeps this wrapper reachable until the native pointer is stored, so the finalizer

@@ -31,7 +31,7 @@ namespace miriRexNET
                     // The strip member lives at byte offset 104 in the 128-byte native Profile and
                     // is released before the object is deleted, the same order ArcPath uses.
                     Module1.ProfileStripRelease((miriRex.ProfileStrip*)((byte*)Profile_0 + 104));
-                    Module1.delete((void*)Profile_0);
+                    Module1.delete(Profile_0);
                 }
             }
             // Clearing This makes a repeated Dispose, or a later finalizer, do nothing.
@@ -43,7 +43,7 @@ namespace miriRexNET
         {
             miriRex.Profile* Profile_0;
             miriRex.Profile* Constructed_0;
-            bool Pass0_Constructed = false;
+            bool Constructed = false;
             // Set before allocation so that the release path applies to this instance; a null This
             // is skipped there.
             Allocated = true;
@@ -55,14 +55,14 @@ namespace miriRexNET
                 // A failed allocation yields a null This, and every later member would then
                 // dereference null.
                 Constructed_0 = Profile_0 != null ? Module1.ProfileConstruct(Profile_0) : null;
-                Pass0_Constructed = true;
+                Constructed = true;
             }
             finally
             {
                 // Frees the raw block only when the native constructor threw, because This was
                 // never set and could not be released later.
-                if (!Pass0_Constructed)
-                    Module1.delete((void*)Profile_0);
+                if (!Constructed)
+                    Module1.delete(Profile_0);
             }
             This = Constructed_0;
             GC.KeepAlive(this);
@@ -630,9 +630,8 @@ namespace miriRexNET
                 // Buffer is a pointer field at offset 120; it becomes invalid after Set, Clear, Read
                 // or Dispose, which may reallocate or free the data.
                 IntPtr Result = new IntPtr(*(void**)((byte*)This + 120));
-                IntPtr Ret = Result;
                 GC.KeepAlive(this);
-                return Ret;
+                return Result;
             }
         }
         /// <summary>Profile sample length, in bytes</summary>

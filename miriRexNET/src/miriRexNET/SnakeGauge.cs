@@ -33,8 +33,7 @@ namespace miriRexNET {
           // The native destructor runs before the raw memory is released; swapping the two would
           // destroy freed memory.
           Module1.ib(this_);
-          void *this_cast=(void *)this_;
-          Module1.delete(this_cast);
+          Module1.delete(this_);
         }
       }
       // Clearing the pointer makes a second Dispose a no-op, because the null test above then
@@ -64,8 +63,7 @@ namespace miriRexNET {
         // Frees the raw block only if the native constructor threw, so a half-built object does
         // not leak.
         if(!ok) {
-          void *New_cast=(void *)New;
-          Module1.delete(New_cast);
+          Module1.delete(New);
         }
       }
       // Keeps the wrapper reachable until the native calls above have returned.
