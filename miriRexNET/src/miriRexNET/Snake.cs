@@ -17,24 +17,24 @@ public unsafe partial class Snake : IDisposable
 		// The Snake native block is 52 bytes; it is constructed in place with the same leak-safe
 		// pattern as Comparator.
 		miriRex.Snake* ptr = (miriRex.Snake*)Module1.@new(52u);
-		bool flag = false;
+		bool Constructed = false;
 		miriRex.Snake* result;
 		try
 		{
 			if (ptr != null)
 			{
 				result = Module1.miriRex_Snake__ctor(ptr);
-				flag = true;
+				Constructed = true;
 			}
 			else
 			{
 				result = null;
-				flag = true;
+				Constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!Constructed)
 			{
 				Module1.delete(ptr);
 			}
@@ -155,7 +155,7 @@ public unsafe partial class Snake : IDisposable
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			// Closed is read-only here and changes only through Close. It is a one-byte flag at
+			// Closed is read-only here and changes only through Close. It is a one-byte Constructed at
 			// offset 12.
 			return *(byte*) ((nint) This + 12) != 0;
 		}
