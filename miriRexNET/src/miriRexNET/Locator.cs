@@ -13,7 +13,7 @@ namespace miriRexNET
     public unsafe class Locator : IDisposable
     {
         /// <summary>
-        /// Native object pointer. It is null after Finalize2, and also when the native allocation
+        /// Native object pointer. It is null after Release, and also when the native allocation
         /// returned null.
         /// </summary>
         public miriRex.Locator* This;
@@ -29,17 +29,17 @@ namespace miriRexNET
         /// pointer.
         /// </summary>
         [Description("Finalizer")]
-        void Finalize2()
+        void Release()
         {
             if (Allocated)
                 {
-                miriRex.Locator* UNMGBL = This;
-                if (UNMGBL != null)
+                miriRex.Locator* Native = This;
+                if (Native != null)
                     {
                     // Destruct must precede delete. Reversing the order would run the destructor
                     // on memory that has already been freed.
-                    Module1.LocatorDestruct(UNMGBL);
-                    Module1.delete(UNMGBL);
+                    Module1.LocatorDestruct(Native);
+                    Module1.delete(Native);
                     }
                 }
             // Cleared even for non-owning wrappers, so this instance can never touch the native
@@ -118,7 +118,7 @@ namespace miriRexNET
             get
             {
                 // Reads the native field directly with no GC.KeepAlive. Finalization cannot free
-                // This here because Finalize2 is reached only through Dispose.
+                // This here because Release is reached only through Dispose.
                 return This->MaxAreaDepths;
             }
         }
@@ -138,10 +138,9 @@ namespace miriRexNET
             // The copy goes into a new, owned Image, so the result stays valid after this Locator
             // is disposed or retrained.
             Image image = new Image();
-            miriRex.Image* target = image.This;
             // PixelTypes.Default is passed unchanged to ImageCopy, so the pixel type of the source
             // is kept.
-            Module1.ImageCopy(Module1.LocatorTemplate(This), target, miriRex.PixelTypes.Default);
+            Module1.ImageCopy(Module1.LocatorTemplate(This), image.This, miriRex.PixelTypes.Default);
             GC.KeepAlive(this);
             return image;
         }
@@ -150,8 +149,7 @@ namespace miriRexNET
         public Image MaskImage()
         {
             Image image = new Image();
-            miriRex.Image* target = image.This;
-            Module1.ImageCopy(Module1.LocatorMask(This), target, miriRex.PixelTypes.Default);
+            Module1.ImageCopy(Module1.LocatorMask(This), image.This, miriRex.PixelTypes.Default);
             GC.KeepAlive(this);
             return image;
         }
@@ -160,8 +158,7 @@ namespace miriRexNET
         public Image SearchMaskImage()
         {
             Image image = new Image();
-            miriRex.Image* target = image.This;
-            Module1.ImageCopy(Module1.LocatorSearchMaskImage(This), target, miriRex.PixelTypes.Default);
+            Module1.ImageCopy(Module1.LocatorSearchMaskImage(This), image.This, miriRex.PixelTypes.Default);
             GC.KeepAlive(this);
             return image;
         }
@@ -505,15 +502,15 @@ namespace miriRexNET
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // Both branches release native memory. Finalize2 touches no other managed objects, so
+            // Both branches release native memory. Release touches no other managed objects, so
             // the disposing flag makes no difference.
             if (disposing)
                 {
-                Finalize2();
+                Release();
                 }
             else
             {
-                Finalize2();
+                Release();
             }
         }
 

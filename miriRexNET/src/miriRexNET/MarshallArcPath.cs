@@ -62,7 +62,7 @@ namespace miriRexNET
 
         /// <summary>Finalizes the <see cref="ArcPath"/> class.</summary>
         [Description("Finalizer")]
-        private unsafe void Dispose1StripCheck()
+        private unsafe void Release()
         {
             // Only an object this wrapper allocated itself is released; a wrapper built over a
             // native pointer it was handed leaves that pointer alive for its real owner.
@@ -75,7 +75,7 @@ namespace miriRexNET
                     // before the object itself, because deleting first would leave that strip
                     // unreachable.
                     Module1.ArcPathStripRelease((miriRex.ArcPathStrip*)((byte*)ArcPath_0 + 16));
-                    Module1.delete((void*)ArcPath_0);
+                    Module1.delete(ArcPath_0);
                 }
             }
             // The pointer is cleared on every path, so a second Dispose, or the finalizer running
@@ -88,7 +88,7 @@ namespace miriRexNET
         {
             miriRex.ArcPath* ArcPath_0;
             miriRex.ArcPath* Constructed_0;
-            bool Pass0_Constructed = false;
+            bool Constructed = false;
             // Allocated is set before the native allocation, so a finalizer running after a failed
             // construction still goes through the release path, where the null pointer check stops
             // it.
@@ -101,14 +101,14 @@ namespace miriRexNET
                 // A null allocation leaves This null instead of calling the constructor on a null
                 // pointer.
                 Constructed_0 = ArcPath_0 != null ? Module1.ArcPathConstruct(ArcPath_0) : null;
-                Pass0_Constructed = true;
+                Constructed = true;
             }
             finally
             {
                 // If the native constructor throws, the raw block is freed here, because This was
                 // never assigned and the dispose path could not find it.
-                if (!Pass0_Constructed)
-                    Module1.delete((void*)ArcPath_0);
+                if (!Constructed)
+                    Module1.delete(ArcPath_0);
             }
             This = Constructed_0;
             // Keeps this wrapper reachable until the native pointer is stored, so the finalizer
@@ -244,21 +244,21 @@ namespace miriRexNET
         /// <summary>Finalizes an instance of the <see cref="ArcPath"/> class.</summary>
         ~ArcPath()
         {
-            Dispose1StripCheck();
+            Release();
         }
         /// <summary>Releases unmanaged and - optionally - managed resources.</summary>
-        /// <param name="A_0">Set <c>True</c> to release managed resources, else only unmanaged ones.</param>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        /// <param name="Disposing">Set <c>True</c> to release managed resources, else only unmanaged ones.</param>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool Disposing)
         {
             // Both branches do the same work, because the only resource held is the native object
             // and no managed members need releasing.
-            if (A_0)
+            if (Disposing)
             {
-                Dispose1StripCheck();
+                Release();
             }
             else
             {
-                Dispose1StripCheck();
+                Release();
             }
         }
         /// <summary>Performs application-defined tasks associated with freeing, releasing, or resetting unmanaged resources.</summary>

@@ -19,7 +19,7 @@ namespace miriRexNET
 
         /// <summary>Finalizes the <see cref="Profile"/> class.</summary>
         [Description("Finalizer")]
-        private unsafe void Dispose1StripCheck()
+        private unsafe void Release()
         {
             // Only objects created by the parameterless constructor are deleted; wrappers over
             // borrowed pointers never free them.
@@ -31,7 +31,7 @@ namespace miriRexNET
                     // The strip member lives at byte offset 104 in the 128-byte native Profile and
                     // is released before the object is deleted, the same order ArcPath uses.
                     Module1.ProfileStripRelease((miriRex.ProfileStrip*)((byte*)Profile_0 + 104));
-                    Module1.delete((void*)Profile_0);
+                    Module1.delete(Profile_0);
                 }
             }
             // Clearing This makes a repeated Dispose, or a later finalizer, do nothing.
@@ -43,7 +43,7 @@ namespace miriRexNET
         {
             miriRex.Profile* Profile_0;
             miriRex.Profile* Constructed_0;
-            bool Pass0_Constructed = false;
+            bool Constructed = false;
             // Set before allocation so that the release path applies to this instance; a null This
             // is skipped there.
             Allocated = true;
@@ -55,14 +55,14 @@ namespace miriRexNET
                 // A failed allocation yields a null This, and every later member would then
                 // dereference null.
                 Constructed_0 = Profile_0 != null ? Module1.ProfileConstruct(Profile_0) : null;
-                Pass0_Constructed = true;
+                Constructed = true;
             }
             finally
             {
                 // Frees the raw block only when the native constructor threw, because This was
                 // never set and could not be released later.
-                if (!Pass0_Constructed)
-                    Module1.delete((void*)Profile_0);
+                if (!Constructed)
+                    Module1.delete(Profile_0);
             }
             This = Constructed_0;
             GC.KeepAlive(this);
@@ -630,9 +630,8 @@ namespace miriRexNET
                 // Buffer is a pointer field at offset 120; it becomes invalid after Set, Clear, Read
                 // or Dispose, which may reallocate or free the data.
                 IntPtr Result = new IntPtr(*(void**)((byte*)This + 120));
-                IntPtr Ret = Result;
                 GC.KeepAlive(this);
-                return Ret;
+                return Result;
             }
         }
         /// <summary>Profile sample length, in bytes</summary>
@@ -949,20 +948,20 @@ namespace miriRexNET
         /// <summary>Finalizes an instance of the <see cref="Profile"/> class.</summary>
         ~Profile()
         {
-            Dispose1StripCheck();
+            Release();
         }
         /// <summary>Releases unmanaged and - optionally - managed resources.</summary>
-        /// <param name="A_0">Set <c>True</c> to release managed resources, else only unmanaged ones.</param>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        /// <param name="Disposing">Set <c>True</c> to release managed resources, else only unmanaged ones.</param>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool Disposing)
         {
             // Both branches release only the native object; there is no managed state to dispose.
-            if (A_0)
+            if (Disposing)
             {
-                Dispose1StripCheck();
+                Release();
             }
             else
             {
-                Dispose1StripCheck();
+                Release();
             }
         }
         /// <summary>Performs application-defined tasks associated with freeing, releasing, or resetting unmanaged resources.</summary>

@@ -24,7 +24,7 @@ namespace miriRexNET {
     public bool Allocated;
  
     [Description("Finalizer")]
-    unsafe void Dispose_() {
+    unsafe void Release() {
       // A wrapper built over a borrowed pointer skips destruction, leaving ownership with whoever
       // supplied it.
       if(Allocated) {
@@ -33,8 +33,7 @@ namespace miriRexNET {
           // The native destructor runs before the raw memory is released; swapping the two would
           // destroy freed memory.
           Module1.ib(this_);
-          void *this_cast=(void *)this_;
-          Module1.delete(this_cast);
+          Module1.delete(this_);
         }
       }
       // Clearing the pointer makes a second Dispose a no-op, because the null test above then
@@ -64,8 +63,7 @@ namespace miriRexNET {
         // Frees the raw block only if the native constructor threw, so a half-built object does
         // not leak.
         if(!ok) {
-          void *New_cast=(void *)New;
-          Module1.delete(New_cast);
+          Module1.delete(New);
         }
       }
       // Keeps the wrapper reachable until the native calls above have returned.
@@ -566,16 +564,16 @@ namespace miriRexNET {
     /// Both branches release native memory, so a finalizer would run the same native teardown, but
     /// no finalizer is declared here.
     /// </summary>
-    protected virtual void Dispose(bool A_0) {
-      if(A_0) {
-        Dispose_();
+    protected virtual void Dispose(bool Disposing) {
+      if(Disposing) {
+        Release();
       } else {
-        Dispose_();
+        Release();
       }
     }
     public void Dispose() {
       Dispose(true); 
-      // Suppression follows the release, so the object stays finalizable if Dispose_ throws.
+      // Suppression follows the release, so the object stays finalizable if Release throws.
       System.GC.SuppressFinalize(this); 
       GC.KeepAlive(this);
     }
