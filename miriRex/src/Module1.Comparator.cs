@@ -238,7 +238,7 @@ namespace miriRexNET {
 				}, DotColor);
 		}
 
-		// Comparator.__DtorDummy
+		// Comparator.Release
 		public static void miriRex_Comparator__dtor(miriRex.Comparator* This) {
 			FreeAligners(This);
 			aon(&This->Reference.Store);

@@ -15,7 +15,7 @@ namespace miriRexNET {
 			return This;
 		}
 
-		// Image.Release, Histogram.Finalizer: frees the pixel store
+		// Image.Release, Histogram.Release: frees the pixel store
 		public static void aon(bi* Store) {
 			delete(Store->Memory);
 			Store->Memory = null;

@@ -43,7 +43,7 @@ namespace miriRexNET {
 			Outline->Closed = true;
 		}
 
-		// Locator.Finalize2
+		// Locator.Release
 		public static void LocatorDestruct(miriRex.Locator* This) {
 			aon(&This->Template.Store);
 			aon(&This->Mask.Store);

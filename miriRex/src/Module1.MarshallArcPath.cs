@@ -63,7 +63,7 @@ namespace miriRexNET {
 			return (miriRex.DraggingHandles)This->Handle;
 		}
 
-		// ArcPath.Dispose1StripCheck: frees the sites
+		// ArcPath.Release: frees the sites
 		public static void ArcPathStripRelease(miriRex.ArcPathStrip* Strip) => FreeState(&Strip->State);
 
 		static List<ArcSite> ArcSites(miriRex.ArcPath* This) => State<List<ArcSite>>(&This->Strip.State);

@@ -12,7 +12,7 @@ namespace miriRexNET {
 			return This;
 		}
 
-		// Path.Finalizer: frees the sites
+		// Path.Release: frees the sites
 		public static void mp(void* Handles) {
 			delete(*(void**)Handles);
 			*(void**)Handles = null;

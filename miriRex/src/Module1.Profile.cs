@@ -13,7 +13,7 @@ namespace miriRexNET {
 			return This;
 		}
 
-		// Profile.Dispose1StripCheck: frees the samples
+		// Profile.Release: frees the samples
 		public static void ProfileStripRelease(miriRex.ProfileStrip* Strip) {
 			var P = (miriRex.Profile*)((byte*)Strip - 104);
 			aon(&P->Components);

@@ -144,7 +144,7 @@ namespace miriRexNET {
 			return true;
 		}
 
-		// Snake.__DtorDummy
+		// Snake.Release
 		public static void miriRex_Snake__dtor(miriRex.Snake* This) => FreeState(&This->State);
 
 		// Snake.HitHandle: the vertex within reach of the cursor (device coordinates), else the curve

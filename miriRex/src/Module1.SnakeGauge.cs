@@ -167,7 +167,7 @@ namespace miriRexNET {
 		// SnakeGauge.PreciseDrawing
 		public static bool fm;
 
-		// SnakeGauge.Dispose_
+		// SnakeGauge.Release
 		public static void ib(miriRex.SnakeGauge* This) => miriRex_Snake__dtor((miriRex.Snake*)This);
 
 		// The edges found, joined along the axis; the profiles, crosses on the edges, dots on the anomalies
