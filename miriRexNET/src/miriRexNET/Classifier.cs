@@ -109,9 +109,9 @@ namespace miriRexNET
         [Description("Image pixel data type")]
         unsafe public PixelTypes Type(int FeatureColumn)
         {
-            PixelTypes __unused__ = (PixelTypes)Module1.Classifier_Type(This, FeatureColumn);
+            PixelTypes result = (PixelTypes)Module1.Classifier_Type(This, FeatureColumn);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Get the name of a feature")]
@@ -119,9 +119,9 @@ namespace miriRexNET
         {
             // The native name is copied into a managed string right away, so the result does not
             // depend on the native buffer after the call.
-            string __unused__ = new string(Module1.Classifier_Name(This, FeatureColumn));
+            string result = new string(Module1.Classifier_Name(This, FeatureColumn));
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Removes all feature columns")]
@@ -157,9 +157,9 @@ namespace miriRexNET
         unsafe public bool BoolValue(int FeatureColumn, int SampleRow)
         {
             // Any nonzero byte reads as true, matching the one-byte native bool.
-            bool __unused__ = *(byte*)Module1.Classifier_BoolValue(This, FeatureColumn, SampleRow) != 0;
+            bool result = *(byte*)Module1.Classifier_BoolValue(This, FeatureColumn, SampleRow) != 0;
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Accessor to a feature of type Gray")]
@@ -172,9 +172,9 @@ namespace miriRexNET
         [Description("Accessor to a feature of type Gray")]
         unsafe public byte GrayValue(int FeatureColumn, int SampleRow)
         {
-            byte __unused__ = *Module1.Classifier_GrayValue(This, FeatureColumn, SampleRow);
+            byte result = *Module1.Classifier_GrayValue(This, FeatureColumn, SampleRow);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Accessor to a feature of type Gray16")]
@@ -189,9 +189,9 @@ namespace miriRexNET
         {
             // Reinterprets the stored unsigned value as signed, so values above 32767 come back
             // negative; for example, 40000 reads as -25536.
-            short __unused__ = (short)(*Module1.Classifier_Gray16Value(This, FeatureColumn, SampleRow));
+            short result = (short)(*Module1.Classifier_Gray16Value(This, FeatureColumn, SampleRow));
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Accessor to an integer feature")]
@@ -204,9 +204,9 @@ namespace miriRexNET
         [Description("Accessor to an integer feature")]
         unsafe public int IntValue(int FeatureColumn, int SampleRow)
         {
-            int __unused__ = *Module1.Classifier_IntValue(This, FeatureColumn, SampleRow);
+            int result = *Module1.Classifier_IntValue(This, FeatureColumn, SampleRow);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Accessor to a single precision feature")]
@@ -219,9 +219,9 @@ namespace miriRexNET
         [Description("Accessor to a single precision feature")]
         unsafe public float FloatValue(int FeatureColumn, int SampleRow)
         {
-            float __unused__ = *Module1.Classifier_FloatValue(This, FeatureColumn, SampleRow);
+            float result = *Module1.Classifier_FloatValue(This, FeatureColumn, SampleRow);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Accessor to a double precision feature")]
@@ -234,25 +234,25 @@ namespace miriRexNET
         [Description("Accessor to a double precision feature")]
         unsafe public double DbleValue(int FeatureColumn, int SampleRow)
         {
-            double __unused__ = *Module1.Classifier_DbleValue(This, FeatureColumn, SampleRow);
+            double result = *Module1.Classifier_DbleValue(This, FeatureColumn, SampleRow);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Compute the center of cluster, obtained as the average of feature values")]
         unsafe public double ClusterCenter(int ClassLabel, int FeatureIndex)
         {
-            double __unused__ = Module1.Classifier_ClusterCenter(This, ClassLabel, FeatureIndex);
+            double result = Module1.Classifier_ClusterCenter(This, ClassLabel, FeatureIndex);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Compute the variance or covariance in a cluster")]
         unsafe public double ClusterCovariance(int ClassLabel, int FeatureIndex, int FeatureIndexB)
         {
-            double __unused__ = Module1.Classifier_ClusterCovariance(This, ClassLabel, FeatureIndex, FeatureIndexB);
+            double result = Module1.Classifier_ClusterCovariance(This, ClassLabel, FeatureIndex, FeatureIndexB);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Way to compute the distance between the samples, as defined by enum Metrics")]
@@ -291,25 +291,25 @@ namespace miriRexNET
         [Description("Distance between to class centers")]
         unsafe public double InterDistance(int ClassLabel, int ClassLabelB)
         {
-            double __unused__ = Module1.Classifier_InterDistance(This, ClassLabel, ClassLabelB);
+            double result = Module1.Classifier_InterDistance(This, ClassLabel, ClassLabelB);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Evaluates the performance of a training by counting the correct classifications in a validation set, using the nearest cluster method")]
         unsafe public int CrossValidateClusters(int SampleRow, int NumSamples)
         {
-            int __unused__ = Module1.Classifier_CrossValidateClusters(This, SampleRow, NumSamples);
+            int result = Module1.Classifier_CrossValidateClusters(This, SampleRow, NumSamples);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Evaluates the performance of a training by counting the correct classifications in a validation set, using the K-nearest neighbors method")]
         unsafe public int CrossValidateNeighbors(int K, int SampleRow, int NumSamples)
         {
-            int __unused__ = Module1.Classifier_CrossValidateNeighbors(This, K, SampleRow, NumSamples);
+            int result = Module1.Classifier_CrossValidateNeighbors(This, K, SampleRow, NumSamples);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Loads the trained feature description and sample values to initialize the classifier from a file (UNICODE path and name)")]

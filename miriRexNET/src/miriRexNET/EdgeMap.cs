@@ -117,11 +117,11 @@ namespace miriRexNET
         [Description("Turn a pixel representation to a linked representation of the edge map")]
         unsafe public int Follow(int Noise, int MinAverageGray, int MinLength, Image Src, GradientTypes Type)
         {
-            int __unused__ = Module1.EdgeMap_Follow(This, Noise, MinAverageGray, MinLength, Src.This, (miriRex.GradientTypes)Type);
+            int result = Module1.EdgeMap_Follow(This, Noise, MinAverageGray, MinLength, Src.This, (miriRex.GradientTypes)Type);
             // Without this, the wrapper could be collected once This has been read, and the
             // finalizer could free the native object while the call still runs.
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Detect edges as isocurves of the high-pass filtered image")]
@@ -134,9 +134,9 @@ namespace miriRexNET
         [Description("Turn a pixel representation to a vector representation of the edge map")]
         unsafe public int Vectorize(int Noise, int MinAverageGray, int MinLength, Image Src, [MarshalAs(UnmanagedType.U1)] bool Curved, double Deviation, GradientTypes Type)
         {
-            int __unused__ = Module1.EdgeMap_Vectorize(This, Noise, MinAverageGray, MinLength, Src.This, Curved, Deviation, (miriRex.GradientTypes)Type);
+            int result = Module1.EdgeMap_Vectorize(This, Noise, MinAverageGray, MinLength, Src.This, Curved, Deviation, (miriRex.GradientTypes)Type);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Number of distinct paths in the vectorized map")]
@@ -167,9 +167,9 @@ namespace miriRexNET
         [Description("Number of distinct edge pixels in the specified path")]
         unsafe public int NumVertexes(int PathIndex)
         {
-            int __unused__ = Module1.EdgeMap_NumVertexes(This, PathIndex);
+            int result = Module1.EdgeMap_NumVertexes(This, PathIndex);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Returns a single edge path, given its index")]
@@ -182,9 +182,9 @@ namespace miriRexNET
         [Description("Number of distinct arcs in the specified path")]
         unsafe public int NumArcs(int PathIndex)
         {
-            int __unused__ = Module1.EdgeMap_NumArcs(This, PathIndex);
+            int result = Module1.EdgeMap_NumArcs(This, PathIndex);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         /// <summary>

@@ -233,26 +233,26 @@ namespace miriRexNET
         {
             // The Calibrator is passed through its native pointer, so it must not have been
             // disposed.
-            bool __unused__ = Module1.EdgePoint_Detect(This, Src.This, Calibrator.This);
+            bool result = Module1.EdgePoint_Detect(This, Src.This, Calibrator.This);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Detects the edge points along the probe in the given image")]
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe public bool Detect(Image Src)
         {
-            bool __unused__ = Module1.EdgePoint_Detect_Image_(This, Src.This);
+            bool result = Module1.EdgePoint_Detect_Image_(This, Src.This);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Number of detected edge points")]
         unsafe public int NumPoints(Polarities Polarity)
         {
-            int __unused__ = Module1.EdgePoint_NumPoints(This, (miriRex.Polarities)Polarity);
+            int result = Module1.EdgePoint_NumPoints(This, (miriRex.Polarities)Polarity);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Load the edge point parameters from a file (ASCII or UNICODE path and name)")]
@@ -343,9 +343,9 @@ namespace miriRexNET
         [Description("Identity of the handle under the cursor")]
         unsafe public DraggingHandles HitHandle(int CursorX, int CursorY)
         {
-            DraggingHandles __unused__ = (DraggingHandles)Module1.EdgePoint_HitHandle(This, CursorX, CursorY);
+            DraggingHandles result = (DraggingHandles)Module1.EdgePoint_HitHandle(This, CursorX, CursorY);
             GC.KeepAlive(this);
-            return __unused__;
+            return result;
         }
 
         [Description("Identity of the last hit handle")]
@@ -355,9 +355,9 @@ namespace miriRexNET
             {
                 // Reads the last hit handle at offset 80, which is set by earlier calls to
                 // HitHandle.
-                DraggingHandles __unused__ = (DraggingHandles)(*(int*)((byte*)This + 80));
+                DraggingHandles result = (DraggingHandles)(*(int*)((byte*)This + 80));
                 GC.KeepAlive(this);
-                return __unused__;
+                return result;
             }
         }
 
@@ -366,9 +366,9 @@ namespace miriRexNET
         {
             get
             {
-                int __unused__ = Module1.EdgePoint_HandleOctant_get_(This);
+                int result = Module1.EdgePoint_HandleOctant_get_(This);
                 GC.KeepAlive(this);
-                return __unused__;
+                return result;
             }
         }
 
