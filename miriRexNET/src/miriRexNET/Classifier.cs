@@ -28,7 +28,7 @@ namespace miriRexNET
                     // The native object is disposed first and its memory is then released
                     // separately, which pairs with the raw @new in the constructor.
                     Module1.Classifier_Dispose(This_);
-                    Module1.delete((void*)This_);
+                    Module1.delete(This_);
                 }
             }
             // Nulling the pointer makes repeated Free calls harmless.
@@ -62,7 +62,7 @@ namespace miriRexNET
                 {
                     // Releases the raw block when native construction fails, so the constructor
                     // leaks nothing before it rethrows.
-                    Module1.delete((void*)Address_);
+                    Module1.delete(Address_);
                     throw;
                 }
             }

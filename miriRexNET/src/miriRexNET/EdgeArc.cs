@@ -43,7 +43,7 @@ namespace miriRexNET
 				{
 					// The native teardown call runs before the raw memory is handed back.
 					miriRexNET.Module1.hj(native);
-					miriRexNET.Module1.delete((void*)native);
+					miriRexNET.Module1.delete(native);
 				}
 			}
 			// Clearing the pointer makes repeated Release calls harmless no-ops.
@@ -80,7 +80,7 @@ namespace miriRexNET
 			{
 				if (!constructed)
 				{
-					miriRexNET.Module1.delete((void*)tmp);
+					miriRexNET.Module1.delete(tmp);
 				}
 			}
 			// Keeps this wrapper reachable until construction is done, so the finalizer cannot run

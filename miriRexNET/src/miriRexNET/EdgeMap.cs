@@ -72,7 +72,7 @@ namespace miriRexNET
                 {
                     // If the native constructor throws, the raw block is freed here so that it
                     // does not leak, and the exception is rethrown.
-                    Module1.delete((void*)Address_);
+                    Module1.delete(Address_);
                     throw;
                 }
             }

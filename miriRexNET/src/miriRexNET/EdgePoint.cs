@@ -63,7 +63,7 @@ namespace miriRexNET
                 {
                     // On failure the raw block goes back to the native heap before the exception
                     // is rethrown.
-                    Module1.delete((void*)Address_);
+                    Module1.delete(Address_);
                     throw;
                 }
             }

@@ -27,8 +27,7 @@ namespace miriRexNET {
         if(this_!=null) {
           // The native destructor runs before the memory is freed; the order matters.
           Module1.ads(this_);
-          void *this_cast=(void *)this_;
-          Module1.delete(this_cast);
+          Module1.delete(this_);
         }
       }
       // Clearing the pointer makes repeated Dispose calls harmless.
@@ -55,8 +54,7 @@ namespace miriRexNET {
       } finally {
         // Frees the raw block only when the native constructor threw.
         if(!ok) {
-          void *New_cast=(void *)New;
-          Module1.delete(New_cast);
+          Module1.delete(New);
         }
       }
       GC.KeepAlive(this);
