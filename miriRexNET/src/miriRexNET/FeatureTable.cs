@@ -21,7 +21,7 @@ namespace miriRexNET {
 			Allocated = true;
 			// Allocates 48 raw bytes and constructs the table in place with wo. The raw block is
 			// freed if wo throws.
-			miriRex.FeatureTable* miriRexFeatureTable = (miriRex.FeatureTable* )Module1.@new ((uint )(48));
+			miriRex.FeatureTable* miriRexFeatureTable = (miriRex.FeatureTable* )Module1.@new (48);
 			bool constructed = false;
 			try {
 				This = miriRexFeatureTable != null ? Module1.wo (miriRexFeatureTable) : null;
@@ -51,36 +51,34 @@ namespace miriRexNET {
 		[DescriptionAttribute("Add room for a new numerical feature of a discrete type")]
 		public int AppendIntFeature () {
 			// Returns the value that wr produces. Later feature calls take a FeatureIndex.
-			int mVizint = Module1.wr (This);
+			int result = Module1.wr (This);
 			GC.KeepAlive (this);
-			return mVizint;
+			return result;
 		}
 		[DescriptionAttribute("Add room for a new numerical feature of a continuous type")]
 		public int AppendFloatFeature () {
-			int mVizint = Module1.ws (This);
+			int result = Module1.ws (This);
 			GC.KeepAlive (this);
-			return mVizint;
+			return result;
 		}
 		[DescriptionAttribute("Add room for a new object")]
 		public int AppendSample () {
-			int mVizint = Module1.wt (This);
+			int result = Module1.wt (This);
 			GC.KeepAlive (this);
-			return mVizint;
+			return result;
 		}
 		[DescriptionAttribute("The number of different features that are stored")]
 		public int NumFeatures {
 			get {
 				// Counts are read straight from the native object: features at offset 0, samples
 				// at offset 4 and selected samples at offset 8.
-				int miriRexGet = *((int* )This);
-				return miriRexGet;
+				return *((int* )This);
 			}
 		}
 		[DescriptionAttribute("The number of different objects that are stored")]
 		public int NumSamples {
 			get {
-				int miriRexGet = *((int* )(unchecked((byte* )This + 4)));
-				return miriRexGet;
+				return *((int* )(unchecked((byte* )This + 4)));
 			}
 		}
 		[DescriptionAttribute("Get the type of a numerical features, i.e. a discrete or a continuous value")]
@@ -90,9 +88,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Get the type of a numerical features, i.e. a discrete or a continuous value")]
 		public PixelTypes Type (int FeatureIndex) {
-			PixelTypes mViztmp = (PixelTypes )(*((int* )(Module1.wu (This, FeatureIndex))));
+			PixelTypes result = (PixelTypes )(*((int* )(Module1.wu (This, FeatureIndex))));
 			GC.KeepAlive (this);
-			return mViztmp;
+			return result;
 		}
 		[DescriptionAttribute("Get the value of a discrete object feature")]
 		public void IntFeature (BlobSelection SampleIndex, int FeatureIndex, int Set) {
@@ -101,9 +99,9 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Get the value of a discrete object feature")]
 		public int IntFeature (BlobSelection SampleIndex, int FeatureIndex) {
-			int mVizint = *(Module1.wv (This, (int )SampleIndex, FeatureIndex));
+			int result = *(Module1.wv (This, (int )SampleIndex, FeatureIndex));
 			GC.KeepAlive (this);
-			return mVizint;
+			return result;
 		}
 		[DescriptionAttribute("Get the value of a continuous feature value")]
 		public void FloatFeature (BlobSelection SampleIndex, int FeatureIndex, float Set) {
@@ -112,16 +110,16 @@ namespace miriRexNET {
 		}
 		[DescriptionAttribute("Get the value of a continuous feature value")]
 		public float FloatFeature (BlobSelection SampleIndex, int FeatureIndex) {
-			float mVizfloat = *(Module1.ww (This, (int )SampleIndex, FeatureIndex));
+			float result = *(Module1.ww (This, (int )SampleIndex, FeatureIndex));
 			GC.KeepAlive (this);
-			return mVizfloat;
+			return result;
 		}
 		[DescriptionAttribute("Test the selection state of an object")]
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool IsSelected (BlobSelection SampleIndex) {
-			bool mVizbool = Module1.wx (This, (int )SampleIndex);
+			bool result = Module1.wx (This, (int )SampleIndex);
 			GC.KeepAlive (this);
-			return mVizbool;
+			return result;
 		}
 		[DescriptionAttribute("Change the selection state of the given object")]
 		public void SampleSelect (BlobSelection SampleIndex, SelectionMode Mode) {
@@ -145,17 +143,16 @@ namespace miriRexNET {
 			get {
 				// The selected count lives at native offset 8 and can only be as current as the
 				// native selection calls keep it.
-				int miriRexGet = *((int* )(unchecked((byte* )This + 8)));
-				return miriRexGet;
+				return *((int* )(unchecked((byte* )This + 8)));
 			}
 		}
 		[DescriptionAttribute("Finds the first sample in the sorted order (smallest or largest value)")]
 		public int SamplesFirst (int FeatureIndex, [MarshalAs(UnmanagedType.U1)] bool Increasing) {
 			// The xa result is returned as is. With Increasing set, the first sample has the
 			// smallest value.
-			int mVizint = Module1.xa (This, FeatureIndex, Increasing);
+			int result = Module1.xa (This, FeatureIndex, Increasing);
 			GC.KeepAlive (this);
-			return mVizint;
+			return result;
 		}
 		[DescriptionAttribute("Sorts the objects according to a specified feature value")]
 		public void SamplesSort (int FeatureIndex, [MarshalAs(UnmanagedType.U1)] bool Increasing) {
