@@ -13,9 +13,9 @@ namespace miriRexNET
 		[DllImport("miriRex32.dll", EntryPoint="??1Code1DReader@@QAE@XZ", ExactSpelling=true, CallingConvention=CallingConvention.ThisCall)]
 		private static extern void NativeDestruct(miriRex.Code1DReader* This); 
 		[DllImport("miriRex32.dll", EntryPoint="?Delete@@YAXPAX@Z", ExactSpelling=true, CallingConvention=CallingConvention.Cdecl)]
-		private static extern void NativeDelete(void* A_0); 
+		private static extern void NativeDelete(void* Memory); 
 		[DllImport("miriRex32.dll", EntryPoint="?New@@YAPAXI@Z", ExactSpelling=true, CallingConvention=CallingConvention.Cdecl)]
-		private static extern void* NativeNew(uint A_0); 
+		private static extern void* NativeNew(uint Size); 
 		[DllImport("miriRex32.dll", EntryPoint="??0Code1DReader@@QAE@XZ", ExactSpelling=true, CallingConvention=CallingConvention.ThisCall)]
 		private static extern miriRex.Code1DReader* NativeConstruct(miriRex.Code1DReader* This); 
 		[DllImport("miriRex32.dll", EntryPoint="?Decode@Code1DReader@@QAE_NPAVImage@@@Z", ExactSpelling=true, CallingConvention=CallingConvention.ThisCall)]
@@ -62,8 +62,8 @@ namespace miriRexNET
 				{
 					// The destructor must run before the memory is released. Reversing the two
 					// calls would run the destructor on freed memory.
-					NativeDestruct((miriRex.Code1DReader*)This); 
-					NativeDelete((miriRex.Code1DReader*)This); 
+					NativeDestruct(This); 
+					NativeDelete(This); 
 				}
 			}
 			// Clearing the pointer makes a second call a no-op, so disposing more than once does
@@ -78,20 +78,20 @@ namespace miriRexNET
 			// The native object is created in two steps: raw memory of a fixed size is allocated
 			// here, then the native constructor runs on it. 110944 is the byte size the native
 			// layout needs. Every offset used by the properties below lies inside that block.
-			miriRex.Code1DReader* _A_1=(miriRex.Code1DReader*)NativeNew(110944u);
+			miriRex.Code1DReader* memory=(miriRex.Code1DReader*)NativeNew(110944u);
 			try
 			{
 				// If allocation returns null, This stays zero and no constructor runs. Any later
 				// member access then dereferences a null pointer.
-				if(_A_1!=(miriRex.Code1DReader*)0)
-				    This=(miriRex.Code1DReader*)NativeConstruct((miriRex.Code1DReader*)_A_1);
+				if(memory!=(miriRex.Code1DReader*)0)
+				    This=NativeConstruct(memory);
 				else
 				    This=(miriRex.Code1DReader*)0;
 			}
 			catch
 			{
 				This=(miriRex.Code1DReader*)0;
-				NativeDelete(_A_1); 
+				NativeDelete(memory); 
 				throw;
 			}
 			// Keeps this wrapper reachable until the native pointer has been stored.
@@ -119,10 +119,10 @@ namespace miriRexNET
 		{
 			// Src must not be null. Its native pointer is read before the call. After a successful
 			// decode, NumDecoded and the result properties describe the selected symbol.
-			bool _A_1=NativeDecode((miriRex.Code1DReader*)This, (miriRex.Image*)Src.This);
+			bool decoded=NativeDecode(This, Src.This);
 			// Keeps the wrapper, and so its native object, alive until the native call returns.
 			GC.KeepAlive(this);
-			return _A_1;
+			return decoded;
 		}
 		
 		/// <summary>
@@ -364,14 +364,14 @@ namespace miriRexNET
 		[Description("Select a symbol to read the associated results; by default the best read is selected")]
 		public void Choose(int DecodedIndex, Image Src)
 		{
-			NativeChoose((miriRex.Code1DReader*)This, DecodedIndex, (miriRex.Image*)Src.This);
+			NativeChoose(This, DecodedIndex, Src.This);
 			GC.KeepAlive(this);
 		}
 		
 		[Description("Select a symbol to read the associated results; by default the best read is selected")]
 		public void Choose(int DecodedIndex)
 		{
-			NativeChoose((miriRex.Code1DReader*)This, DecodedIndex);
+			NativeChoose(This, DecodedIndex);
 			GC.KeepAlive(this);
 		}
 		
@@ -381,7 +381,7 @@ namespace miriRexNET
 			// The native field at offset 52 is a 4-byte pointer, as on x86, to a zero-terminated
 			// byte string. The string constructor copies the characters, so the returned value
 			// stays valid after the next Decode.
-			get{string _A_1=new string(*(sbyte**)((IntPtr)This+52));GC.KeepAlive(this);return _A_1;}
+			get{string text=new string(*(sbyte**)((IntPtr)This+52));GC.KeepAlive(this);return text;}
 		}
 		
 		[Description("Barcode content returned as an string of UNICODE characters")]
@@ -389,7 +389,7 @@ namespace miriRexNET
 		{
 			// Offset 56 holds a pointer to a zero-terminated UTF-16 string. It is copied the same
 			// way as the ASCII form.
-			get{string _A_1=new string(*(char**)((IntPtr)This+56));GC.KeepAlive(this);return _A_1;}
+			get{string text=new string(*(char**)((IntPtr)This+56));GC.KeepAlive(this);return text;}
 		}
 		
 		[Description("The type of the symbol that was decoded")]
@@ -397,7 +397,7 @@ namespace miriRexNET
 		{
 			// The raw int is cast without range checking, so an unknown native value yields an
 			// undefined enum member.
-			get{Symbologies _A_1=(Symbologies)(*(int*)((IntPtr)This+60));GC.KeepAlive(this);return _A_1;}
+			get{Symbologies symbology=(Symbologies)(*(int*)((IntPtr)This+60));GC.KeepAlive(this);return symbology;}
 		}
 		
 		[Description("Indicates if the decoded string has a valid checksum; only meaningful when the checksum is optional (Code2of5 and Code39)")]
@@ -431,8 +431,7 @@ namespace miriRexNET
 		[Description("Converts a GS1 barcode/2D code content to the Application Identifiers format")]
 		public static int ExpandGS1(sbyte* In, sbyte* Out, int OutLength, [MarshalAs(UnmanagedType.U1)] bool Verbose)
 		{
-			int _A_1=NativeExpandGS1(In, Out, OutLength, Verbose);
-			return _A_1;
+			return NativeExpandGS1(In, Out, OutLength, Verbose);
 		}
 		
 		/// <summary>
@@ -467,29 +466,29 @@ namespace miriRexNET
 		{
 			// The pointers at offsets 72 and 76 follow the grade fields. Each string holds one
 			// grade per profile, in the order given.
-			get{string _A_1=new string(*(sbyte**)((IntPtr)This+72));GC.KeepAlive(this);return _A_1;}
+			get{string text=new string(*(sbyte**)((IntPtr)This+72));GC.KeepAlive(this);return text;}
 		}
 		
 		[Description("UNICODE per profile quality gradings, in the order: Scan, Minimum Reflectance, Edge Determination, Symbol Contrast, Edge Contrast, Modulation, Defects, Decode, Decodability, Quiet Zone")]
 		public string UnicodeProfileGrades
 		{
-			get{string _A_1=new string(*(char**)((IntPtr)This+76));GC.KeepAlive(this);return _A_1;}
+			get{string text=new string(*(char**)((IntPtr)This+76));GC.KeepAlive(this);return text;}
 		}
 		
 		[Description("Save the barcode reader parameters to a file (ASCII or UNICODE path and name)")]
 		public void Read(string PathName)
 		{
-			char* _A_1;
+			char* path;
 			// The managed path is copied to unmanaged UTF-16 memory for the wide-character native
 			// overload. It is released right after the call.
-			_A_1=(char*)Marshal.StringToHGlobalUni(PathName).ToPointer();
+			path=(char*)Marshal.StringToHGlobalUni(PathName).ToPointer();
 			try
 			{
-				NativeRead((miriRex.Code1DReader*)This, _A_1);
+				NativeRead(This, path);
 			}
 			finally
 			{
-				Marshal.FreeHGlobal((IntPtr)_A_1);
+				Marshal.FreeHGlobal((IntPtr)path);
 			}
 			GC.KeepAlive(this);
 		}
@@ -497,22 +496,22 @@ namespace miriRexNET
 		[Description("Save the barcode reader parameters to a file (ASCII or UNICODE path and name)")]
 		public void Read(sbyte* PathName)
 		{
-			NativeRead((miriRex.Code1DReader*)This, PathName);
+			NativeRead(This, PathName);
 			GC.KeepAlive(this);
 		}
 		
 		[Description("Save the barcode reader parameters to a file (ASCII or UNICODE path and name)")]
 		public void Write(string PathName)
 		{
-			char* _A_1;
-			_A_1=(char*)Marshal.StringToHGlobalUni(PathName).ToPointer();
+			char* path;
+			path=(char*)Marshal.StringToHGlobalUni(PathName).ToPointer();
 			try
 			{
-				NativeWrite((miriRex.Code1DReader*)This, _A_1);
+				NativeWrite(This, path);
 			}
 			finally
 			{
-				Marshal.FreeHGlobal((IntPtr)_A_1);
+				Marshal.FreeHGlobal((IntPtr)path);
 			}
 			GC.KeepAlive(this);
 		}
@@ -520,7 +519,7 @@ namespace miriRexNET
 		[Description("Save the barcode reader parameters to a file (ASCII or UNICODE path and name)")]
 		public void Write(sbyte* PathName)
 		{
-			NativeWrite((miriRex.Code1DReader*)This, PathName);
+			NativeWrite(This, PathName);
 			GC.KeepAlive(this);
 		}
 		
@@ -531,7 +530,7 @@ namespace miriRexNET
 		[Description("Learn the colors of the bars to be verified")]
 		public void ColorTrain(Image Src)
 		{
-			NativeColorTrain((miriRex.Code1DReader*)This, (miriRex.Image*)Src.This);
+			NativeColorTrain(This, Src.This);
 			GC.KeepAlive(this);
 		}
 		
@@ -562,7 +561,7 @@ namespace miriRexNET
 		[Description("Draws the barcode that was decoded")]
 		public void Draw([MarshalAs(UnmanagedType.U1)] bool Text, [MarshalAs(UnmanagedType.U1)] bool Type, [MarshalAs(UnmanagedType.U1)] bool All, [MarshalAs(UnmanagedType.U1)] bool HighlightCurrent)
 		{
-			NativeDraw((miriRex.Code1DReader*)This, Text, Type, All, HighlightCurrent);
+			NativeDraw(This, Text, Type, All, HighlightCurrent);
 			GC.KeepAlive(this);
 		}
 		
@@ -603,16 +602,16 @@ namespace miriRexNET
 		[Description("Forget the colors of the bars to be verified")]
 		public void ColorReset()
 		{
-			NativeColorReset((miriRex.Code1DReader*)This); 
+			NativeColorReset(This); 
 			GC.KeepAlive(this);
 		}
 		#region IDisposable implementation
 		/// <summary>
 		/// Both branches release the native object through the same path.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if(A_0)
+			if(disposing)
 			{
 				Finalizer();
 			}
