@@ -31,7 +31,7 @@ namespace miriRexNET {
       Allocated = true;
       // Raw storage comes from the native allocator with the full block size, and yq then
       // initializes it in place.
-      var This_ = (miriRex.Code2DReader*)miriRex.Module1.@new((uint)519408);
+      var This_ = (miriRex.Code2DReader*)miriRex.Module1.@new(519408);
       // The flag is set only after yq returns. If yq throws, the finally block releases the raw
       // storage so it is not leaked.
       var Constructed_ = false;
@@ -339,8 +339,7 @@ namespace miriRexNET {
     public unsafe float CellSize {
       get {
         // Float slot 19 is byte 76, right before the two flags at bytes 80 and 81.
-        var CellSize_ = ((float*)(This))[19];
-        return CellSize_;
+        return ((float*)(This))[19];
       }
     }
 
@@ -399,15 +398,13 @@ namespace miriRexNET {
     [Description("Converts a GS1 barcode/2D code content to the Application Identifiers format")]
     public unsafe static int ExpandGS1(sbyte* In, sbyte* Out, int OutLength, [MarshalAs(UnmanagedType.U1)] bool Verbose) {
       // Works on caller-owned native buffers. OutLength is passed through as the capacity of Out.
-      var ExpandGS1_ = miriRex.Module1.yw(In, Out, OutLength, Verbose);
-      return ExpandGS1_;
+      return miriRex.Module1.yw(In, Out, OutLength, Verbose);
     }
 
     [Description("Converts a 2D code content to the MIL-STD-130 format")]
     public unsafe static int ExpandMIL(sbyte* In, sbyte* Out, int OutLen, [MarshalAs(UnmanagedType.U1)] bool Verbose) {
       // Same contract as ExpandGS1. OutLen is passed through as the capacity of Out.
-      var ExpandMIL_ = miriRex.Module1.yx(In, Out, OutLen, Verbose);
-      return ExpandMIL_;
+      return miriRex.Module1.yx(In, Out, OutLen, Verbose);
     }
 
     [Description("When true, activates computation of the Quality Indicators")]
@@ -445,56 +442,49 @@ namespace miriRexNET {
     public unsafe float SymbolContrast {
       get {
         // Float slots 29 to 35 (bytes 116 to 143) hold the numeric quality indicators.
-        var SymbolContrast_ = ((float*)(This))[29];
-        return SymbolContrast_;
+        return ((float*)(This))[29];
       }
     }
 
     [Description("Numerical assessment of local losses of contrast")]
     public unsafe float ContrastUniformity {
       get {
-        var ContrastUniformity_ = ((float*)(This))[30];
-        return ContrastUniformity_;
+        return ((float*)(This))[30];
       }
     }
 
     [Description("Numerical assessment of geometric isotropy")]
     public unsafe float AxialNonUniformity {
       get {
-        var AxialNonUniformity_ = ((float*)(This))[31];
-        return AxialNonUniformity_;
+        return ((float*)(This))[31];
       }
     }
 
     [Description("Numerical assessment of geometric distortion")]
     public unsafe float GridNonUniformity {
       get {
-        var GridNonUniformity_ = ((float*)(This))[32];
-        return GridNonUniformity_;
+        return ((float*)(This))[32];
       }
     }
 
     [Description("Numerical assessment of error-freeness")]
     public unsafe float UnusedError {
       get {
-        var UnusedError_ = ((float*)(This))[33];
-        return UnusedError_;
+        return ((float*)(This))[33];
       }
     }
 
     [Description("Numerical assessment of the cell filling in the horizontal direction")]
     public unsafe float PrintGrowthHorizontal {
       get {
-        var PrintGrowthHorizontal_ = ((float*)(This))[34];
-        return PrintGrowthHorizontal_;
+        return ((float*)(This))[34];
       }
     }
 
     [Description("Numerical assessment of the cell filling in the vertical direction")]
     public unsafe float PrintGrowthVertical {
       get {
-        var PrintGrowthVertical_ = ((float*)(This))[35];
-        return PrintGrowthVertical_;
+        return ((float*)(This))[35];
       }
     }
 
