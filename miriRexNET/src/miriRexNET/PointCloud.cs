@@ -20,7 +20,7 @@ namespace miriRexNET {
     }
 
     [Description("Finalizer")]
-    unsafe void Dispose_() {
+    unsafe void Release() {
       // Only self-allocated clouds are destroyed here; borrowed pointers stay with their supplier.
       if(Allocated) {
         miriRex.PointCloud *this_=This;
@@ -97,17 +97,15 @@ namespace miriRexNET {
     [Description("Total number of faces currently selected")]
     unsafe public int NumSelectedFaces {
       get {
-        miriRex.PointCloud *that=This;
         // Face counts are ints at offsets 40 and 44, read directly without a native call.
-        return *((int *)((byte *)that+40));
+        return *((int *)((byte *)This+40));
       }
     }
 
     [Description("Total number of faces; nonzero for a mesh")]
     unsafe public int NumFaces {
       get {
-        miriRex.PointCloud *that=This;
-        return *((int *)((byte *)that+44));
+        return *((int *)((byte *)This+44));
       }
     }
 
@@ -196,12 +194,12 @@ namespace miriRexNET {
       GC.KeepAlive(this);
     }    
 
-    protected virtual void Dispose(bool A_0) {
+    protected virtual void Dispose(bool disposing) {
       // Both branches do the same thing, so disposal and finalization release alike.
-      if(A_0) {
-        Dispose_();
+      if(disposing) {
+        Release();
       } else {
-        Dispose_();
+        Release();
       }
     }
     public void Dispose() {
