@@ -147,7 +147,7 @@ public class CloudInspector : PointCloud
 	[Description("Evaluates the distances between all points of the template and the source cloud and reports statistics on them")]
 	public unsafe void Compare(PointCloud Src, double Tolerance, int LocationIndex, bool MeshDeviations, bool TemplateDeviations)
 		{
-		Module1.CloudInspector_Compare(This, Src.This, Tolerance, (int)LocationIndex, MeshDeviations, TemplateDeviations);
+		Module1.CloudInspector_Compare(This, Src.This, Tolerance, LocationIndex, MeshDeviations, TemplateDeviations);
 		GC.KeepAlive(this);
 		}
 
