@@ -354,10 +354,10 @@ namespace miriRexNET
         {
             // The value is copied out before KeepAlive, so it does not depend on the wrapper
             // staying alive afterwards.
-            double Result_0 = *Module1.asp(This, X, Y);
+            double result = *Module1.asp(This, X, Y);
             GC.KeepAlive(this);
 
-            return Result_0;
+            return result;
         }
         
         [Description("Value adjustment rule in case of underflow or overflow; one of Saturate, Absolute, Negative")]
@@ -418,7 +418,7 @@ namespace miriRexNET
         /// <summary>
         /// The flag is ignored: both disposing and finalizing paths release the same way.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
 			Release();
 		}
