@@ -39,8 +39,7 @@ namespace miriRexNET
 			this.Allocated = true;
 			// Allocates a single native operator through the module's allocator; the matching
 			// release is Module1.delete in Finalizer.
-			miriRex.Operator* tmpThis = (miriRex.Operator*)Module1.@new(1);
-			this.This = tmpThis;
+			this.This = (miriRex.Operator*)Module1.@new(1);
 			// Keeps the wrapper reachable until the pointer is stored, so a finalizer cannot run
 			// while construction is still in progress.
 			System.GC.KeepAlive(this);
@@ -492,7 +491,7 @@ namespace miriRexNET
 		/// </summary>
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if ((bool)disposing)
+			if (disposing)
 			{
 				Finalizer();
 			}
@@ -506,9 +505,9 @@ namespace miriRexNET
 		{
 			Dispose(true);
 			// Finalization is suppressed because the native object has already been released.
-			System.GC.SuppressFinalize((object)this);
+			System.GC.SuppressFinalize(this);
 			// Keeps this instance alive until the native release above has completed.
-			System.GC.KeepAlive((object)this);
+			System.GC.KeepAlive(this);
 		}
 	}
 }
