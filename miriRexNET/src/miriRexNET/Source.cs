@@ -71,7 +71,6 @@ namespace miriRexNET {
 				// The UTF-16 copy lives only for the duration of the native call.
 				var PathNMPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(PathName);
 				PathNM = (char*)PathNMPtr.ToPointer();
-				miriRex.Source* This = this.This;
 				Module1.afe(This, PathNM);
 				System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)PathNM);
 			}
@@ -82,7 +81,6 @@ namespace miriRexNET {
 		[Description("Add a new ASCII file path and name to the current list")]
 		public void Append(sbyte* PathName) {
 
-			miriRex.Source* This = this.This;
 			Module1.afe(This, PathName);
 			GC.KeepAlive(this);
 		}
@@ -91,7 +89,6 @@ namespace miriRexNET {
 		[Description("Open an image sequence file (AVI) given by its UNICODE path and name")]
 		public void OpenSequenceFile(string PathName) {
 			unsafe {
-				miriRex.Source* This = this.This;
 				char* PathNM;
 				var PathNMPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(PathName);
 				PathNM = (char*)PathNMPtr.ToPointer();
@@ -107,7 +104,6 @@ namespace miriRexNET {
 		[Description("Open an image sequence file (AVI) given by its ANSI path and name")]
 		public void OpenSequenceFile(sbyte* PathName) {
 
-			miriRex.Source* This = this.This;
 			Module1.aff(This, PathName);
 			GC.KeepAlive(this);
 		}
@@ -115,14 +111,12 @@ namespace miriRexNET {
 		[Description("Detects and initialize for grabbing a video camera device")]
 		public void OpenCamera(int Index) {
 
-			miriRex.Source* This = this.This;
 			Module1.afg(This, Index);
 			GC.KeepAlive(this);
 		}
 
 		[Description("Close the Avi file")]
 		public void Close() {
-			miriRex.Source* This = this.This;
 			Module1.afh(This);
 			GC.KeepAlive(this);
 		}
@@ -131,7 +125,6 @@ namespace miriRexNET {
 		[Description("Current mode of operation as defined in enum SourceMode; one of Idle, AsciiFiles, UnicodeFiles, Sequence")]
 		public SourceMode Mode {
 			get {
-				miriRex.Source* This = this.This;
 				// The raw native mode value is cast to the managed SourceMode enum, so both must
 				// keep the same numbering.
 				SourceMode Result = (SourceMode)This->Mode;
@@ -143,7 +136,6 @@ namespace miriRexNET {
 		[Description("Total number of frames in the stream")]
 		public int FrameCount {
 			get {
-				miriRex.Source* This = this.This;
 				return This->FrameCount;
 			}
 		}
@@ -151,7 +143,6 @@ namespace miriRexNET {
 		[Description("Number of frames by second in the stream")]
 		public double FrameRate {
 			get {
-				miriRex.Source* This = this.This;
 				return This->FrameRate;
 			}
 		}
@@ -159,19 +150,16 @@ namespace miriRexNET {
 		[Description("Current frame index, in range [0..FrameCount-1]")]
 		public int FrameIndex {
 			get {
-				miriRex.Source* This = this.This;
 				return This->FrameIndex;
 			}
 			// Writes the native field directly, with no range check against FrameCount.
 			set {
-				miriRex.Source* This = this.This;
 				This->FrameIndex = value;
 			}
 		}
 
 		[Description("Get an image from the stream")]
 		public bool Grab(Image Dst, PixelTypes DstType) {
-			miriRex.Source* This = this.This;
 			bool Result = Module1.afi(This, Dst.This, (miriRex.PixelTypes)DstType);
 			GC.KeepAlive(this);
 			return Result;
@@ -180,11 +168,9 @@ namespace miriRexNET {
 		[Description("Exposure time, in seconds")]
 		public double Exposure {
 			get {
-				miriRex.Source* This = this.This;
 				return This->Exposure;
 			}
 			set {
-				miriRex.Source* This = this.This;
 				This->Exposure = value;
 			}
 		}
@@ -192,11 +178,9 @@ namespace miriRexNET {
 		[Description("Sets the analog gain (if supported by the hardware), as a multiplicative factor - not in dB")]
 		public double Gain {
 			get {
-				miriRex.Source* This = this.This;
 				return This->Gain;
 			}
 			set {
-				miriRex.Source* This = this.This;
 				This->Gain = value;
 			}
 		}
@@ -206,11 +190,9 @@ namespace miriRexNET {
 			// Stored as a one-byte bool at byte offset 40 of the native object. Any non-zero byte
 			// there reads back as true.
 			set {
-				miriRex.Source* This = this.This;
 				*(bool*)((byte*)This + 40) = value;
 			}
 			get {
-				miriRex.Source* This = this.This;
 				return *((byte*)This + 40) != 0;
 			}
 		}
@@ -237,7 +219,6 @@ namespace miriRexNET {
 
 		[Description("Reads the state of a given digital input line (if supported by the hardware)")]
 		public bool Input(int Index) {
-			miriRex.Source* This = this.This;
 			bool Result = Module1.afl(This, Index);
 			GC.KeepAlive(this);
 			return Result;
@@ -245,7 +226,6 @@ namespace miriRexNET {
 
 		[Description("Sets the state of a given digital output line (if supported by the hardware)")]
 		public void Output(int Index, bool Value) {
-			miriRex.Source* This = this.This;
 			Module1.afm(This, Index, Value);
 			GC.KeepAlive(this);
 		}
