@@ -54,7 +54,7 @@ namespace miriRexNET
 			__p = (miriRex.EdgeArc*)(Module1.@new(504));
 			// The flag stays false if initialisation throws. The finally block then frees the raw
 			// memory, so no uninitialised block is left behind.
-			bool __requiresDeleteOnThrow = false;
+			bool constructed = false;
 			try {
 				// If the allocation returned null, This stays null and no initialisation is
 				// attempted.
@@ -64,9 +64,9 @@ namespace miriRexNET
 					This = null;
 				// This is reached only when no exception was thrown. The block is then owned by
 				// This and must not be freed here.
-				__requiresDeleteOnThrow = true;
+				constructed = true;
 			} finally {
-				if (!__requiresDeleteOnThrow) Module1.delete(__p);
+				if (!constructed) Module1.delete(__p);
 			}
 // Keeps the wrapper reachable until the native work above has finished.
 GC.KeepAlive(this);
@@ -300,15 +300,15 @@ namespace miriRexNET
 			__p = (miriRex.EdgeEllipse*)(Module1.@new(656));
 			// The flag stays false if initialisation throws, and the finally block then frees the
 			// raw block.
-			bool __requiresDeleteOnThrow = false;
+			bool constructed = false;
 			try {
 				if (__p != null)
 					This = Module1.avv(__p);
 				else
 					This = null;
-				__requiresDeleteOnThrow = true;
+				constructed = true;
 			} finally {
-				if (!__requiresDeleteOnThrow) Module1.delete(__p);
+				if (!constructed) Module1.delete(__p);
 			}
 GC.KeepAlive(this);
 		}
@@ -517,15 +517,15 @@ namespace miriRexNET
 			__p = (miriRex.EdgeRectangle*)(Module1.@new(576));
 			// The flag stays false if initialisation throws, and the finally block then frees the
 			// raw block.
-			bool __requiresDeleteOnThrow = false;
+			bool constructed = false;
 			try {
 				if (__p != null)
 					This = Module1.uy(__p);
 				else
 					This = null;
-				__requiresDeleteOnThrow = true;
+				constructed = true;
 			} finally {
-				if (!__requiresDeleteOnThrow) Module1.delete(__p);
+				if (!constructed) Module1.delete(__p);
 			}
 GC.KeepAlive(this);
 		}
@@ -746,15 +746,15 @@ namespace miriRexNET
 			miriRex.Locator *__p;
 			// The flag pattern below frees this block if initialisation throws.
 			__p = (miriRex.Locator*)(Module1.@new(7864));
-			bool __requiresDeleteOnThrow = false;
+			bool constructed = false;
 			try {
 				if (__p != null)
 					This = Module1.wl(__p);
 				else
 					This = null;
-				__requiresDeleteOnThrow = true;
+				constructed = true;
 			} finally {
-				if (!__requiresDeleteOnThrow) Module1.delete(__p);
+				if (!constructed) Module1.delete(__p);
 			}
 GC.KeepAlive(this);
 		}
