@@ -118,8 +118,7 @@ namespace miriRexNET
 		{
 			// The native result is passed back unchanged; the caller should check it before using
 			// the window set on Dst.
-			bool Ok = miriRex.Pyramid.TileWindow(TileSize, I, J, Dst.This);
-			return Ok;
+			return miriRex.Pyramid.TileWindow(TileSize, I, J, Dst.This);
 		}
 
 		[Description("Draw the images of all levels")]
