@@ -469,7 +469,7 @@ namespace miriRexNET
 			{
 				// Freed right after the call, so native code must not keep the pointer; freed as well
 				// when wi throws.
-				Marshal.FreeHGlobal((nint)(void*)PathName2);
+				Marshal.FreeHGlobal((nint)PathName2);
 			}
 			GC.KeepAlive(this);
 		}
@@ -497,7 +497,7 @@ namespace miriRexNET
 			finally
 			{
 				// Freed right after the save, also when wj throws.
-				Marshal.FreeHGlobal((nint)(void*)PathName2);
+				Marshal.FreeHGlobal((nint)PathName2);
 			}
 			GC.KeepAlive(this);
 		}

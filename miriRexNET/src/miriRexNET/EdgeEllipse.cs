@@ -702,7 +702,7 @@ namespace miriRexNET
 			}
 			finally
 			{
-				Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+				Marshal.FreeHGlobal ((IntPtr) pPathName);
 			}
 			GC.KeepAlive (this);
 
@@ -745,7 +745,7 @@ namespace miriRexNET
 			}
 			finally
 			{
-				Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+				Marshal.FreeHGlobal ((IntPtr) pPathName);
 			}
 			GC.KeepAlive (this);
 

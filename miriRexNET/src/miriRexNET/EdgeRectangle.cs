@@ -623,7 +623,7 @@ namespace miriRexNET
 			}
 			finally
 			{
-				Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+				Marshal.FreeHGlobal ((IntPtr) pPathName);
 			}
 			GC.KeepAlive (this);
 
@@ -665,7 +665,7 @@ namespace miriRexNET
 			}
 			finally
 			{
-				Marshal.FreeHGlobal ((IntPtr) ((void *) pPathName));
+				Marshal.FreeHGlobal ((IntPtr) pPathName);
 			}
 			GC.KeepAlive (this);
 
