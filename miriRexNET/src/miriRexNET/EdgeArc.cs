@@ -43,7 +43,7 @@ namespace miriRexNET
 				{
 					// The native teardown call runs before the raw memory is handed back.
 					miriRexNET.Module1.hj(native);
-					miriRexNET.Module1.delete((void*)native);
+					miriRexNET.Module1.delete(native);
 				}
 			}
 			// Clearing the pointer makes repeated Release calls harmless no-ops.
@@ -80,7 +80,7 @@ namespace miriRexNET
 			{
 				if (!constructed)
 				{
-					miriRexNET.Module1.delete((void*)tmp);
+					miriRexNET.Module1.delete(tmp);
 				}
 			}
 			// Keeps this wrapper reachable until construction is done, so the finalizer cannot run
@@ -469,7 +469,7 @@ namespace miriRexNET
 			{
 				// Freed right after the call, so native code must not keep the pointer; freed as well
 				// when wi throws.
-				Marshal.FreeHGlobal((nint)(void*)PathName2);
+				Marshal.FreeHGlobal((nint)PathName2);
 			}
 			GC.KeepAlive(this);
 		}
@@ -497,7 +497,7 @@ namespace miriRexNET
 			finally
 			{
 				// Freed right after the save, also when wj throws.
-				Marshal.FreeHGlobal((nint)(void*)PathName2);
+				Marshal.FreeHGlobal((nint)PathName2);
 			}
 			GC.KeepAlive(this);
 		}
